@@ -1,4 +1,4 @@
--- Tables and stored procedures of the HumanResources schema: Department, EmployeeAddress, EmployeeDepartmentHistory, EmployeePayHistory, JobCandidate, Shift
+-- Tables and stored procedures of the HumanResources schema
 CREATE SCHEMA [HumanResources]
 GO
 CREATE TABLE [HumanResources].[Department] (

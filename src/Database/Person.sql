@@ -1,4 +1,4 @@
--- Tables and stored procedures of the Person schema: Address, Contact, ContactType, StateProvince
+-- Tables and stored procedures of the Person schema
 CREATE SCHEMA [Person]
 GO
 CREATE TABLE [Person].[Address] (

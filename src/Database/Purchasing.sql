@@ -1,4 +1,4 @@
--- Tables and stored procedures of the Purchasing schema: ProductVendor, PurchaseOrderHeader, ShipMethod, Vendor, VendorAddress, VendorContact
+-- Tables and stored procedures of the Purchasing schema
 CREATE SCHEMA [Purchasing]
 GO
 CREATE TABLE [Purchasing].[ProductVendor] (

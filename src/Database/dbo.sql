@@ -1,3 +1,4 @@
+-- Tables and stored procedures of the dbo schema
 CREATE TABLE [dbo].[MelveRio] (
 	[SystemInformationID] tinyint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Database Version] nvarchar(25) NOT NULL,

@@ -54,13 +54,9 @@ class Database
 	public void Load(string folder)
 	{
 		connection.Open();
-		var files = Directory.GetFiles(folder, "*.sql").OrderBy(f => f, StringComparer.Ordinal).ToList();
-		var text = string.Join("\n", files.Select(File.ReadAllText));
-		// Each schema ([Person], [Sales], [dbo], ...) is an attached in-memory database.
-		foreach (var schema in Regex.Matches(text, @"CREATE\s+TABLE\s+\[?(\w+)\]?\s*\.", Options).Select(m => m.Groups[1].Value).Distinct(StringComparer.OrdinalIgnoreCase))
-			Execute($"ATTACH ':memory:' AS [{schema}]");
-
-		foreach (var file in files)
+		// Each schema ([dbo], and [Person], [Sales], ... as CREATE SCHEMA makes them) is an attached in-memory database.
+		Execute("ATTACH ':memory:' AS [dbo]");
+		foreach (var file in Directory.GetFiles(folder, "*.sql").OrderBy(f => f, StringComparer.Ordinal))
 			foreach (var batch in Regex.Split(File.ReadAllText(file), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
 			{
 				var sql = Regex.Replace(batch, @"^\s*--.*$", "", RegexOptions.Multiline).Trim();
@@ -72,6 +68,8 @@ class Database
 						AddProcedure(sql);
 					else if (Regex.IsMatch(sql, @"^CREATE\s+TABLE\b", Options))
 						Execute(TranslateTable(sql));
+					else if (Regex.Match(sql, @"^CREATE\s+SCHEMA\s+(\[?\w+\]?)$", Options) is { Success: true } schema)
+						Execute($"ATTACH ':memory:' AS {schema.Groups[1].Value}");
 					else
 						Execute(sql);
 				}
