@@ -199,22 +199,13 @@ class Database
 				for (int i = 0; i < reader.FieldCount; i++)
 					result.Columns.Add(reader.GetName(i));
 				foreach (System.Data.DataRow column in reader.GetSchemaTable().Rows)
-					result.Types.Add(declaredTypes.GetValueOrDefault($"{column["BaseCatalogName"]}.{column["BaseTableName"]}.{column["BaseColumnName"]}"));
+					result.Types.Add(declaredTypes[$"{column["BaseCatalogName"]}.{column["BaseTableName"]}.{column["BaseColumnName"]}"]);
 				while (reader.Read())
 				{
 					var row = new object[reader.FieldCount];
 					reader.GetValues(row);
 					result.Rows.Add(row);
 				}
-				// A column of no table (an expression): typed by its values.
-				for (int i = 0; i < result.Types.Count; i++)
-					result.Types[i] ??= result.Rows.Select(r => r[i]).FirstOrDefault(v => v is not DBNull) switch
-					{
-						long => "int",
-						double => "float",
-						byte[] => "varbinary(max)",
-						_ => "nvarchar(max)",
-					};
 				return result;
 			}
 			catch (SqliteException e)

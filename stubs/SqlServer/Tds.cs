@@ -126,7 +126,7 @@ class TdsSession(TcpClient client, Database database)
 		var r = new BinaryReader(new MemoryStream(request), Encoding.Unicode);
 		r.ReadBytes(r.ReadInt32() - 4);
 		int nameLength = r.ReadUInt16();
-		var name = nameLength == 0xFFFF ? "procedure id " + r.ReadUInt16() : Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2));
+		var name = Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2));
 		r.ReadUInt16();
 		try
 		{
@@ -192,12 +192,10 @@ class TdsSession(TcpClient client, Database database)
 					(0x6D, _) => r.ReadDouble(),
 					(0x6E, 4) => r.ReadInt32() / 10000m,
 					(0x6E, _) => ((long)r.ReadInt32() << 32 | r.ReadUInt32()) / 10000m,
-					(0x6F, 4) => SqlEpoch.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16()),
 					(0x6F, _) => SqlEpoch.AddDays(r.ReadInt32()).AddMilliseconds(Math.Round(r.ReadUInt32() / 0.3)),
 					_ => new Guid(r.ReadBytes(16)),
 				};
 			case 0x6A: // DECIMALN
-			case 0x6C: // NUMERICN
 			{
 				r.ReadByte();
 				r.ReadByte();
@@ -211,17 +209,13 @@ class TdsSession(TcpClient client, Database database)
 				return new decimal(BitConverter.ToInt32(digits, 0), BitConverter.ToInt32(digits, 4), BitConverter.ToInt32(digits, 8), negative, scale);
 			}
 			case 0xE7: // NVARCHAR
-			case 0xEF: // NCHAR
-			case 0xA7: // BIGVARCHAR
-			case 0xAF: // BIGCHAR
 			{
 				int maxLength = r.ReadUInt16();
 				r.ReadBytes(Collation.Length);
 				var bytes = ReadBytes(r, maxLength);
-				return bytes == null ? null : (type is 0xE7 or 0xEF ? Encoding.Unicode : Encoding.Latin1).GetString(bytes);
+				return bytes == null ? null : Encoding.Unicode.GetString(bytes);
 			}
 			case 0xA5: // BIGVARBINARY
-			case 0xAD: // BIGBINARY
 				return ReadBytes(r, r.ReadUInt16());
 			default:
 				throw new SqlError(50000, $"parameter type 0x{type:X2} is not supported here");
@@ -259,16 +253,13 @@ class TdsSession(TcpClient client, Database database)
 				"tinyint" => new(0x26, 1),
 				"smallint" => new(0x26, 2),
 				"int" => new(0x26, 4),
-				"bigint" => new(0x26, 8),
 				"bit" => new(0x68, 1),
 				"money" => new(0x6A, 17, 19, 4),
 				"smallmoney" => new(0x6A, 17, 10, 4),
-				"decimal" or "numeric" => new(0x6A, 17, (byte)(size > 0 ? size : 18), scale),
-				"float" => new(0x6D, 8),
-				"real" => new(0x6D, 4),
-				"datetime" or "smalldatetime" or "date" => new(0x6F, 8),
+				"decimal" => new(0x6A, 17, (byte)(size > 0 ? size : 18), scale),
+				"datetime" => new(0x6F, 8),
 				"uniqueidentifier" => new(0x24, 16),
-				"varbinary" or "binary" or "image" => new(0xA5, size is > 0 and <= 8000 ? size : 0xFFFF),
+				"varbinary" => new(0xA5, size is > 0 and <= 8000 ? size : 0xFFFF),
 				"xml" => new(0xF1, 0xFFFF),
 				_ => new(0xE7, size is > 0 and <= 4000 ? size * 2 : 0xFFFF), // every text type as nvarchar
 			};
@@ -331,17 +322,11 @@ class TdsSession(TcpClient client, Database database)
 				w.Write((byte)c.Length);
 				if (c.Length == 1) w.Write((byte)integer);
 				else if (c.Length == 2) w.Write((short)integer);
-				else if (c.Length == 4) w.Write((int)integer);
-				else w.Write(integer);
+				else w.Write((int)integer);
 				break;
 			case 0x68:
 				w.Write((byte)1);
 				w.Write((byte)(Convert.ToInt64(value, Invariant) != 0 ? 1 : 0));
-				break;
-			case 0x6D:
-				w.Write((byte)c.Length);
-				if (c.Length == 4) w.Write((float)Convert.ToDouble(value, Invariant));
-				else w.Write(Convert.ToDouble(value, Invariant));
 				break;
 			case 0x6A:
 				var number = Math.Round(value is double d ? (decimal)d : Convert.ToDecimal(value, Invariant), c.Scale);

@@ -9,11 +9,6 @@ namespace ElnoZa.Tests
 	/// </summary>
 	public class ErrorPathTests
 	{
-		static string Unique(string prefix)
-		{
-			return prefix + Guid.NewGuid().ToString("N").Substring(0, 16);
-		}
-
 		[Fact]
 		public void UpdateWithoutChangesReturnsZero()
 		{
@@ -51,7 +46,7 @@ namespace ElnoZa.Tests
 		public void InsertUpdateSavesNewAndChangedRowsAndListsFailures()
 		{
 			ErrorLogController controller = new ErrorLogController();
-			string changedUser = Unique("changed"), newUser = Unique("new");
+			string changedUser = RoundTrip.Unique("changed"), newUser = RoundTrip.Unique("new");
 			Assert.Equal(1, controller.Insert(new ErrorLog(0, new DateTime(2006, 1, 1), changedUser, 1, 2, 3, "p", 4, "before"), false, null));
 			ErrorLog changed = controller.SelectWhere("[UserName] = '" + changedUser + "'")[0];
 			changed.ErrorMessage = "after";

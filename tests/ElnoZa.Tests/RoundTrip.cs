@@ -41,6 +41,12 @@ namespace ElnoZa.Tests
 			return saved;
 		}
 
+		/// <summary>A value of the test's own, so that tests do not meet each other's rows.</summary>
+		public static string Unique(string prefix)
+		{
+			return prefix + Guid.NewGuid().ToString("N").Substring(0, 16);
+		}
+
 		public static T SelectByKey<T>(object controller, T row)
 		{
 			List<T> found = Call<List<T>>(controller, "Select", Key(controller, "Select", row));
