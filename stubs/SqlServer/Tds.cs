@@ -196,6 +196,7 @@ class TdsSession(TcpClient client, Database database)
 					_ => new Guid(r.ReadBytes(16)),
 				};
 			case 0x6A: // DECIMALN
+			case 0x6C: // NUMERICN, as the client sends decimals
 			{
 				r.ReadByte();
 				r.ReadByte();
