@@ -1080,7 +1080,7 @@ CREATE TABLE [Production].[WorkOrder] (
 	[WorkOrderID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ProductID] int NOT NULL,
 	[OrderQty] int NOT NULL,
-	[StockedQty] int NOT NULL,
+	[StockedQty] AS (CAST([OrderQty] - [ScrappedQty] AS int)),
 	[ScrappedQty] smallint NOT NULL,
 	[StartDate] datetime NOT NULL,
 	[EndDate] datetime NULL,
@@ -1099,7 +1099,7 @@ CREATE PROCEDURE [dbo].[WorkOrderInsert]
 	@ScrapReasonID smallint,
 	@ModifiedDate datetime
 AS
-	INSERT INTO [Production].[WorkOrder] ([ProductID], [OrderQty], [StockedQty], [ScrappedQty], [StartDate], [EndDate], [DueDate], [ScrapReasonID], [ModifiedDate]) VALUES (@ProductID, @OrderQty, @OrderQty - @ScrappedQty, @ScrappedQty, @StartDate, @EndDate, @DueDate, @ScrapReasonID, @ModifiedDate)
+	INSERT INTO [Production].[WorkOrder] ([ProductID], [OrderQty], [ScrappedQty], [StartDate], [EndDate], [DueDate], [ScrapReasonID], [ModifiedDate]) VALUES (@ProductID, @OrderQty, @ScrappedQty, @StartDate, @EndDate, @DueDate, @ScrapReasonID, @ModifiedDate)
 GO
 CREATE PROCEDURE [dbo].[WorkOrderUpdate]
 	@WorkOrderID int,
@@ -1113,7 +1113,7 @@ CREATE PROCEDURE [dbo].[WorkOrderUpdate]
 	@ScrapReasonID smallint,
 	@ModifiedDate datetime
 AS
-	UPDATE [Production].[WorkOrder] SET [ProductID] = @ProductID, [OrderQty] = @OrderQty, [StockedQty] = @StockedQty, [ScrappedQty] = @ScrappedQty, [StartDate] = @StartDate, [EndDate] = @EndDate, [DueDate] = @DueDate, [ScrapReasonID] = @ScrapReasonID, [ModifiedDate] = @ModifiedDate WHERE [WorkOrderID] = @WorkOrderID
+	UPDATE [Production].[WorkOrder] SET [ProductID] = @ProductID, [OrderQty] = @OrderQty, [ScrappedQty] = @ScrappedQty, [StartDate] = @StartDate, [EndDate] = @EndDate, [DueDate] = @DueDate, [ScrapReasonID] = @ScrapReasonID, [ModifiedDate] = @ModifiedDate WHERE [WorkOrderID] = @WorkOrderID
 GO
 CREATE PROCEDURE [dbo].[WorkOrderDelete]
 	@WorkOrderID int

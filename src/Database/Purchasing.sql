@@ -79,7 +79,7 @@ CREATE TABLE [Purchasing].[PurchaseOrderHeader] (
 	[SubTotal] money NOT NULL,
 	[TaxAmt] money NOT NULL,
 	[Freight] money NOT NULL,
-	[TotalDue] money NULL,
+	[TotalDue] AS (CAST([SubTotal] + [TaxAmt] + [Freight] AS money)),
 	[ModifiedDate] datetime NOT NULL
 )
 GO
@@ -113,7 +113,7 @@ CREATE PROCEDURE [dbo].[PurchaseOrderHeaderUpdate]
 	@TotalDue money,
 	@ModifiedDate datetime
 AS
-	UPDATE [Purchasing].[PurchaseOrderHeader] SET [RevisionNumber] = @RevisionNumber, [Status] = @Status, [EmployeeID] = @EmployeeID, [VendorID] = @VendorID, [ShipMethodID] = @ShipMethodID, [OrderDate] = @OrderDate, [ShipDate] = @ShipDate, [SubTotal] = @SubTotal, [TaxAmt] = @TaxAmt, [Freight] = @Freight, [TotalDue] = @TotalDue, [ModifiedDate] = @ModifiedDate WHERE [PurchaseOrderID] = @PurchaseOrderID
+	UPDATE [Purchasing].[PurchaseOrderHeader] SET [RevisionNumber] = @RevisionNumber, [Status] = @Status, [EmployeeID] = @EmployeeID, [VendorID] = @VendorID, [ShipMethodID] = @ShipMethodID, [OrderDate] = @OrderDate, [ShipDate] = @ShipDate, [SubTotal] = @SubTotal, [TaxAmt] = @TaxAmt, [Freight] = @Freight, [ModifiedDate] = @ModifiedDate WHERE [PurchaseOrderID] = @PurchaseOrderID
 GO
 CREATE PROCEDURE [dbo].[PurchaseOrderHeaderDelete]
 	@PurchaseOrderID int

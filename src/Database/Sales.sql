@@ -224,7 +224,7 @@ GO
 CREATE TABLE [Sales].[Customer] (
 	[CustomerID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[TerritoryID] int NULL,
-	[AccountNumber] nvarchar(10) NULL,
+	[AccountNumber] AS (CAST(CONCAT('AW', SUBSTRING(CAST(100000000 + [CustomerID] AS nvarchar(9)), 2, 8)) AS nvarchar(10))),
 	[CustomerType] nchar(1) NOT NULL,
 	[rowguid] uniqueidentifier NOT NULL,
 	[ModifiedDate] datetime NOT NULL
@@ -246,7 +246,7 @@ CREATE PROCEDURE [dbo].[CustomerUpdate]
 	@rowguid uniqueidentifier,
 	@ModifiedDate datetime
 AS
-	UPDATE [Sales].[Customer] SET [TerritoryID] = @TerritoryID, [AccountNumber] = @AccountNumber, [CustomerType] = @CustomerType, [rowguid] = @rowguid, [ModifiedDate] = @ModifiedDate WHERE [CustomerID] = @CustomerID
+	UPDATE [Sales].[Customer] SET [TerritoryID] = @TerritoryID, [CustomerType] = @CustomerType, [rowguid] = @rowguid, [ModifiedDate] = @ModifiedDate WHERE [CustomerID] = @CustomerID
 GO
 CREATE PROCEDURE [dbo].[CustomerDelete]
 	@CustomerID int
@@ -366,7 +366,7 @@ CREATE TABLE [Sales].[SalesOrderDetail] (
 	[SpecialOfferID] int NOT NULL,
 	[UnitPrice] money NOT NULL,
 	[UnitPriceDiscount] money NOT NULL,
-	[LineTotal] decimal(38,6) NULL,
+	[LineTotal] AS (CAST([UnitPrice] * (1 - [UnitPriceDiscount]) * [OrderQty] AS decimal(38,6))),
 	[rowguid] uniqueidentifier NOT NULL,
 	[ModifiedDate] datetime NOT NULL,
 	PRIMARY KEY ([SalesOrderID], [SalesOrderDetailID])
@@ -398,7 +398,7 @@ CREATE PROCEDURE [dbo].[SalesOrderDetailUpdate]
 	@rowguid uniqueidentifier,
 	@ModifiedDate datetime
 AS
-	UPDATE [Sales].[SalesOrderDetail] SET [CarrierTrackingNumber] = @CarrierTrackingNumber, [OrderQty] = @OrderQty, [ProductID] = @ProductID, [SpecialOfferID] = @SpecialOfferID, [UnitPrice] = @UnitPrice, [UnitPriceDiscount] = @UnitPriceDiscount, [LineTotal] = @LineTotal, [rowguid] = @rowguid, [ModifiedDate] = @ModifiedDate WHERE [SalesOrderID] = @SalesOrderID AND [SalesOrderDetailID] = @SalesOrderDetailID
+	UPDATE [Sales].[SalesOrderDetail] SET [CarrierTrackingNumber] = @CarrierTrackingNumber, [OrderQty] = @OrderQty, [ProductID] = @ProductID, [SpecialOfferID] = @SpecialOfferID, [UnitPrice] = @UnitPrice, [UnitPriceDiscount] = @UnitPriceDiscount, [rowguid] = @rowguid, [ModifiedDate] = @ModifiedDate WHERE [SalesOrderID] = @SalesOrderID AND [SalesOrderDetailID] = @SalesOrderDetailID
 GO
 CREATE PROCEDURE [dbo].[SalesOrderDetailDelete]
 	@SalesOrderID int,
@@ -429,7 +429,7 @@ CREATE TABLE [Sales].[SalesOrderHeader] (
 	[ShipDate] datetime NULL,
 	[Status] tinyint NOT NULL,
 	[OnlineOrderFlag] bit NOT NULL,
-	[SalesOrderNumber] nvarchar(25) NULL,
+	[SalesOrderNumber] AS (CAST(CONCAT('SO', [SalesOrderID]) AS nvarchar(25))),
 	[PurchaseOrderNumber] nvarchar(25) NULL,
 	[AccountNumber] nvarchar(15) NULL,
 	[CustomerID] int NOT NULL,
@@ -445,7 +445,7 @@ CREATE TABLE [Sales].[SalesOrderHeader] (
 	[SubTotal] money NOT NULL,
 	[TaxAmt] money NOT NULL,
 	[Freight] money NOT NULL,
-	[TotalDue] money NULL,
+	[TotalDue] AS (CAST([SubTotal] + [TaxAmt] + [Freight] AS money)),
 	[Comment] nvarchar(128) NULL,
 	[rowguid] uniqueidentifier NOT NULL,
 	[ModifiedDate] datetime NOT NULL
@@ -508,7 +508,7 @@ CREATE PROCEDURE [dbo].[SalesOrderHeaderUpdate]
 	@rowguid uniqueidentifier,
 	@ModifiedDate datetime
 AS
-	UPDATE [Sales].[SalesOrderHeader] SET [RevisionNumber] = @RevisionNumber, [OrderDate] = @OrderDate, [DueDate] = @DueDate, [ShipDate] = @ShipDate, [Status] = @Status, [OnlineOrderFlag] = @OnlineOrderFlag, [SalesOrderNumber] = @SalesOrderNumber, [PurchaseOrderNumber] = @PurchaseOrderNumber, [AccountNumber] = @AccountNumber, [CustomerID] = @CustomerID, [ContactID] = @ContactID, [SalesPersonID] = @SalesPersonID, [TerritoryID] = @TerritoryID, [BillToAddressID] = @BillToAddressID, [ShipToAddressID] = @ShipToAddressID, [ShipMethodID] = @ShipMethodID, [CreditCardID] = @CreditCardID, [CreditCardApprovalCode] = @CreditCardApprovalCode, [CurrencyRateID] = @CurrencyRateID, [SubTotal] = @SubTotal, [TaxAmt] = @TaxAmt, [Freight] = @Freight, [TotalDue] = @TotalDue, [Comment] = @Comment, [rowguid] = @rowguid, [ModifiedDate] = @ModifiedDate WHERE [SalesOrderID] = @SalesOrderID
+	UPDATE [Sales].[SalesOrderHeader] SET [RevisionNumber] = @RevisionNumber, [OrderDate] = @OrderDate, [DueDate] = @DueDate, [ShipDate] = @ShipDate, [Status] = @Status, [OnlineOrderFlag] = @OnlineOrderFlag, [PurchaseOrderNumber] = @PurchaseOrderNumber, [AccountNumber] = @AccountNumber, [CustomerID] = @CustomerID, [ContactID] = @ContactID, [SalesPersonID] = @SalesPersonID, [TerritoryID] = @TerritoryID, [BillToAddressID] = @BillToAddressID, [ShipToAddressID] = @ShipToAddressID, [ShipMethodID] = @ShipMethodID, [CreditCardID] = @CreditCardID, [CreditCardApprovalCode] = @CreditCardApprovalCode, [CurrencyRateID] = @CurrencyRateID, [SubTotal] = @SubTotal, [TaxAmt] = @TaxAmt, [Freight] = @Freight, [Comment] = @Comment, [rowguid] = @rowguid, [ModifiedDate] = @ModifiedDate WHERE [SalesOrderID] = @SalesOrderID
 GO
 CREATE PROCEDURE [dbo].[SalesOrderHeaderDelete]
 	@SalesOrderID int

@@ -120,7 +120,8 @@ class Database
 
 	// CREATE TABLE: records each column's declared type; an IDENTITY column becomes SQLite's
 	// INTEGER PRIMARY KEY AUTOINCREMENT (a table-level PRIMARY KEY beside it becomes UNIQUE);
-	// (max) is dropped from type names, which SQLite does not take.
+	// (max) is dropped from type names, which SQLite does not take. A computed column,
+	// [Column] AS (CAST(expression AS type)), stays as it is (SQLite's generated column) and has the CAST's type.
 	string TranslateTable(string sql)
 	{
 		var m = Regex.Match(sql, @"^CREATE\s+TABLE\s+(?<name>.+?)\s*\((?<body>.*)\)\s*;?$", Options);
@@ -138,11 +139,12 @@ class Database
 				columns.Add(hasIdentity ? Regex.Replace(item, @"PRIMARY\s+KEY", "UNIQUE", Options) : item);
 				continue;
 			}
-			var c = Regex.Match(item, @"^(?<column>\[[^\]]+\]|\w+)\s+(?<type>\w+(\s*\([^)]*\))?)(?<rest>.*)$", Options);
+			var c = Regex.Match(item, @"^(?<column>\[[^\]]+\]|\w+)\s+(AS\s*\(.*\bAS\s+(?<type>\w+(\s*\([^)]*\))?)\s*\)\s*\)|(?<type>\w+(\s*\([^)]*\))?)(?<rest>.*))$", Options);
 			if (!c.Success)
 				throw new Exception("cannot read the column " + item);
 			declaredTypes[table + "." + c.Groups["column"].Value.Trim('[', ']')] = Regex.Replace(c.Groups["type"].Value, @"\s", "").ToLowerInvariant();
-			columns.Add(Regex.IsMatch(c.Groups["rest"].Value, @"\bIDENTITY\b", Options)
+			columns.Add(!c.Groups["rest"].Success ? item
+				: Regex.IsMatch(c.Groups["rest"].Value, @"\bIDENTITY\b", Options)
 				? c.Groups["column"].Value + " INTEGER PRIMARY KEY AUTOINCREMENT"
 				: c.Groups["column"].Value + " " + Regex.Replace(c.Groups["type"].Value, @"\(\s*max\s*\)", "", Options) + c.Groups["rest"].Value);
 		}

@@ -73,9 +73,11 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void WorkOrder()
 		{
-			RoundTrip.Run(new WorkOrderController(),
-				new WorkOrder(0, 940001, 20, 18, 2, new DateTime(2004, 7, 3), new DateTime(2004, 7, 13), new DateTime(2004, 7, 14), 4, Modified),
-				"[ProductID] = 940001", r => r.OrderQty = 30, "WorkOrderID");
+			// StockedQty is the database's (OrderQty - ScrappedQty)
+			WorkOrder saved = RoundTrip.Run(new WorkOrderController(),
+				new WorkOrder(0, 940001, 20, 0, 2, new DateTime(2004, 7, 3), new DateTime(2004, 7, 13), new DateTime(2004, 7, 14), 4, Modified),
+				"[ProductID] = 940001", r => r.DueDate = new DateTime(2004, 7, 20), "WorkOrderID", "StockedQty");
+			Assert.Equal(18, saved.StockedQty);
 		}
 
 		[Fact]

@@ -20,10 +20,11 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void PurchaseOrderHeader()
 		{
-			// TotalDue is the database's (SubTotal + TaxAmt + Freight): Insert does not pass it, Update does
+			// TotalDue is the database's (SubTotal + TaxAmt + Freight)
 			PurchaseOrderHeader row = new PurchaseOrderHeader(0, 4, 2, 910011, 910012, 3, Day, Day.AddDays(9), 8847.30m, 707.784m, 221.1825m, 0m, Day);
-			RoundTrip.Run(new PurchaseOrderHeaderController(), row, "[EmployeeID] = 910011 AND [VendorID] = 910012",
-				p => p.TotalDue = p.SubTotal + p.TaxAmt + p.Freight, "PurchaseOrderID", "TotalDue");
+			PurchaseOrderHeader saved = RoundTrip.Run(new PurchaseOrderHeaderController(), row, "[EmployeeID] = 910011 AND [VendorID] = 910012",
+				p => p.Status = 3, "PurchaseOrderID", "TotalDue");
+			Assert.Equal(9776.2665m, saved.TotalDue);
 		}
 
 		[Fact]

@@ -15,8 +15,10 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void SalesOrderDetail()
 		{
+			// LineTotal is the database's (UnitPrice * (1 - UnitPriceDiscount) * OrderQty)
 			SalesOrderDetail row = new SalesOrderDetail(71001, 0, "SalesOrderDetail-71001", 3, 707, 1, 19.99m, 0.1m, 0m, Guid.NewGuid(), At);
-			RoundTrip.Run(new SalesOrderDetailController(), row, "CarrierTrackingNumber = 'SalesOrderDetail-71001'", r => r.LineTotal = 53.973m, "SalesOrderDetailID");
+			SalesOrderDetail saved = RoundTrip.Run(new SalesOrderDetailController(), row, "CarrierTrackingNumber = 'SalesOrderDetail-71001'", r => r.SpecialOfferID = 2, "SalesOrderDetailID", "LineTotal");
+			Assert.Equal(53.973m, saved.LineTotal);
 		}
 
 		[Fact]
@@ -25,15 +27,14 @@ namespace ElnoZa.Tests
 			SalesOrderHeaderController controller = new SalesOrderHeaderController();
 			SalesOrderHeader row = new SalesOrderHeader(0, 1, At, At.AddDays(7), At.AddDays(2), 5, true, "", "PO-SalesOrderHeader", "10-4020-072001",
 				72001, 72002, 275, 3, 72003, 72004, 5, 72005, "SOH-72001", 72006, 1000.50m, 80.04m, 25.01m, 0m, "SalesOrderHeader test", Guid.NewGuid(), At);
+			// SalesOrderNumber ('SO' and the SalesOrderID) and TotalDue (SubTotal + TaxAmt + Freight) are the database's
 			Assert.True(controller.Insert(row, false, null) == 1, controller.ErrorMessage);
 			SalesOrderHeader saved = controller.SelectByStatusCustomerID(5, 72001).Single();
-			RoundTrip.AssertSameValues(row, saved, "SalesOrderID");
-			saved.SalesOrderNumber = "SO" + saved.SalesOrderID;
-			saved.TotalDue = 1105.55m;
-			Assert.True(controller.Update(saved, false, null) == 1, controller.ErrorMessage);
-			RoundTrip.AssertSameValues(saved, controller.SelectBySalesOrderNumber(saved.SalesOrderNumber).Single());
+			RoundTrip.AssertSameValues(row, saved, "SalesOrderID", "SalesOrderNumber", "TotalDue");
+			Assert.Equal(1105.55m, saved.TotalDue);
+			RoundTrip.AssertSameValues(saved, controller.SelectBySalesOrderNumber("SO" + saved.SalesOrderID).Single());
 			Assert.True(controller.Delete(saved, false, null) == 1, controller.ErrorMessage);
-			RoundTrip.Run(controller, row, "PurchaseOrderNumber = 'PO-SalesOrderHeader'", r => r.Comment = "SalesOrderHeader changed", "SalesOrderID");
+			RoundTrip.Run(controller, row, "PurchaseOrderNumber = 'PO-SalesOrderHeader'", r => r.Comment = "SalesOrderHeader changed", "SalesOrderID", "SalesOrderNumber", "TotalDue");
 		}
 
 		[Fact]

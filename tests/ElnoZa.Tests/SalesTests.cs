@@ -48,9 +48,10 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Customer()
 		{
-			// AccountNumber is the database's: Insert does not pass it, Update does
+			// AccountNumber is the database's ('AW' and the CustomerID in 8 digits)
 			Customer row = new Customer(0, 920011, null, "I", new Guid("0c7d8f33-d7ef-4e3c-b1aa-2c9d7a52b8f1"), Day);
-			RoundTrip.Run(new CustomerController(), row, "[TerritoryID] = 920011", c => c.AccountNumber = "AW00920011", "CustomerID", "AccountNumber");
+			Customer saved = RoundTrip.Run(new CustomerController(), row, "[TerritoryID] = 920011", c => c.CustomerType = "S", "CustomerID", "AccountNumber");
+			Assert.Equal("AW" + saved.CustomerID.ToString("D8"), saved.AccountNumber);
 		}
 
 		[Fact]
