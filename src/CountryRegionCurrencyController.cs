@@ -32,7 +32,7 @@ public class CountryRegionCurrencyController
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CountryRegionCurrencyInsert";
 				
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -61,6 +61,8 @@ public class CountryRegionCurrencyController
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -76,7 +78,7 @@ public class CountryRegionCurrencyController
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CountryRegionCurrencyUpdate";
 				
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -105,6 +107,8 @@ public class CountryRegionCurrencyController
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -118,7 +122,7 @@ public class CountryRegionCurrencyController
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CountryRegionCurrencyDelete";
 				
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -146,6 +150,8 @@ public class CountryRegionCurrencyController
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 

@@ -28,7 +28,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CultureInsert";
 
                 if (UseTransaction == true)
@@ -60,6 +60,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -75,7 +77,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CultureUpdate";
 
                 if (UseTransaction == true)
@@ -107,6 +109,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -119,7 +123,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CultureDelete";
 
                 if (UseTransaction == true)
@@ -149,6 +153,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

@@ -32,7 +32,7 @@ public class CurrencyController
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CurrencyInsert";
 				
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -61,6 +61,8 @@ public class CurrencyController
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -76,7 +78,7 @@ public class CurrencyController
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CurrencyUpdate";
 				
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -105,6 +107,8 @@ public class CurrencyController
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -118,7 +122,7 @@ public class CurrencyController
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CurrencyDelete";
 				
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -145,6 +149,8 @@ public class CurrencyController
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 

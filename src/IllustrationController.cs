@@ -34,7 +34,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "IllustrationInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -58,6 +58,8 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         #endregion
@@ -74,7 +76,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
             {
                     Cmd.Parameters.Clear();
                     Cmd.CommandType = CommandType.StoredProcedure;
-                    Cmd.Connection = Cnn;
+                    Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                     Cmd.CommandText = "IllustrationUpdate";
                     if (UseTransaction)
                         Cmd.Transaction = sqlTransaction;
@@ -99,6 +101,8 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         #endregion
@@ -114,7 +118,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
             {
                     Cmd.Parameters.Clear();
                     Cmd.CommandType = CommandType.StoredProcedure;
-                    Cmd.Connection = Cnn;
+                    Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                     Cmd.CommandText = "IllustrationDelete";
                     if (UseTransaction)
                         Cmd.Transaction = sqlTransaction;
@@ -137,6 +141,8 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         #endregion

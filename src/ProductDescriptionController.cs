@@ -34,7 +34,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductDescriptionInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -59,6 +59,8 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)ProductDescriptionObj.Modif
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         #endregion
@@ -75,7 +77,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)ProductDescriptionObj.Modif
             {
                     Cmd.Parameters.Clear();
                     Cmd.CommandType = CommandType.StoredProcedure;
-                    Cmd.Connection = Cnn;
+                    Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                     Cmd.CommandText = "ProductDescriptionUpdate";
                     if (UseTransaction)
                         Cmd.Transaction = sqlTransaction;
@@ -101,6 +103,8 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)ProductDescriptionObj.Modif
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         #endregion
@@ -116,7 +120,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)ProductDescriptionObj.Modif
             {
                     Cmd.Parameters.Clear();
                     Cmd.CommandType = CommandType.StoredProcedure;
-                    Cmd.Connection = Cnn;
+                    Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                     Cmd.CommandText = "ProductDescriptionDelete";
                     if (UseTransaction)
                         Cmd.Transaction = sqlTransaction;
@@ -139,6 +143,8 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)ProductDescriptionObj.Modif
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         #endregion

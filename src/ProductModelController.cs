@@ -32,7 +32,7 @@ namespace ElnoZa
             {            
 				Cmd.Parameters.Clear(); 
 				Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductModelInsert";
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -64,6 +64,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 			
         }// End Of Insert 
@@ -81,7 +83,7 @@ namespace ElnoZa
             {            
 				Cmd.Parameters.Clear(); 
 				Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductModelUpdate";
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -114,6 +116,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 			
         }// End Of Update 
@@ -129,7 +133,7 @@ namespace ElnoZa
             {            
 				Cmd.Parameters.Clear(); 
 				Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductModelDelete";
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -156,6 +160,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
 

@@ -27,7 +27,7 @@ public class ProductModelProductDescriptionCultureController
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductModelProductDescriptionCultureInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -53,6 +53,8 @@ public class ProductModelProductDescriptionCultureController
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -65,7 +67,7 @@ public class ProductModelProductDescriptionCultureController
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductModelProductDescriptionCultureUpdate";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -90,6 +92,8 @@ public class ProductModelProductDescriptionCultureController
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -100,7 +104,7 @@ public class ProductModelProductDescriptionCultureController
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductModelProductDescriptionCultureDelete";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -124,6 +128,8 @@ public class ProductModelProductDescriptionCultureController
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public List<ProductModelProductDescriptionCulture> SelectAll()

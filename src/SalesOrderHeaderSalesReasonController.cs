@@ -30,7 +30,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesOrderHeaderSalesReasonInsert";
 
                 if (UseTransaction)
@@ -62,6 +62,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -77,7 +79,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesOrderHeaderSalesReasonUpdate";
 
                 if (UseTransaction)
@@ -109,6 +111,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -121,7 +125,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesOrderHeaderSalesReasonDelete";
 
                 if (UseTransaction)
@@ -152,6 +156,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

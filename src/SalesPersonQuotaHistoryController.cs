@@ -35,7 +35,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesPersonQuotaHistoryInsert";
 
                 if (UseTransaction)
@@ -71,6 +71,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public Int32 Update(SalesPersonQuotaHistory SalesPersonQuotaHistoryObj, Boolean UseTransaction, SqlTransaction sqlTransaction)
@@ -84,7 +86,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesPersonQuotaHistoryUpdate";
 
                 if (UseTransaction)
@@ -120,6 +122,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public Int32 Delete(SalesPersonQuotaHistory SalesPersonQuotaHistoryObj, Boolean UseTransaction, SqlTransaction sqlTransaction)
@@ -130,7 +134,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesPersonQuotaHistoryDelete";
 
                 if (UseTransaction)
@@ -163,6 +167,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public List<SalesPersonQuotaHistory> SelectAll()

@@ -37,7 +37,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
                 Cmd.CommandText = "SalesReasonInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -70,6 +70,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         /// <summary>
@@ -90,7 +92,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
                 Cmd.CommandText = "SalesReasonUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -125,6 +127,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         /// <summary>
@@ -143,7 +147,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
                 Cmd.CommandText = "SalesReasonDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -169,6 +173,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         

@@ -35,7 +35,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesTerritoryHistoryInsert";
 
                 if (UseTransaction)
@@ -72,6 +72,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public Int32 Update(SalesTerritoryHistory SalesTerritoryHistoryObj, Boolean UseTransaction, SqlTransaction sqlTransaction)
@@ -85,7 +87,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesTerritoryHistoryUpdate";
 
                 if (UseTransaction)
@@ -122,6 +124,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public Int32 Delete(SalesTerritoryHistory SalesTerritoryHistoryObj, Boolean UseTransaction, SqlTransaction sqlTransaction)
@@ -132,7 +136,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesTerritoryHistoryDelete";
 
                 if (UseTransaction)
@@ -166,6 +170,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public List<SalesTerritoryHistory> SelectAll()

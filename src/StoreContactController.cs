@@ -27,7 +27,7 @@ public int Insert(StoreContact StoreContactObj,bool UseTransaction, SqlTransacti
 	{		
 		Cmd.Parameters.Clear();
 		Cmd.CommandType = CommandType.StoredProcedure;
-		Cmd.Connection = Cnn;		
+		Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		Cmd.CommandText = "StoreContactInsert";
 		#region "Transaction"
 		if (UseTransaction)
@@ -65,6 +65,8 @@ public int Insert(StoreContact StoreContactObj,bool UseTransaction, SqlTransacti
 	} finally
 	{
 		Cnn.Close();
+		Cmd.Transaction = null;
+		Cmd.Connection = Cnn;
 	}
 }
 
@@ -78,7 +80,7 @@ public int Update(StoreContact StoreContactObj,bool UseTransaction, SqlTransacti
 	{		
 		Cmd.Parameters.Clear();
 		Cmd.CommandType = CommandType.StoredProcedure;
-		Cmd.Connection = Cnn;		
+		Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		Cmd.CommandText = "StoreContactUpdate";
 		#region "Transaction"
 		if (UseTransaction)
@@ -116,6 +118,8 @@ public int Update(StoreContact StoreContactObj,bool UseTransaction, SqlTransacti
 	} finally
 	{
 		Cnn.Close();
+		Cmd.Transaction = null;
+		Cmd.Connection = Cnn;
 	}
 	}
 }
@@ -127,7 +131,7 @@ public int Delete(StoreContact StoreContactObj,bool UseTransaction, SqlTransacti
 	{		
 		Cmd.Parameters.Clear();
 		Cmd.CommandType = CommandType.StoredProcedure;
-		Cmd.Connection = Cnn;		
+		Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		Cmd.CommandText = "StoreContactDelete";
 		#region "Transaction"
 		if (UseTransaction)
@@ -162,6 +166,8 @@ public int Delete(StoreContact StoreContactObj,bool UseTransaction, SqlTransacti
 	} finally
 	{
 		Cnn.Close();
+		Cmd.Transaction = null;
+		Cmd.Connection = Cnn;
 	}
 }
 

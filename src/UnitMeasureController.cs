@@ -27,7 +27,7 @@ public int Insert(UnitMeasure UnitMeasureObj,bool UseTransaction, SqlTransaction
 	{		
 		Cmd.Parameters.Clear();
 		Cmd.CommandType = CommandType.StoredProcedure;
-		Cmd.Connection = Cnn;		
+		Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		Cmd.CommandText = "UnitMeasureInsert";
 		#region "Transaction"
 		if (UseTransaction)
@@ -63,6 +63,8 @@ public int Insert(UnitMeasure UnitMeasureObj,bool UseTransaction, SqlTransaction
 	} finally
 	{
 		Cnn.Close();
+		Cmd.Transaction = null;
+		Cmd.Connection = Cnn;
 	}
 }
 
@@ -76,7 +78,7 @@ public int Update(UnitMeasure UnitMeasureObj,bool UseTransaction, SqlTransaction
 	{		
 		Cmd.Parameters.Clear();
 		Cmd.CommandType = CommandType.StoredProcedure;
-		Cmd.Connection = Cnn;		
+		Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		Cmd.CommandText = "UnitMeasureUpdate";
 		#region "Transaction"
 		if (UseTransaction)
@@ -112,6 +114,8 @@ public int Update(UnitMeasure UnitMeasureObj,bool UseTransaction, SqlTransaction
 	} finally
 	{
 		Cnn.Close();
+		Cmd.Transaction = null;
+		Cmd.Connection = Cnn;
 	}
 	}
 }
@@ -123,7 +127,7 @@ public int Delete(UnitMeasure UnitMeasureObj,bool UseTransaction, SqlTransaction
 	{		
 		Cmd.Parameters.Clear();
 		Cmd.CommandType = CommandType.StoredProcedure;
-		Cmd.Connection = Cnn;		
+		Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		Cmd.CommandText = "UnitMeasureDelete";
 		#region "Transaction"
 		if (UseTransaction)
@@ -157,6 +161,8 @@ public int Delete(UnitMeasure UnitMeasureObj,bool UseTransaction, SqlTransaction
 	} finally
 	{
 		Cnn.Close();
+		Cmd.Transaction = null;
+		Cmd.Connection = Cnn;
 	}
 }
 

@@ -38,7 +38,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SpecialOfferProductInsert";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@SpecialOfferID", SpecialOfferProductObj.SpecialOfferID);
@@ -61,6 +61,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -76,7 +78,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SpecialOfferProductUpdate";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@SpecialOfferID", SpecialOfferProductObj.SpecialOfferID);
@@ -99,6 +101,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -113,7 +117,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SpecialOfferProductDelete";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@SpecialOfferID", SpecialOfferProductObj.SpecialOfferID);
@@ -134,6 +138,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -450,7 +456,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductReviewInsert";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductReviewObj.ProductID);
@@ -476,6 +482,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -491,7 +499,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductReviewUpdate";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductReviewID", ProductReviewObj.ProductReviewID);
@@ -518,6 +526,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -532,7 +542,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductReviewDelete";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductReviewID", ProductReviewObj.ProductReviewID);
@@ -552,6 +562,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

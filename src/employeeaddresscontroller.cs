@@ -37,7 +37,7 @@ namespace ElnoZa
         {
             Cmd.Parameters.Clear();
             Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "EmployeeAddressInsert";
             if (UseTransaction) Cmd.Transaction = sqlTransaction; 
             Cmd.Parameters.AddWithValue("@EmployeeID", EmployeeAddressObj.EmployeeID);
@@ -63,6 +63,8 @@ namespace ElnoZa
         finally
             {
                 Cnn.Close();      
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
     }
@@ -81,7 +83,7 @@ namespace ElnoZa
         {
             Cmd.Parameters.Clear();
             Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "EmployeeAddressUpdate";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@EmployeeID", EmployeeAddressObj.EmployeeID);
@@ -107,6 +109,8 @@ namespace ElnoZa
         finally
             {
                 Cnn.Close();      
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
     }
@@ -124,7 +128,7 @@ namespace ElnoZa
         {
             Cmd.Parameters.Clear();
             Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "EmployeeAddressDelete";
              if (UseTransaction) Cmd.Transaction = sqlTransaction;
            Cmd.Parameters.AddWithValue("@EmployeeID", EmployeeAddressObj.EmployeeID);
@@ -147,6 +151,8 @@ namespace ElnoZa
         finally
             {
                 Cnn.Close();      
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
     }

@@ -37,7 +37,7 @@ namespace ElnoZa
         {
             Cmd.Parameters.Clear();
             Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "SalesOrderDetailInsert";
             if (UseTransaction) Cmd.Transaction = sqlTransaction; 
             Cmd.Parameters.AddWithValue("@SalesOrderID", SalesOrderDetailObj.SalesOrderID);
@@ -68,6 +68,8 @@ namespace ElnoZa
         finally
             {
                 Cnn.Close();      
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
     }
@@ -86,7 +88,7 @@ namespace ElnoZa
         {
             Cmd.Parameters.Clear();
             Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "SalesOrderDetailUpdate";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@SalesOrderID", SalesOrderDetailObj.SalesOrderID);
@@ -119,6 +121,8 @@ namespace ElnoZa
         finally
             {
                 Cnn.Close();      
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
     }
@@ -136,7 +140,7 @@ namespace ElnoZa
         {
             Cmd.Parameters.Clear();
             Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "SalesOrderDetailDelete";
              if (UseTransaction) Cmd.Transaction = sqlTransaction;
            Cmd.Parameters.AddWithValue("@SalesOrderID", SalesOrderDetailObj.SalesOrderID);
@@ -159,6 +163,8 @@ namespace ElnoZa
         finally
             {
                 Cnn.Close();      
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
     }

@@ -105,7 +105,7 @@ public class EmployeeDepartmentHistoryController{
 		try{
     	    Cmd.Parameters.Clear();
     	    Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		    Cmd.CommandText = "EmployeeDepartmentHistoryInsert";
 		    if(UseTransaction)Cmd.Transaction = sqlTransaction;
 			Cmd.Parameters.AddWithValue("@EmployeeID",EmployeeDepartmentHistoryObj.EmployeeID);
@@ -130,6 +130,8 @@ public class EmployeeDepartmentHistoryController{
 		  }
 		  finally{
 		      Cnn.Close();
+		      Cmd.Transaction = null;
+		      Cmd.Connection = Cnn;
 		   }
 	}
 
@@ -140,7 +142,7 @@ public class EmployeeDepartmentHistoryController{
 		try{
     	    Cmd.Parameters.Clear();
     	    Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		    Cmd.CommandText = "EmployeeDepartmentHistoryUpdate";
 		    if(UseTransaction)Cmd.Transaction = sqlTransaction;
 			Cmd.Parameters.AddWithValue("@EmployeeID",EmployeeDepartmentHistoryObj.EmployeeID);
@@ -165,6 +167,8 @@ public class EmployeeDepartmentHistoryController{
 		  }
 		  finally{
 		      Cnn.Close();
+		      Cmd.Transaction = null;
+		      Cmd.Connection = Cnn;
 		   }
 	}
 
@@ -175,7 +179,7 @@ public class EmployeeDepartmentHistoryController{
 		try{
     	    Cmd.Parameters.Clear();
     	    Cmd.CommandType = CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 		    Cmd.CommandText = "EmployeeDepartmentHistoryDelete";
 		    if(UseTransaction)Cmd.Transaction = sqlTransaction;
 			Cmd.Parameters.AddWithValue("@EmployeeID",EmployeeDepartmentHistoryObj.EmployeeID);
@@ -197,6 +201,8 @@ public class EmployeeDepartmentHistoryController{
 		  }
 		  finally{
 		      Cnn.Close();
+		      Cmd.Transaction = null;
+		      Cmd.Connection = Cnn;
 		   }
 	}
 

@@ -26,7 +26,7 @@ namespace ElnoZa
                 this.Cmd.Parameters.Clear();
 
                 this.Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                this.Cmd.Connection = this.Cnn;
+                this.Cmd.Connection = UseTransaction ? sqlTransaction.Connection : this.Cnn;
                 this.Cmd.CommandText = "ShipMethodInsert";
 
                 if (UseTransaction) this.Cmd.Transaction = sqlTransaction;
@@ -54,6 +54,8 @@ namespace ElnoZa
             finally
             {
                 this.Cnn.Close();
+                this.Cmd.Transaction = null;
+                this.Cmd.Connection = this.Cnn;
             }
         }
 
@@ -66,7 +68,7 @@ namespace ElnoZa
                 this.Cmd.Parameters.Clear();
 
                 this.Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                this.Cmd.Connection = this.Cnn;
+                this.Cmd.Connection = UseTransaction ? sqlTransaction.Connection : this.Cnn;
                 this.Cmd.CommandText = "ShipMethodUpdate";
 
                 if (UseTransaction) this.Cmd.Transaction = sqlTransaction;
@@ -95,6 +97,8 @@ namespace ElnoZa
             finally
             {
                 this.Cnn.Close();
+                this.Cmd.Transaction = null;
+                this.Cmd.Connection = this.Cnn;
             }
         }
         public int Delete(ShipMethod ShipMethodObj, bool UseTransaction, System.Data.SqlClient.SqlTransaction sqlTransaction)
@@ -105,7 +109,7 @@ namespace ElnoZa
                 this.Cmd.Parameters.Clear();
 
                 this.Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                this.Cmd.Connection = this.Cnn;
+                this.Cmd.Connection = UseTransaction ? sqlTransaction.Connection : this.Cnn;
                 this.Cmd.CommandText = "ShipMethodDelete";
 
                 if (UseTransaction) this.Cmd.Transaction = sqlTransaction;
@@ -129,6 +133,8 @@ namespace ElnoZa
             finally
             {
                 this.Cnn.Close();
+                this.Cmd.Transaction = null;
+                this.Cmd.Connection = this.Cnn;
             }
         }
         public System.Collections.Generic.List<ShipMethod> SelectAll()

@@ -26,7 +26,7 @@ namespace ElnoZa
                 this.Cmd.Parameters.Clear();
 
                 this.Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                this.Cmd.Connection = this.Cnn;
+                this.Cmd.Connection = UseTransaction ? sqlTransaction.Connection : this.Cnn;
                 this.Cmd.CommandText = "VendorInsert";
 
                 if (UseTransaction) this.Cmd.Transaction = sqlTransaction;
@@ -56,6 +56,8 @@ namespace ElnoZa
             finally
             {
                 this.Cnn.Close();
+                this.Cmd.Transaction = null;
+                this.Cmd.Connection = this.Cnn;
             }
         }
 
@@ -68,7 +70,7 @@ namespace ElnoZa
                 this.Cmd.Parameters.Clear();
 
                 this.Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                this.Cmd.Connection = this.Cnn;
+                this.Cmd.Connection = UseTransaction ? sqlTransaction.Connection : this.Cnn;
                 this.Cmd.CommandText = "VendorUpdate";
 
                 if (UseTransaction) this.Cmd.Transaction = sqlTransaction;
@@ -99,6 +101,8 @@ namespace ElnoZa
             finally
             {
                 this.Cnn.Close();
+                this.Cmd.Transaction = null;
+                this.Cmd.Connection = this.Cnn;
             }
         }
         public int Delete(Vendor VendorObj, bool UseTransaction, System.Data.SqlClient.SqlTransaction sqlTransaction)
@@ -109,7 +113,7 @@ namespace ElnoZa
                 this.Cmd.Parameters.Clear();
 
                 this.Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                this.Cmd.Connection = this.Cnn;
+                this.Cmd.Connection = UseTransaction ? sqlTransaction.Connection : this.Cnn;
                 this.Cmd.CommandText = "VendorDelete";
 
                 if (UseTransaction) this.Cmd.Transaction = sqlTransaction;
@@ -133,6 +137,8 @@ namespace ElnoZa
             finally
             {
                 this.Cnn.Close();
+                this.Cmd.Transaction = null;
+                this.Cmd.Connection = this.Cnn;
             }
         }
         public System.Collections.Generic.List<Vendor> SelectAll()

@@ -28,7 +28,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CustomerInsert";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
@@ -54,6 +54,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -66,7 +68,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CustomerUpdate";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
@@ -94,6 +96,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -105,7 +109,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CustomerDelete";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
@@ -128,6 +132,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

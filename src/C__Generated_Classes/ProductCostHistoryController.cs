@@ -28,7 +28,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductCostHistoryInsert";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
@@ -55,6 +55,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -67,7 +69,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductCostHistoryUpdate";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
@@ -94,6 +96,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -105,7 +109,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductCostHistoryDelete";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
@@ -129,6 +133,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

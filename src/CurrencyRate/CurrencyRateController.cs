@@ -27,7 +27,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CurrencyRateInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CurrencyRateDate", CurrencyRateObj.CurrencyRateDate);
@@ -52,6 +52,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -63,7 +65,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CurrencyRateUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CurrencyRateID", CurrencyRateObj.CurrencyRateID);
@@ -89,6 +91,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -99,7 +103,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CurrencyRateDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CurrencyRateID", CurrencyRateObj.CurrencyRateID);
@@ -119,6 +123,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

@@ -28,7 +28,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "BillOfMaterialsInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductAssemblyID", BillOfMaterialsObj.ProductAssemblyID);
@@ -53,6 +53,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -64,7 +66,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "BillOfMaterialsUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@BillOfMaterialsID", BillOfMaterialsObj.BillOfMaterialsID);
@@ -90,6 +92,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -100,7 +104,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "BillOfMaterialsDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductAssemblyID", BillOfMaterialsObj.ProductAssemblyID);
@@ -120,6 +124,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

@@ -28,7 +28,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ContactCreditCardInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ContactID", ContactCreditCardObj.ContactID);
@@ -48,6 +48,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -59,7 +61,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ContactCreditCardUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ContactID", ContactCreditCardObj.ContactID);
@@ -79,6 +81,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -89,7 +93,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ContactCreditCardDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ContactID", ContactCreditCardObj.ContactID);
@@ -108,6 +112,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

@@ -60,7 +60,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 				// Clear Object command
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CustomerAddressInsert";
                 if(UseTransaction) Cmd.Transaction = sqlTransaction;
 				
@@ -93,6 +93,8 @@ namespace ElnoZa
 			{
 				/// Close the Connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
         #endregion
@@ -115,7 +117,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 				// Clear Object command
 Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CustomerAddressUpdate";
                 if(UseTransaction) Cmd.Transaction = sqlTransaction;
 				
@@ -148,6 +150,8 @@ Cmd.CommandType = CommandType.StoredProcedure;
 			{
 				/// Close the Connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
         #endregion
@@ -169,7 +173,7 @@ Cmd.CommandType = CommandType.StoredProcedure;
 				Cmd.Parameters.Clear();
 				// Clear Object command
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "CustomerAddressDelete";
                 if(UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -199,6 +203,8 @@ Cmd.CommandType = CommandType.StoredProcedure;
 			{
 				/// Close the Connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
         #endregion

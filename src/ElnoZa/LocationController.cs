@@ -33,7 +33,7 @@ namespace ElnoZa
 				{
 					Cmd.Parameters.Clear();
 					Cmd.CommandType = CommandType.StoredProcedure;
-					Cmd.Connection = Cnn;
+					Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 					Cmd.CommandText = "LocationInsert";
 					if (UseTransaction) Cmd.Transaction = sqlTransaction;
 					Cmd.Parameters.AddWithValue("@Name", ((object)LocationObj.Name) ?? System.DBNull.Value);
@@ -56,6 +56,8 @@ namespace ElnoZa
 				finally
 				{
 					Cnn.Close();
+					Cmd.Transaction = null;
+					Cmd.Connection = Cnn;
 				}
 		}
 			
@@ -69,7 +71,7 @@ public int Update(Location LocationObj, bool UseTransaction, SqlTransaction sqlT
 				{
 					Cmd.Parameters.Clear();
 					Cmd.CommandType = CommandType.StoredProcedure;
-					Cmd.Connection = Cnn;
+					Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 					Cmd.CommandText = "LocationUpdate";
 					if (UseTransaction) Cmd.Transaction = sqlTransaction;
 					Cmd.Parameters.AddWithValue("@LocationID", (object)LocationObj.LocationID);
@@ -93,6 +95,8 @@ public int Update(Location LocationObj, bool UseTransaction, SqlTransaction sqlT
 				finally
 				{
 					Cnn.Close();
+					Cmd.Transaction = null;
+					Cmd.Connection = Cnn;
 				}
 		}
 		                                        			
@@ -104,7 +108,7 @@ public int Delete(Location LocationObj, bool UseTransaction, SqlTransaction sqlT
 				{
 					Cmd.Parameters.Clear();
 					Cmd.CommandType = CommandType.StoredProcedure;
-					Cmd.Connection = Cnn;
+					Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 					Cmd.CommandText = "LocationDelete";
 					if (UseTransaction) Cmd.Transaction = sqlTransaction;
 					Cmd.Parameters.AddWithValue("@LocationID", (object)LocationObj.LocationID);
@@ -124,6 +128,8 @@ public int Delete(Location LocationObj, bool UseTransaction, SqlTransaction sqlT
 				finally
 				{
 					Cnn.Close();
+					Cmd.Transaction = null;
+					Cmd.Connection = Cnn;
 				}
 		}
 			

@@ -60,7 +60,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 				// Clear Object command
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductSubcategoryInsert";
                 if(UseTransaction) Cmd.Transaction = sqlTransaction;
 				
@@ -92,6 +92,8 @@ namespace ElnoZa
 			{
 				/// Close the Connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
         #endregion
@@ -114,7 +116,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 				// Clear Object command
 Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductSubcategoryUpdate";
                 if(UseTransaction) Cmd.Transaction = sqlTransaction;
 				
@@ -147,6 +149,8 @@ Cmd.CommandType = CommandType.StoredProcedure;
 			{
 				/// Close the Connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
         #endregion
@@ -168,7 +172,7 @@ Cmd.CommandType = CommandType.StoredProcedure;
 				Cmd.Parameters.Clear();
 				// Clear Object command
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductSubcategoryDelete";
                 if(UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -197,6 +201,8 @@ Cmd.CommandType = CommandType.StoredProcedure;
 			{
 				/// Close the Connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
         #endregion

@@ -28,7 +28,7 @@ namespace ElnoZa {
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ScrapReasonInsert";
 
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -53,6 +53,8 @@ namespace ElnoZa {
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
         }//Insert method...
@@ -68,7 +70,7 @@ namespace ElnoZa {
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ScrapReasonUpdate";
 
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -94,6 +96,8 @@ namespace ElnoZa {
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }//Update method...
 
@@ -106,7 +110,7 @@ namespace ElnoZa {
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ScrapReasonDelete";
 
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -130,6 +134,8 @@ namespace ElnoZa {
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }//Delete method...
 

@@ -33,7 +33,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ShiftInsert";
 
                 //Set the ADO.NET command's Transaction property
@@ -68,6 +68,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -84,7 +86,7 @@ namespace ElnoZa
                 {
                     Cmd.Parameters.Clear();
                     Cmd.CommandType = CommandType.StoredProcedure;
-                    Cmd.Connection = Cnn;
+                    Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                     Cmd.CommandText = "ShiftUpdate";
 
                     //Set the ADO.NET command's Transaction property
@@ -120,6 +122,8 @@ namespace ElnoZa
                 finally
                 {
                     Cnn.Close();
+                    Cmd.Transaction = null;
+                    Cmd.Connection = Cnn;
                 }
             }
         }
@@ -133,7 +137,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ShiftDelete";
 
                 //Set the ADO.NET command's Transaction property
@@ -165,6 +169,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

@@ -33,7 +33,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ShoppingCartItemInsert";
 
                 //Set the ADO.NET command's Transaction property
@@ -69,6 +69,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -85,7 +87,7 @@ namespace ElnoZa
                 {
                     Cmd.Parameters.Clear();
                     Cmd.CommandType = CommandType.StoredProcedure;
-                    Cmd.Connection = Cnn;
+                    Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                     Cmd.CommandText = "ShoppingCartItemUpdate";
 
                     //Set the ADO.NET command's Transaction property
@@ -122,6 +124,8 @@ namespace ElnoZa
                 finally
                 {
                     Cnn.Close();
+                    Cmd.Transaction = null;
+                    Cmd.Connection = Cnn;
                 }
             }
         }
@@ -135,7 +139,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ShoppingCartItemDelete";
 
                 //Set the ADO.NET command's Transaction property
@@ -167,6 +171,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

@@ -24,7 +24,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "StoreInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CustomerID", StoreObj.CustomerID);
@@ -45,7 +45,7 @@ namespace ElnoZa
                 ErrorMessage = Obj.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         //-----------------------Update --------------------
         public int Update(Store StoreObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -56,7 +56,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "StoreUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CustomerID", StoreObj.CustomerID);
@@ -77,7 +77,7 @@ namespace ElnoZa
                 ErrorMessage = Obj.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         //-----------------------Delete --------------------
         public int Delete(Store StoreObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -87,7 +87,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "StoreDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CustomerID", StoreObj.CustomerID);
@@ -106,6 +106,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         //-----------------------SelectAll --------------------------

@@ -33,7 +33,7 @@ namespace ElnoZa
 				{
 					Cmd.Parameters.Clear();
 					Cmd.CommandType = CommandType.StoredProcedure;
-					Cmd.Connection = Cnn;
+					Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 					Cmd.CommandText = "TransactionHistoryArchiveInsert";
 					if (UseTransaction) Cmd.Transaction = sqlTransaction;
 					Cmd.Parameters.AddWithValue("@TransactionID", (object)TransactionHistoryArchiveObj.TransactionID);
@@ -61,6 +61,8 @@ namespace ElnoZa
 				finally
 				{
 					Cnn.Close();
+					Cmd.Transaction = null;
+					Cmd.Connection = Cnn;
 				}
 		}
 			
@@ -74,7 +76,7 @@ public int Update(TransactionHistoryArchive TransactionHistoryArchiveObj, bool U
 				{
 					Cmd.Parameters.Clear();
 					Cmd.CommandType = CommandType.StoredProcedure;
-					Cmd.Connection = Cnn;
+					Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 					Cmd.CommandText = "TransactionHistoryArchiveUpdate";
 					if (UseTransaction) Cmd.Transaction = sqlTransaction;
 					Cmd.Parameters.AddWithValue("@TransactionID", (object)TransactionHistoryArchiveObj.TransactionID);
@@ -102,6 +104,8 @@ public int Update(TransactionHistoryArchive TransactionHistoryArchiveObj, bool U
 				finally
 				{
 					Cnn.Close();
+					Cmd.Transaction = null;
+					Cmd.Connection = Cnn;
 				}
 		}
 		                                        			
@@ -113,7 +117,7 @@ public int Delete(TransactionHistoryArchive TransactionHistoryArchiveObj, bool U
 				{
 					Cmd.Parameters.Clear();
 					Cmd.CommandType = CommandType.StoredProcedure;
-					Cmd.Connection = Cnn;
+					Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 					Cmd.CommandText = "TransactionHistoryArchiveDelete";
 					if (UseTransaction) Cmd.Transaction = sqlTransaction;
 					Cmd.Parameters.AddWithValue("@TransactionID", (object)TransactionHistoryArchiveObj.TransactionID);
@@ -133,6 +137,8 @@ public int Delete(TransactionHistoryArchive TransactionHistoryArchiveObj, bool U
 				finally
 				{
 					Cnn.Close();
+					Cmd.Transaction = null;
+					Cmd.Connection = Cnn;
 				}
 		}
 			

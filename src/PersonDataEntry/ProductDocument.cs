@@ -26,7 +26,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductDocumentInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductDocumentObj.ProductID);
@@ -45,7 +45,7 @@ namespace ElnoZa
                 ErrorMessage = e.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         public int Update(ProductDocument ProductDocumentObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
@@ -55,7 +55,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductDocumentUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductDocumentObj.ProductID);
@@ -74,7 +74,7 @@ namespace ElnoZa
                 ErrorMessage = e.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         public int Delete(ProductDocument ProductDocumentObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
@@ -83,7 +83,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductDocumentDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductDocumentObj.ProductID);
@@ -101,7 +101,7 @@ namespace ElnoZa
                 ErrorMessage = e.Message;
                 return 0;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         public List<ProductDocument> SelectAll()
         {

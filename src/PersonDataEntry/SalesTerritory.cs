@@ -126,7 +126,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesTerritoryInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@Name", (SalesTerritoryObj.Name != null) ? SalesTerritoryObj.Name : (object)DBNull.Value);
@@ -151,7 +151,7 @@ namespace ElnoZa
                 ErrorMessage = e.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         public int Update(SalesTerritory SalesTerritoryObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
@@ -161,7 +161,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesTerritoryUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@TerritoryID", SalesTerritoryObj.TerritoryID);
@@ -187,7 +187,7 @@ namespace ElnoZa
                 ErrorMessage = e.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         public int Delete(SalesTerritory SalesTerritoryObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
@@ -196,7 +196,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "SalesTerritoryDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@TerritoryID", SalesTerritoryObj.TerritoryID);
@@ -213,7 +213,7 @@ namespace ElnoZa
                 ErrorMessage = e.Message;
                 return 0;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         public List<SalesTerritory> SelectAll()
         {

@@ -170,6 +170,20 @@ class Database
 		return items.Where(i => i.Length > 0).ToList();
 	}
 
+	/// <summary>BEGIN, COMMIT or ROLLBACK on the one SQLite connection: one transaction at a time, seen by every client.</summary>
+	public void Transaction(string statement)
+	{
+		lock (connection)
+			try
+			{
+				Execute(statement);
+			}
+			catch (SqliteException e)
+			{
+				throw new SqlError(50000, e.Message);
+			}
+	}
+
 	/// <summary>Runs a stored procedure; arguments are keyed by their names with the @.</summary>
 	public Result Call(string procedureName, Dictionary<string, object> arguments)
 	{

@@ -1,5 +1,5 @@
 // Stand-in for SQL Server used to run the ElnoZa library and its tests; it is not SQL Server.
-// The part of TDS 7.4 ([MS-TDS]) that System.Data.SqlClient uses for stored procedure calls.
+// The part of TDS 7.4 ([MS-TDS]) that System.Data.SqlClient uses for stored procedure calls and transactions.
 using System.Globalization;
 using System.Net.Sockets;
 using System.Numerics;
@@ -16,6 +16,7 @@ class TdsSession(TcpClient client, Database database)
 	readonly NetworkStream stream = client.GetStream();
 	int packetSize = 4096;
 	byte packetId;
+	long transaction;
 
 	public void Run()
 	{
@@ -30,6 +31,7 @@ class TdsSession(TcpClient client, Database database)
 						0x12 => PreLogin(),
 						0x10 => Login(data),
 						0x03 => Rpc(data),
+						0x0E => TransactionManager(data),
 						0x06 => Tokens(w => Done(w, 0xFD, 0x20, 0)), // ATTENTION: acknowledged
 						_ => Tokens(w => { Error(w, 50000, $"TDS message type {type} is not supported here"); Done(w, 0xFD, 0x02, 0); }),
 					});
@@ -163,6 +165,36 @@ class TdsSession(TcpClient client, Database database)
 				Error(w, e is SqlError s ? s.Number : 50000, e.Message, name);
 				Done(w, 0xFE, 0x02, 0);
 			});
+		}
+	}
+
+	// Transaction manager request: ALL_HEADERS, then TM_BEGIN_XACT (5), TM_COMMIT_XACT (7) or TM_ROLLBACK_XACT (8),
+	// run as BEGIN, COMMIT or ROLLBACK and answered with the ENVCHANGE (8, 9 or 10) that carries the descriptor.
+	byte[] TransactionManager(byte[] request)
+	{
+		var r = new BinaryReader(new MemoryStream(request));
+		r.ReadBytes(r.ReadInt32() - 4);
+		int type = r.ReadUInt16();
+		try
+		{
+			database.Transaction(type switch { 5 => "BEGIN", 7 => "COMMIT", 8 => "ROLLBACK", _ => throw new SqlError(50000, $"transaction request {type} is not supported here") });
+			if (type == 5)
+				transaction++;
+			return Tokens(w =>
+			{
+				Token(w, 0xE3, b =>
+				{
+					byte[] descriptor = [8, .. BitConverter.GetBytes(transaction)], none = [0];
+					b.Write((byte)(type == 5 ? 8 : type + 2));
+					b.Write(type == 5 ? descriptor : none); // new value
+					b.Write(type == 5 ? none : descriptor); // old value
+				});
+				Done(w, 0xFD, 0, 0);
+			});
+		}
+		catch (SqlError e)
+		{
+			return Tokens(w => { Error(w, e.Number, e.Message); Done(w, 0xFD, 0x02, 0); });
 		}
 	}
 

@@ -1,14 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using Xunit;
+
+// The stand-in runs one transaction at a time, and every connection sees it: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace ElnoZa.Tests
 {
 	/// <summary>
 	/// A table's job through its controller: Insert, SelectWhere, SelectAll, Select by key,
-	/// Update of one property, IsExist and Delete, each checked against what was written.
+	/// Update of one property (through InsertUpdate), IsExist and Delete, each checked against what was written.
+	/// Insert, Update and Delete run once each in a caller's transaction, and the calls after them without one.
 	/// The key arguments of Select and IsExist are read from the row's properties of the same names.
 	/// </summary>
 	internal static class RoundTrip
@@ -19,6 +24,9 @@ namespace ElnoZa.Tests
 		/// <returns>the row as saved and updated, deleted again</returns>
 		public static T Run<T>(object controller, T row, string whereExpression, Action<T> change, params string[] filledByDatabase)
 		{
+			InTransaction(transaction => Assert.True(Call<int>(controller, "Insert", row, true, transaction) == 1, Error(controller)), false);
+			Assert.True(Call<List<T>>(controller, "SelectWhere", whereExpression) == null && Error(controller) == null, Error(controller) ?? "the rolled back Insert was kept");
+
 			Assert.True(Call<int>(controller, "Insert", row, false, null) == 1, Error(controller));
 			List<T> found = Call<List<T>>(controller, "SelectWhere", whereExpression);
 			Assert.True(found != null && found.Count == 1, Error(controller) ?? "SelectWhere found " + (found == null ? 0 : found.Count) + " rows");
@@ -32,13 +40,30 @@ namespace ElnoZa.Tests
 
 			change(saved);
 			Assert.True(saved.GetType().GetProperty("HasChanges").GetValue(saved).Equals(true));
-			Assert.True(Call<int>(controller, "Update", saved, false, null) == 1, Error(controller));
+			InTransaction(transaction => Assert.True(Call<int>(controller, "InsertUpdate", new List<T> { saved }, true, transaction) == 1, Error(controller)), true);
 			AssertSameValues(saved, SelectByKey(controller, saved));
 
 			Assert.True(Call<bool>(controller, "IsExist", Key(controller, "IsExist", saved)));
-			Assert.True(Call<int>(controller, "Delete", saved, false, null) == 1, Error(controller));
+			InTransaction(transaction => Assert.True(Call<int>(controller, "Delete", saved, true, transaction) == 1, Error(controller)), true);
 			Assert.False(Call<bool>(controller, "IsExist", Key(controller, "IsExist", saved)));
 			return saved;
+		}
+
+		/// <summary>Runs work in a transaction on a connection of the test's own, then commits or rolls it back.</summary>
+		public static void InTransaction(Action<SqlTransaction> work, bool commit)
+		{
+			using (SqlConnection connection = new SqlConnection("Data Source=.;Initial Catalog=elnoza;Integrated Security=True"))
+			{
+				connection.Open();
+				using (SqlTransaction transaction = connection.BeginTransaction())
+				{
+					work(transaction);
+					if (commit)
+						transaction.Commit();
+					else
+						transaction.Rollback();
+				}
+			}
 		}
 
 		/// <summary>A value of the test's own, so that tests do not meet each other's rows.</summary>

@@ -32,7 +32,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
 				Cmd.CommandText = "ProductPhotoInsert";
 
@@ -71,6 +71,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -91,7 +93,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
 				Cmd.CommandText = "ProductPhotoUpdate";
 
@@ -129,6 +131,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -148,7 +152,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
 				Cmd.CommandText = "ProductPhotoDelete";
 
@@ -181,6 +185,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 

@@ -35,7 +35,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "WorkOrderRoutingInsert";
 
                 if (UseTransaction == true)
@@ -81,6 +81,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
         }
@@ -98,7 +100,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "WorkOrderRoutingUpdate";
 
                 if (UseTransaction == true)
@@ -144,6 +146,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
         }
@@ -156,7 +160,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "WorkOrderRoutingDelete";
 
                 if (UseTransaction == true)
@@ -193,6 +197,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
         }

@@ -52,7 +52,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "AddressInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -84,6 +84,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
 
             }
@@ -107,7 +109,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "AddressUpdate";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -140,6 +142,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
 
@@ -160,7 +164,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "AddressDelete";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -190,6 +194,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
         }

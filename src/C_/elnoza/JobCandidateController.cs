@@ -47,7 +47,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "JobCandidateInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -75,6 +75,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
 
             }
@@ -98,7 +100,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "JobCandidateUpdate";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -127,6 +129,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
 
@@ -147,7 +151,7 @@ namespace ElnoZa
                 Cmd.Parameters.Clear();
 
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "JobCandidateDelete";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -177,6 +181,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
 
             }
         }

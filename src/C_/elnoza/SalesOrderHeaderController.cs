@@ -28,7 +28,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
                 Cmd.CommandText = "SalesOrderHeaderInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -80,6 +80,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -93,7 +95,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
                 Cmd.CommandText = "SalesOrderHeaderUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -148,6 +150,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 
@@ -159,7 +163,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 
                 Cmd.CommandText = "SalesOrderHeaderDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
@@ -188,6 +192,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
 

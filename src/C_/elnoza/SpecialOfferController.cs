@@ -46,7 +46,7 @@ namespace ElnoZa
          {
             Cmd.Parameters.Clear();
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "SpecialOfferInsert";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@Description", SpecialOfferObj.Description == null ? System.DBNull.Value : (object)SpecialOfferObj.Description);
@@ -75,6 +75,8 @@ namespace ElnoZa
          finally
          {
             Cnn.Close();
+            Cmd.Transaction = null;
+            Cmd.Connection = Cnn;
          }
       }
       /// <summary>
@@ -94,7 +96,7 @@ namespace ElnoZa
          {
             Cmd.Parameters.Clear();
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "SpecialOfferUpdate";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@SpecialOfferID", SpecialOfferObj.SpecialOfferID);
@@ -124,6 +126,8 @@ namespace ElnoZa
          finally
          {
             Cnn.Close();
+            Cmd.Transaction = null;
+            Cmd.Connection = Cnn;
          }
       }
       /// <summary>
@@ -141,7 +145,7 @@ namespace ElnoZa
          {
             Cmd.Parameters.Clear();
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "SpecialOfferDelete";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@SpecialOfferID", SpecialOfferObj.SpecialOfferID);
@@ -161,6 +165,8 @@ namespace ElnoZa
          finally
          {
             Cnn.Close();
+            Cmd.Transaction = null;
+            Cmd.Connection = Cnn;
          }
       }   
       /// <summary>

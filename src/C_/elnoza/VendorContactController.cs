@@ -46,7 +46,7 @@ namespace ElnoZa
          {
             Cmd.Parameters.Clear();
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "VendorContactInsert";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@VendorID", VendorContactObj.VendorID);
@@ -69,6 +69,8 @@ namespace ElnoZa
          finally
          {
             Cnn.Close();
+            Cmd.Transaction = null;
+            Cmd.Connection = Cnn;
          }
       }
       /// <summary>
@@ -88,7 +90,7 @@ namespace ElnoZa
          {
             Cmd.Parameters.Clear();
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "VendorContactUpdate";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@VendorID", VendorContactObj.VendorID);
@@ -111,6 +113,8 @@ namespace ElnoZa
          finally
          {
             Cnn.Close();
+            Cmd.Transaction = null;
+            Cmd.Connection = Cnn;
          }
       }
       /// <summary>
@@ -128,7 +132,7 @@ namespace ElnoZa
          {
             Cmd.Parameters.Clear();
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cmd.Connection = Cnn;
+            Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
             Cmd.CommandText = "VendorContactDelete";
             if (UseTransaction) Cmd.Transaction = sqlTransaction;
             Cmd.Parameters.AddWithValue("@VendorID", VendorContactObj.VendorID);
@@ -149,6 +153,8 @@ namespace ElnoZa
          finally
          {
             Cnn.Close();
+            Cmd.Transaction = null;
+            Cmd.Connection = Cnn;
          }
       }   
       /// <summary>

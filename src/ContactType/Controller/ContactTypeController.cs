@@ -33,7 +33,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType		= CommandType.StoredProcedure;
-				Cmd.Connection		= Cnn;
+				Cmd.Connection		= UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText		= "ContactTypeInsert";
 
 				if( UseTransaction ) Cmd.Transaction = sqlTransaction;
@@ -52,7 +52,7 @@ namespace ElnoZa
 				return Retval;
 			}
 			catch(Exception ex){ this.ErrorSource	= ex.Source; this.ErrorMessage	= ex.Message; return -1; }
-			finally{ Cnn.Close(); }
+			finally{ Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
 		}
 
 
@@ -69,7 +69,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType		= CommandType.StoredProcedure;
-				Cmd.Connection		= Cnn;
+				Cmd.Connection		= UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText		= "ContactTypeUpdate";
 
 				if( UseTransaction ) Cmd.Transaction = sqlTransaction;
@@ -89,7 +89,7 @@ namespace ElnoZa
 				return Retval;
 			}
 			catch(Exception ex){ this.ErrorSource	= ex.Source; this.ErrorMessage	= ex.Message; return -1; }
-			finally{ Cnn.Close(); }
+			finally{ Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
 		}
 
 
@@ -104,7 +104,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType		= CommandType.StoredProcedure;
-				Cmd.Connection		= Cnn;
+				Cmd.Connection		= UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText		= "ContactTypeDelete";
 
 				if( UseTransaction ) Cmd.Transaction = sqlTransaction;
@@ -122,7 +122,7 @@ namespace ElnoZa
 				return Retval;
 			}
 			catch(Exception ex){ this.ErrorSource	= ex.Source; this.ErrorMessage	= ex.Message; return 0; }
-			finally{ Cnn.Close(); }
+			finally{ Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
 		}
 
 

@@ -26,7 +26,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CreditCardInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -56,6 +56,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public int Update(CreditCard CreditCardObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -68,7 +70,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CreditCardUpdate";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -98,6 +100,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public int Delete(CreditCard CreditCardObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -107,7 +111,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "CreditCardDelete";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -131,6 +135,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public List<CreditCard> SelectAll()

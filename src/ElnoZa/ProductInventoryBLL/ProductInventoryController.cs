@@ -24,7 +24,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductInventoryInsert";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductInventoryObj.ProductID);
@@ -46,7 +46,7 @@ namespace ElnoZa
                 ErrorMessage = Obj.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         //-----------------------Update --------------------
         public int Update(ProductInventory ProductInventoryObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -57,7 +57,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductInventoryUpdate";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductInventoryObj.ProductID);
@@ -79,7 +79,7 @@ namespace ElnoZa
                 ErrorMessage = Obj.Message;
                 return -1;
             }
-            finally { Cnn.Close(); }
+            finally { Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
         }
         //-----------------------Delete --------------------
         public int Delete(ProductInventory ProductInventoryObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -89,7 +89,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "ProductInventoryDelete";
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@ProductID", ProductInventoryObj.ProductID);
@@ -109,6 +109,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         //-----------------------SelectAll --------------------------

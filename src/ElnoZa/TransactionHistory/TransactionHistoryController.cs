@@ -26,7 +26,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "TransactionHistoryInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -58,6 +58,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public int Update(TransactionHistory TransactionHistoryObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -70,7 +72,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "TransactionHistoryUpdate";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -102,6 +104,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public int Delete(TransactionHistory TransactionHistoryObj, bool UseTransaction, SqlTransaction sqlTransaction)
@@ -111,7 +115,7 @@ namespace ElnoZa
             {
                 Cmd.Parameters.Clear();
                 Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                 Cmd.CommandText = "TransactionHistoryDelete";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
@@ -135,6 +139,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
         }
         public List<TransactionHistory> SelectAll()

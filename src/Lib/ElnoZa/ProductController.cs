@@ -38,7 +38,7 @@ using System.Data.SqlClient;
 
                      Cmd.Parameters.Clear();
                      Cmd.CommandType = CommandType.StoredProcedure;
-                     Cmd.Connection = Cnn;
+                     Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                      Cmd.CommandText ="ProductInsert";
 
                      if (UseTransaction)
@@ -107,6 +107,8 @@ using System.Data.SqlClient;
                   finally
                   {
                      Cnn.Close();
+                     Cmd.Transaction = null;
+                     Cmd.Connection = Cnn;
                   }
 
                
@@ -129,7 +131,7 @@ using System.Data.SqlClient;
                   {
                      Cmd.Parameters.Clear();
                      Cmd.CommandType = CommandType.StoredProcedure;
-                     Cmd.Connection = Cnn;
+                     Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                      Cmd.CommandText ="ProductUpdate";
                          if (UseTransaction)
                          {
@@ -197,6 +199,8 @@ using System.Data.SqlClient;
                   finally
                   {
                      Cnn.Close();
+                     Cmd.Transaction = null;
+                     Cmd.Connection = Cnn;
                   }
                
                
@@ -218,7 +222,7 @@ using System.Data.SqlClient;
                   {
                      Cmd.Parameters.Clear();
                      Cmd.CommandType = CommandType.StoredProcedure;
-                     Cmd.Connection = Cnn;
+                     Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
                      Cmd.CommandText ="ProductDelete";
                          if (UseTransaction)
                          {
@@ -260,6 +264,8 @@ using System.Data.SqlClient;
                   finally
                   {
                      Cnn.Close();
+                     Cmd.Transaction = null;
+                     Cmd.Connection = Cnn;
                   }
                
                

@@ -33,7 +33,7 @@ namespace ElnoZa
 				//write command.Parameters
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductListPriceHistoryInsert";
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductListPriceHistoryObj.ProductID);
@@ -58,6 +58,8 @@ namespace ElnoZa
 			{
 				//Close connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}   
 		}
 	#endregion Insert
@@ -72,7 +74,7 @@ namespace ElnoZa
 				//write command.Parameters
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductListPriceHistoryUpdate";
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductListPriceHistoryObj.ProductID);
@@ -97,6 +99,8 @@ namespace ElnoZa
 			{
 				//Close connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}   
 		}
 	#endregion Update
@@ -110,7 +114,7 @@ namespace ElnoZa
 				//write command.Parameters
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductListPriceHistoryDelete";
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductListPriceHistoryObj.ProductID);
@@ -132,6 +136,8 @@ namespace ElnoZa
 			{
 				//Close connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}   
 		}
 	#endregion Delete

@@ -33,7 +33,7 @@ namespace ElnoZa
 				//write command.Parameters
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductProductPhotoInsert";
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductProductPhotoObj.ProductID);
@@ -57,6 +57,8 @@ namespace ElnoZa
 			{
 				//Close connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}   
 		}
 	#endregion Insert
@@ -71,7 +73,7 @@ namespace ElnoZa
 				//write command.Parameters
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductProductPhotoUpdate";
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductProductPhotoObj.ProductID);
@@ -95,6 +97,8 @@ namespace ElnoZa
 			{
 				//Close connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}   
 		}
 	#endregion Update
@@ -108,7 +112,7 @@ namespace ElnoZa
 				//write command.Parameters
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = System.Data.CommandType.StoredProcedure;
-				Cmd.Connection = Cnn; 
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "ProductProductPhotoDelete";
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductProductPhotoObj.ProductID);
@@ -130,6 +134,8 @@ namespace ElnoZa
 			{
 				//Close connection
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}   
 		}
 	#endregion Delete

@@ -33,7 +33,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType		= CommandType.StoredProcedure;
-				Cmd.Connection		= Cnn;
+				Cmd.Connection		= UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText		= "ProductCategoryInsert";
 
 				if( UseTransaction ) Cmd.Transaction = sqlTransaction;
@@ -53,7 +53,7 @@ namespace ElnoZa
 				return Retval;
 			}
 			catch(Exception ex){ this.ErrorSource	= ex.Source; this.ErrorMessage	= ex.Message; return -1; }
-			finally{ Cnn.Close(); }
+			finally{ Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
 		}
 
 
@@ -70,7 +70,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType		= CommandType.StoredProcedure;
-				Cmd.Connection		= Cnn;
+				Cmd.Connection		= UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText		= "ProductCategoryUpdate";
 
 				if( UseTransaction ) Cmd.Transaction = sqlTransaction;
@@ -91,7 +91,7 @@ namespace ElnoZa
 				return Retval;
 			}
 			catch(Exception ex){ this.ErrorSource	= ex.Source; this.ErrorMessage	= ex.Message; return -1; }
-			finally{ Cnn.Close(); }
+			finally{ Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
 		}
 
 
@@ -106,7 +106,7 @@ namespace ElnoZa
 				Cmd.Parameters.Clear();
 
 				Cmd.CommandType		= CommandType.StoredProcedure;
-				Cmd.Connection		= Cnn;
+				Cmd.Connection		= UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText		= "ProductCategoryDelete";
 
 				if( UseTransaction ) Cmd.Transaction = sqlTransaction;
@@ -124,7 +124,7 @@ namespace ElnoZa
 				return Retval;
 			}
 			catch(Exception ex){ this.ErrorSource	= ex.Source; this.ErrorMessage	= ex.Message; return 0; }
-			finally{ Cnn.Close(); }
+			finally{ Cnn.Close(); Cmd.Transaction = null; Cmd.Connection = Cnn; }
 		}
 
 

@@ -31,7 +31,7 @@ namespace ElnoZa
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "MelveRioInsert";
 				if (UseTransaction == true)
 					Cmd.Transaction = sqlTransaction;
@@ -60,6 +60,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 
 		}
@@ -74,7 +76,7 @@ namespace ElnoZa
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "MelveRioUpdate";
 				if (UseTransaction == true)
 					Cmd.Transaction = sqlTransaction;
@@ -104,6 +106,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -115,7 +119,7 @@ namespace ElnoZa
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "MelveRioDelete";
 				if (UseTransaction == true)
 					Cmd.Transaction = sqlTransaction;
@@ -142,6 +146,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 

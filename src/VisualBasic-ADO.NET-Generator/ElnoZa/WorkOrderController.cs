@@ -31,7 +31,7 @@ namespace ElnoZa
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "WorkOrderInsert";
 				if (UseTransaction == true)
 					Cmd.Transaction = sqlTransaction;
@@ -65,6 +65,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 
 		}
@@ -79,7 +81,7 @@ namespace ElnoZa
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "WorkOrderUpdate";
 				if (UseTransaction == true)
 					Cmd.Transaction = sqlTransaction;
@@ -115,6 +117,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 
@@ -126,7 +130,7 @@ namespace ElnoZa
 			{
 				Cmd.Parameters.Clear();
 				Cmd.CommandType = CommandType.StoredProcedure;
-				Cmd.Connection = Cnn;
+				Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "WorkOrderDelete";
 				if (UseTransaction == true)
 					Cmd.Transaction = sqlTransaction;
@@ -153,6 +157,8 @@ namespace ElnoZa
 			finally
 			{
 				Cnn.Close();
+				Cmd.Transaction = null;
+				Cmd.Connection = Cnn;
 			}
 		}
 

@@ -32,7 +32,7 @@ namespace ElnoZa
             {            
 				Cmd.Parameters.Clear(); 
 				Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "SalesTaxRateInsert";
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -65,6 +65,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 			
         }// End Of Insert 
@@ -82,7 +84,7 @@ namespace ElnoZa
             {            
 				Cmd.Parameters.Clear(); 
 				Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "SalesTaxRateUpdate";
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -116,6 +118,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 			
         }// End Of Update 
@@ -131,7 +135,7 @@ namespace ElnoZa
             {            
 				Cmd.Parameters.Clear(); 
 				Cmd.CommandType = CommandType.StoredProcedure;
-                Cmd.Connection = Cnn;
+                Cmd.Connection = UseTransaction ? sqlTransaction.Connection : Cnn;
 				Cmd.CommandText = "SalesTaxRateDelete";
 				if (UseTransaction) Cmd.Transaction = sqlTransaction;
 
@@ -158,6 +162,8 @@ namespace ElnoZa
             finally
             {
                 Cnn.Close();
+                Cmd.Transaction = null;
+                Cmd.Connection = Cnn;
             }
 
 
