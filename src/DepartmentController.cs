@@ -50,9 +50,11 @@ namespace ElnoZa
                         
                 Cmd.Parameters
                     .AddWithValue("@ModifiedDate", (object)DepartmentObj.ModifiedDate);
+                Cmd.Parameters.Add("@DepartmentID", SqlDbType.SmallInt).Direction = ParameterDirection.Output;
                         
                 if (Cnn.State != ConnectionState.Open) Cnn.Open();
                 Exec = Cmd.ExecuteNonQuery();
+                DepartmentObj.DepartmentID = (short)Cmd.Parameters["@DepartmentID"].Value;
                        
                 if (Exec > 0) DepartmentObj.HasChanges = false;
                        

@@ -40,9 +40,11 @@ namespace ElnoZa
                     Cmd.Transaction = sqlTransaction;
              Cmd.Parameters.AddWithValue("@Diagram", IllustrationObj.Diagram ==null ? DBNull.Value : (object)IllustrationObj.Diagram);
 Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDate);
+Cmd.Parameters.Add("@IllustrationID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
                 result = Cmd.ExecuteNonQuery();
+                IllustrationObj.IllustrationID = (int)Cmd.Parameters["@IllustrationID"].Value;
                 if (result > 0)
                     IllustrationObj.HasChanges = false;
                 ErrorSource = null;

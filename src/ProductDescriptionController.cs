@@ -41,9 +41,11 @@ namespace ElnoZa
              Cmd.Parameters.AddWithValue("@Description", ProductDescriptionObj.Description ==null ? DBNull.Value : (object)ProductDescriptionObj.Description);
 Cmd.Parameters.AddWithValue("@rowguid", (object)ProductDescriptionObj.rowguid);
 Cmd.Parameters.AddWithValue("@ModifiedDate", (object)ProductDescriptionObj.ModifiedDate);
+Cmd.Parameters.Add("@ProductDescriptionID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
                 result = Cmd.ExecuteNonQuery();
+                ProductDescriptionObj.ProductDescriptionID = (int)Cmd.Parameters["@ProductDescriptionID"].Value;
                 if (result > 0)
                     ProductDescriptionObj.HasChanges = false;
                 ErrorSource = null;

@@ -42,9 +42,11 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@Instructions",  ProductModelObj.Instructions ?? (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@rowguid",  ProductModelObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate",  ProductModelObj.ModifiedDate);
+                Cmd.Parameters.Add("@ProductModelID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 
 				if (Cnn.State != ConnectionState.Open) Cnn.Open();
 				RowsAffected = Cmd.ExecuteNonQuery();	            
+				ProductModelObj.ProductModelID = (int)Cmd.Parameters["@ProductModelID"].Value;
                 
                 if (RowsAffected > 0) ProductModelObj.HasChanges = false;
 

@@ -50,9 +50,11 @@ namespace ElnoZa
                         
                 Cmd.Parameters
                     .AddWithValue("@ModifiedDate", (object)SalesReasonObj.ModifiedDate);
+                Cmd.Parameters.Add("@SalesReasonID", SqlDbType.Int).Direction = ParameterDirection.Output;
                         
                 if (Cnn.State != ConnectionState.Open) Cnn.Open();
                 Exec = Cmd.ExecuteNonQuery();
+                SalesReasonObj.SalesReasonID = (int)Cmd.Parameters["@SalesReasonID"].Value;
                        
                 if (Exec > 0) SalesReasonObj.HasChanges = false;
                        

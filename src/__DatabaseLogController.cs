@@ -40,11 +40,13 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@Object", DatabaseLogObj.Object != null ? DatabaseLogObj.Object : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@TSQL", DatabaseLogObj.TSQL != null ? DatabaseLogObj.TSQL : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@XmlEvent", DatabaseLogObj.XmlEvent != null ? DatabaseLogObj.XmlEvent : (object)DBNull.Value);
+                Cmd.Parameters.Add("@DatabaseLogID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
 
                 numRowsAffected = Cmd.ExecuteNonQuery();
+                DatabaseLogObj.DatabaseLogID = (int)Cmd.Parameters["@DatabaseLogID"].Value;
 
                 if (numRowsAffected > 0)
                     DatabaseLogObj.HasChanges = false;

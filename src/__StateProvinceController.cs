@@ -40,11 +40,13 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@TerritoryID", StateProvinceObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@rowguid", StateProvinceObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", StateProvinceObj.ModifiedDate);
+                Cmd.Parameters.Add("@StateProvinceID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
 
                 numRowsAffected = Cmd.ExecuteNonQuery();
+                StateProvinceObj.StateProvinceID = (int)Cmd.Parameters["@StateProvinceID"].Value;
 
                 if (numRowsAffected > 0)
                     StateProvinceObj.HasChanges = false;

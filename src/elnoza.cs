@@ -466,8 +466,10 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@Rating", ProductReviewObj.Rating);
                 Cmd.Parameters.AddWithValue("@Comments", (ProductReviewObj.Comments == null) ? (object)DBNull.Value : ProductReviewObj.Comments);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ProductReviewObj.ModifiedDate);
+                Cmd.Parameters.Add("@ProductReviewID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != ConnectionState.Open) Cnn.Open();
                 insertedRows = Cmd.ExecuteNonQuery();
+                ProductReviewObj.ProductReviewID = (int)Cmd.Parameters["@ProductReviewID"].Value;
                 if (insertedRows > 0) ProductReviewObj.HasChanges = false;
                 ErrorSource = null;
                 ErrorMessage = null;

@@ -49,10 +49,12 @@ namespace ElnoZa
             Cmd.Parameters.AddWithValue("@UnitPriceDiscount", SalesOrderDetailObj.UnitPriceDiscount);
             Cmd.Parameters.AddWithValue("@rowguid", SalesOrderDetailObj.rowguid);
             Cmd.Parameters.AddWithValue("@ModifiedDate", SalesOrderDetailObj.ModifiedDate);
+            Cmd.Parameters.Add("@SalesOrderDetailID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
             if(Cnn.State != ConnectionState.Open) Cnn.Open();
 
             ReturnValue = Cmd.ExecuteNonQuery();
+            SalesOrderDetailObj.SalesOrderDetailID = (int)Cmd.Parameters["@SalesOrderDetailID"].Value;
 
             if (ReturnValue > 0) SalesOrderDetailObj.HasChanges = false;
             ErrorSource = null;

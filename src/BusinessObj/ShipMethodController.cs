@@ -36,9 +36,11 @@ namespace ElnoZa
 				this.Cmd.Parameters.AddWithValue("@ShipRate", ShipMethodObj.ShipRate);
 				this.Cmd.Parameters.AddWithValue("@rowguid", ShipMethodObj.rowguid);
 				this.Cmd.Parameters.AddWithValue("@ModifiedDate", ShipMethodObj.ModifiedDate);
+				this.Cmd.Parameters.Add("@ShipMethodID", System.Data.SqlDbType.Int).Direction = System.Data.ParameterDirection.Output;
 
                 if (this.Cnn.State != System.Data.ConnectionState.Open) this.Cnn.Open();
                 result = this.Cmd.ExecuteNonQuery();
+                ShipMethodObj.ShipMethodID = (int)this.Cmd.Parameters["@ShipMethodID"].Value;
 
                 if (result > 0) ShipMethodObj.HasChanges = false;
                 this.ErrorSource = null;

@@ -38,9 +38,11 @@ namespace ElnoZa
 				this.Cmd.Parameters.AddWithValue("@ActiveFlag", VendorObj.ActiveFlag);
 				this.Cmd.Parameters.AddWithValue("@PurchasingWebServiceURL", VendorObj.PurchasingWebServiceURL != null ? VendorObj.PurchasingWebServiceURL : (object)System.DBNull.Value);
 				this.Cmd.Parameters.AddWithValue("@ModifiedDate", VendorObj.ModifiedDate);
+				this.Cmd.Parameters.Add("@VendorID", System.Data.SqlDbType.Int).Direction = System.Data.ParameterDirection.Output;
 
                 if (this.Cnn.State != System.Data.ConnectionState.Open) this.Cnn.Open();
                 result = this.Cmd.ExecuteNonQuery();
+                VendorObj.VendorID = (int)this.Cmd.Parameters["@VendorID"].Value;
 
                 if (result > 0) VendorObj.HasChanges = false;
                 this.ErrorSource = null;

@@ -36,9 +36,11 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@CustomerType", CustomerObj.CustomerType == null? DBNull.Value : (object)CustomerObj.CustomerType);
                 Cmd.Parameters.AddWithValue("@rowguid", CustomerObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", CustomerObj.ModifiedDate);
+                Cmd.Parameters.Add("@CustomerID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open) Cnn.Open();
                 numRowsEffected = Cmd.ExecuteNonQuery();
+                CustomerObj.CustomerID = (int)Cmd.Parameters["@CustomerID"].Value;
                 if (numRowsEffected > 0) CustomerObj.HasChanges = false;
 
                 ErrorSource = null;

@@ -36,8 +36,10 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@AverageRate", CurrencyRateObj.AverageRate);
                 Cmd.Parameters.AddWithValue("@EndOfDayRate", CurrencyRateObj.EndOfDayRate);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", CurrencyRateObj.ModifiedDate);
+                Cmd.Parameters.Add("@CurrencyRateID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != ConnectionState.Open) Cnn.Open();
                 rowsAffected = Cmd.ExecuteNonQuery();
+                CurrencyRateObj.CurrencyRateID = (int)Cmd.Parameters["@CurrencyRateID"].Value;
                 if (rowsAffected > 0) CurrencyRateObj.HasChanges = false;
                 ErrorSource = null;
                 ErrorMessage = null;

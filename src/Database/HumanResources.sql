@@ -11,9 +11,11 @@ GO
 CREATE PROCEDURE [dbo].[DepartmentInsert]
 	@Name nvarchar(50),
 	@GroupName nvarchar(50),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@DepartmentID smallint OUTPUT
 AS
 	INSERT INTO [HumanResources].[Department] ([Name], [GroupName], [ModifiedDate]) VALUES (@Name, @GroupName, @ModifiedDate)
+	SET @DepartmentID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[DepartmentUpdate]
 	@DepartmentID smallint,
@@ -200,9 +202,11 @@ GO
 CREATE PROCEDURE [dbo].[JobCandidateInsert]
 	@EmployeeID int,
 	@Resume xml,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@JobCandidateID int OUTPUT
 AS
 	INSERT INTO [HumanResources].[JobCandidate] ([EmployeeID], [Resume], [ModifiedDate]) VALUES (@EmployeeID, @Resume, @ModifiedDate)
+	SET @JobCandidateID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[JobCandidateUpdate]
 	@JobCandidateID int,
@@ -243,9 +247,11 @@ CREATE PROCEDURE [dbo].[ShiftInsert]
 	@Name nvarchar(50),
 	@StartTime datetime,
 	@EndTime datetime,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ShiftID tinyint OUTPUT
 AS
 	INSERT INTO [HumanResources].[Shift] ([Name], [StartTime], [EndTime], [ModifiedDate]) VALUES (@Name, @StartTime, @EndTime, @ModifiedDate)
+	SET @ShiftID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ShiftUpdate]
 	@ShiftID tinyint,

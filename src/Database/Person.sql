@@ -19,9 +19,11 @@ CREATE PROCEDURE [dbo].[AddressInsert]
 	@StateProvinceID int,
 	@PostalCode nvarchar(15),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@AddressID int OUTPUT
 AS
 	INSERT INTO [Person].[Address] ([AddressLine1], [AddressLine2], [City], [StateProvinceID], [PostalCode], [rowguid], [ModifiedDate]) VALUES (@AddressLine1, @AddressLine2, @City, @StateProvinceID, @PostalCode, @rowguid, @ModifiedDate)
+	SET @AddressID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[AddressUpdate]
 	@AddressID int,
@@ -86,9 +88,11 @@ CREATE PROCEDURE [dbo].[ContactInsert]
 	@PasswordSalt nvarchar(10),
 	@AdditionalContactInfo xml,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ContactID int OUTPUT
 AS
 	INSERT INTO [Person].[Contact] ([NameStyle], [Title], [FirstName], [MiddleName], [LastName], [Suffix], [EmailAddress], [EmailPromotion], [Phone], [PasswordHash], [PasswordSalt], [AdditionalContactInfo], [rowguid], [ModifiedDate]) VALUES (@NameStyle, @Title, @FirstName, @MiddleName, @LastName, @Suffix, @EmailAddress, @EmailPromotion, @Phone, @PasswordHash, @PasswordSalt, @AdditionalContactInfo, @rowguid, @ModifiedDate)
+	SET @ContactID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ContactUpdate]
 	@ContactID int,
@@ -136,9 +140,11 @@ CREATE TABLE [Person].[ContactType] (
 GO
 CREATE PROCEDURE [dbo].[ContactTypeInsert]
 	@Name nvarchar(50),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ContactTypeID int OUTPUT
 AS
 	INSERT INTO [Person].[ContactType] ([Name], [ModifiedDate]) VALUES (@Name, @ModifiedDate)
+	SET @ContactTypeID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ContactTypeUpdate]
 	@ContactTypeID int,
@@ -184,9 +190,11 @@ CREATE PROCEDURE [dbo].[StateProvinceInsert]
 	@Name nvarchar(50),
 	@TerritoryID int,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@StateProvinceID int OUTPUT
 AS
 	INSERT INTO [Person].[StateProvince] ([StateProvinceCode], [CountryRegionCode], [IsOnlyStateProvinceFlag], [Name], [TerritoryID], [rowguid], [ModifiedDate]) VALUES (@StateProvinceCode, @CountryRegionCode, @IsOnlyStateProvinceFlag, @Name, @TerritoryID, @rowguid, @ModifiedDate)
+	SET @StateProvinceID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[StateProvinceUpdate]
 	@StateProvinceID int,

@@ -53,9 +53,11 @@ CREATE PROCEDURE [dbo].[ProductInsert]
 	@SellEndDate datetime,
 	@DiscontinuedDate datetime,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductID int OUTPUT
 AS
 	INSERT INTO [Production].[Product] ([Name], [ProductNumber], [MakeFlag], [FinishedGoodsFlag], [Color], [SafetyStockLevel], [ReorderPoint], [StandardCost], [ListPrice], [Size], [SizeUnitMeasureCode], [WeightUnitMeasureCode], [Weight], [DaysToManufacture], [ProductLine], [Class], [Style], [ProductSubcategoryID], [ProductModelID], [SellStartDate], [SellEndDate], [DiscontinuedDate], [rowguid], [ModifiedDate]) VALUES (@Name, @ProductNumber, @MakeFlag, @FinishedGoodsFlag, @Color, @SafetyStockLevel, @ReorderPoint, @StandardCost, @ListPrice, @Size, @SizeUnitMeasureCode, @WeightUnitMeasureCode, @Weight, @DaysToManufacture, @ProductLine, @Class, @Style, @ProductSubcategoryID, @ProductModelID, @SellStartDate, @SellEndDate, @DiscontinuedDate, @rowguid, @ModifiedDate)
+	SET @ProductID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductUpdate]
 	@ProductID int,
@@ -115,9 +117,11 @@ GO
 CREATE PROCEDURE [dbo].[ProductCategoryInsert]
 	@Name nvarchar(50),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductCategoryID int OUTPUT
 AS
 	INSERT INTO [Production].[ProductCategory] ([Name], [rowguid], [ModifiedDate]) VALUES (@Name, @rowguid, @ModifiedDate)
+	SET @ProductCategoryID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductCategoryUpdate]
 	@ProductCategoryID int,
@@ -204,9 +208,11 @@ GO
 CREATE PROCEDURE [dbo].[ProductDescriptionInsert]
 	@Description nvarchar(400),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductDescriptionID int OUTPUT
 AS
 	INSERT INTO [Production].[ProductDescription] ([Description], [rowguid], [ModifiedDate]) VALUES (@Description, @rowguid, @ModifiedDate)
+	SET @ProductDescriptionID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductDescriptionUpdate]
 	@ProductDescriptionID int,
@@ -393,9 +399,11 @@ CREATE PROCEDURE [dbo].[ProductModelInsert]
 	@CatalogDescription xml,
 	@Instructions xml,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductModelID int OUTPUT
 AS
 	INSERT INTO [Production].[ProductModel] ([Name], [CatalogDescription], [Instructions], [rowguid], [ModifiedDate]) VALUES (@Name, @CatalogDescription, @Instructions, @rowguid, @ModifiedDate)
+	SET @ProductModelID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductModelUpdate]
 	@ProductModelID int,
@@ -529,9 +537,11 @@ CREATE PROCEDURE [dbo].[ProductPhotoInsert]
 	@ThumbnailPhotoFileName nvarchar(50),
 	@LargePhoto varbinary(max),
 	@LargePhotoFileName nvarchar(50),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductPhotoID int OUTPUT
 AS
 	INSERT INTO [Production].[ProductPhoto] ([ThumbNailPhoto], [ThumbnailPhotoFileName], [LargePhoto], [LargePhotoFileName], [ModifiedDate]) VALUES (@ThumbNailPhoto, @ThumbnailPhotoFileName, @LargePhoto, @LargePhotoFileName, @ModifiedDate)
+	SET @ProductPhotoID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductPhotoUpdate]
 	@ProductPhotoID int,
@@ -625,9 +635,11 @@ CREATE PROCEDURE [dbo].[ProductReviewInsert]
 	@EmailAddress nvarchar(50),
 	@Rating int,
 	@Comments nvarchar(3850),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductReviewID int OUTPUT
 AS
 	INSERT INTO [Production].[ProductReview] ([ProductID], [ReviewerName], [ReviewDate], [EmailAddress], [Rating], [Comments], [ModifiedDate]) VALUES (@ProductID, @ReviewerName, @ReviewDate, @EmailAddress, @Rating, @Comments, @ModifiedDate)
+	SET @ProductReviewID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductReviewUpdate]
 	@ProductReviewID int,
@@ -672,9 +684,11 @@ CREATE PROCEDURE [dbo].[ProductSubcategoryInsert]
 	@ProductCategoryID int,
 	@Name nvarchar(50),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ProductSubcategoryID int OUTPUT
 AS
 	INSERT INTO [Production].[ProductSubcategory] ([ProductCategoryID], [Name], [rowguid], [ModifiedDate]) VALUES (@ProductCategoryID, @Name, @rowguid, @ModifiedDate)
+	SET @ProductSubcategoryID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ProductSubcategoryUpdate]
 	@ProductSubcategoryID int,
@@ -725,9 +739,11 @@ CREATE PROCEDURE [dbo].[BillOfMaterialsInsert]
 	@UnitMeasureCode nchar(3),
 	@BOMLevel smallint,
 	@PerAssemblyQty decimal(8,2),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@BillOfMaterialsID int OUTPUT
 AS
 	INSERT INTO [Production].[BillOfMaterials] ([ProductAssemblyID], [ComponentID], [StartDate], [EndDate], [UnitMeasureCode], [BOMLevel], [PerAssemblyQty], [ModifiedDate]) VALUES (@ProductAssemblyID, @ComponentID, @StartDate, @EndDate, @UnitMeasureCode, @BOMLevel, @PerAssemblyQty, @ModifiedDate)
+	SET @BillOfMaterialsID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[BillOfMaterialsUpdate]
 	@BillOfMaterialsID int,
@@ -812,9 +828,11 @@ CREATE TABLE [Production].[Illustration] (
 GO
 CREATE PROCEDURE [dbo].[IllustrationInsert]
 	@Diagram xml,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@IllustrationID int OUTPUT
 AS
 	INSERT INTO [Production].[Illustration] ([Diagram], [ModifiedDate]) VALUES (@Diagram, @ModifiedDate)
+	SET @IllustrationID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[IllustrationUpdate]
 	@IllustrationID int,
@@ -854,9 +872,11 @@ CREATE PROCEDURE [dbo].[LocationInsert]
 	@Name nvarchar(50),
 	@CostRate money,
 	@Availability decimal(8,2),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@LocationID smallint OUTPUT
 AS
 	INSERT INTO [Production].[Location] ([Name], [CostRate], [Availability], [ModifiedDate]) VALUES (@Name, @CostRate, @Availability, @ModifiedDate)
+	SET @LocationID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[LocationUpdate]
 	@LocationID smallint,
@@ -894,9 +914,11 @@ CREATE TABLE [Production].[ScrapReason] (
 GO
 CREATE PROCEDURE [dbo].[ScrapReasonInsert]
 	@Name nvarchar(50),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ScrapReasonID smallint OUTPUT
 AS
 	INSERT INTO [Production].[ScrapReason] ([Name], [ModifiedDate]) VALUES (@Name, @ModifiedDate)
+	SET @ScrapReasonID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ScrapReasonUpdate]
 	@ScrapReasonID smallint,
@@ -944,9 +966,11 @@ CREATE PROCEDURE [dbo].[TransactionHistoryInsert]
 	@TransactionType nchar(1),
 	@Quantity int,
 	@ActualCost money,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@TransactionID int OUTPUT
 AS
 	INSERT INTO [Production].[TransactionHistory] ([ProductID], [ReferenceOrderID], [ReferenceOrderLineID], [TransactionDate], [TransactionType], [Quantity], [ActualCost], [ModifiedDate]) VALUES (@ProductID, @ReferenceOrderID, @ReferenceOrderLineID, @TransactionDate, @TransactionType, @Quantity, @ActualCost, @ModifiedDate)
+	SET @TransactionID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[TransactionHistoryUpdate]
 	@TransactionID int,
@@ -1097,9 +1121,11 @@ CREATE PROCEDURE [dbo].[WorkOrderInsert]
 	@EndDate datetime,
 	@DueDate datetime,
 	@ScrapReasonID smallint,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@WorkOrderID int OUTPUT
 AS
 	INSERT INTO [Production].[WorkOrder] ([ProductID], [OrderQty], [ScrappedQty], [StartDate], [EndDate], [DueDate], [ScrapReasonID], [ModifiedDate]) VALUES (@ProductID, @OrderQty, @ScrappedQty, @StartDate, @EndDate, @DueDate, @ScrapReasonID, @ModifiedDate)
+	SET @WorkOrderID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[WorkOrderUpdate]
 	@WorkOrderID int,

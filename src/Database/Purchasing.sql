@@ -94,9 +94,11 @@ CREATE PROCEDURE [dbo].[PurchaseOrderHeaderInsert]
 	@SubTotal money,
 	@TaxAmt money,
 	@Freight money,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@PurchaseOrderID int OUTPUT
 AS
 	INSERT INTO [Purchasing].[PurchaseOrderHeader] ([RevisionNumber], [Status], [EmployeeID], [VendorID], [ShipMethodID], [OrderDate], [ShipDate], [SubTotal], [TaxAmt], [Freight], [ModifiedDate]) VALUES (@RevisionNumber, @Status, @EmployeeID, @VendorID, @ShipMethodID, @OrderDate, @ShipDate, @SubTotal, @TaxAmt, @Freight, @ModifiedDate)
+	SET @PurchaseOrderID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[PurchaseOrderHeaderUpdate]
 	@PurchaseOrderID int,
@@ -148,9 +150,11 @@ CREATE PROCEDURE [dbo].[ShipMethodInsert]
 	@ShipBase money,
 	@ShipRate money,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ShipMethodID int OUTPUT
 AS
 	INSERT INTO [Purchasing].[ShipMethod] ([Name], [ShipBase], [ShipRate], [rowguid], [ModifiedDate]) VALUES (@Name, @ShipBase, @ShipRate, @rowguid, @ModifiedDate)
+	SET @ShipMethodID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ShipMethodUpdate]
 	@ShipMethodID int,
@@ -199,9 +203,11 @@ CREATE PROCEDURE [dbo].[VendorInsert]
 	@PreferredVendorStatus bit,
 	@ActiveFlag bit,
 	@PurchasingWebServiceURL nvarchar(1024),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@VendorID int OUTPUT
 AS
 	INSERT INTO [Purchasing].[Vendor] ([AccountNumber], [Name], [CreditRating], [PreferredVendorStatus], [ActiveFlag], [PurchasingWebServiceURL], [ModifiedDate]) VALUES (@AccountNumber, @Name, @CreditRating, @PreferredVendorStatus, @ActiveFlag, @PurchasingWebServiceURL, @ModifiedDate)
+	SET @VendorID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[VendorUpdate]
 	@VendorID int,

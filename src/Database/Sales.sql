@@ -99,9 +99,11 @@ CREATE PROCEDURE [dbo].[CreditCardInsert]
 	@CardNumber nvarchar(25),
 	@ExpMonth tinyint,
 	@ExpYear smallint,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@CreditCardID int OUTPUT
 AS
 	INSERT INTO [Sales].[CreditCard] ([CardType], [CardNumber], [ExpMonth], [ExpYear], [ModifiedDate]) VALUES (@CardType, @CardNumber, @ExpMonth, @ExpYear, @ModifiedDate)
+	SET @CreditCardID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[CreditCardUpdate]
 	@CreditCardID int,
@@ -187,9 +189,11 @@ CREATE PROCEDURE [dbo].[CurrencyRateInsert]
 	@ToCurrencyCode nchar(3),
 	@AverageRate money,
 	@EndOfDayRate money,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@CurrencyRateID int OUTPUT
 AS
 	INSERT INTO [Sales].[CurrencyRate] ([CurrencyRateDate], [FromCurrencyCode], [ToCurrencyCode], [AverageRate], [EndOfDayRate], [ModifiedDate]) VALUES (@CurrencyRateDate, @FromCurrencyCode, @ToCurrencyCode, @AverageRate, @EndOfDayRate, @ModifiedDate)
+	SET @CurrencyRateID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[CurrencyRateUpdate]
 	@CurrencyRateID int,
@@ -234,9 +238,11 @@ CREATE PROCEDURE [dbo].[CustomerInsert]
 	@TerritoryID int,
 	@CustomerType nchar(1),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@CustomerID int OUTPUT
 AS
 	INSERT INTO [Sales].[Customer] ([TerritoryID], [CustomerType], [rowguid], [ModifiedDate]) VALUES (@TerritoryID, @CustomerType, @rowguid, @ModifiedDate)
+	SET @CustomerID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[CustomerUpdate]
 	@CustomerID int,
@@ -381,9 +387,11 @@ CREATE PROCEDURE [dbo].[SalesOrderDetailInsert]
 	@UnitPrice money,
 	@UnitPriceDiscount money,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@SalesOrderDetailID int OUTPUT
 AS
 	INSERT INTO [Sales].[SalesOrderDetail] ([SalesOrderID], [CarrierTrackingNumber], [OrderQty], [ProductID], [SpecialOfferID], [UnitPrice], [UnitPriceDiscount], [rowguid], [ModifiedDate]) VALUES (@SalesOrderID, @CarrierTrackingNumber, @OrderQty, @ProductID, @SpecialOfferID, @UnitPrice, @UnitPriceDiscount, @rowguid, @ModifiedDate)
+	SET @SalesOrderDetailID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[SalesOrderDetailUpdate]
 	@SalesOrderID int,
@@ -475,9 +483,11 @@ CREATE PROCEDURE [dbo].[SalesOrderHeaderInsert]
 	@Freight money,
 	@Comment nvarchar(128),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@SalesOrderID int OUTPUT
 AS
 	INSERT INTO [Sales].[SalesOrderHeader] ([RevisionNumber], [OrderDate], [DueDate], [ShipDate], [Status], [OnlineOrderFlag], [PurchaseOrderNumber], [AccountNumber], [CustomerID], [ContactID], [SalesPersonID], [TerritoryID], [BillToAddressID], [ShipToAddressID], [ShipMethodID], [CreditCardID], [CreditCardApprovalCode], [CurrencyRateID], [SubTotal], [TaxAmt], [Freight], [Comment], [rowguid], [ModifiedDate]) VALUES (@RevisionNumber, @OrderDate, @DueDate, @ShipDate, @Status, @OnlineOrderFlag, @PurchaseOrderNumber, @AccountNumber, @CustomerID, @ContactID, @SalesPersonID, @TerritoryID, @BillToAddressID, @ShipToAddressID, @ShipMethodID, @CreditCardID, @CreditCardApprovalCode, @CurrencyRateID, @SubTotal, @TaxAmt, @Freight, @Comment, @rowguid, @ModifiedDate)
+	SET @SalesOrderID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[SalesOrderHeaderUpdate]
 	@SalesOrderID int,
@@ -640,9 +650,11 @@ GO
 CREATE PROCEDURE [dbo].[SalesReasonInsert]
 	@Name nvarchar(50),
 	@ReasonType nvarchar(50),
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@SalesReasonID int OUTPUT
 AS
 	INSERT INTO [Sales].[SalesReason] ([Name], [ReasonType], [ModifiedDate]) VALUES (@Name, @ReasonType, @ModifiedDate)
+	SET @SalesReasonID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[SalesReasonUpdate]
 	@SalesReasonID int,
@@ -687,9 +699,11 @@ CREATE PROCEDURE [dbo].[SalesTaxRateInsert]
 	@TaxRate smallmoney,
 	@Name nvarchar(50),
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@SalesTaxRateID int OUTPUT
 AS
 	INSERT INTO [Sales].[SalesTaxRate] ([StateProvinceID], [TaxType], [TaxRate], [Name], [rowguid], [ModifiedDate]) VALUES (@StateProvinceID, @TaxType, @TaxRate, @Name, @rowguid, @ModifiedDate)
+	SET @SalesTaxRateID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[SalesTaxRateUpdate]
 	@SalesTaxRateID int,
@@ -743,9 +757,11 @@ CREATE PROCEDURE [dbo].[SalesTerritoryInsert]
 	@CostYTD money,
 	@CostLastYear money,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@TerritoryID int OUTPUT
 AS
 	INSERT INTO [Sales].[SalesTerritory] ([Name], [CountryRegionCode], [Group], [SalesYTD], [SalesLastYear], [CostYTD], [CostLastYear], [rowguid], [ModifiedDate]) VALUES (@Name, @CountryRegionCode, @Group, @SalesYTD, @SalesLastYear, @CostYTD, @CostLastYear, @rowguid, @ModifiedDate)
+	SET @TerritoryID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[SalesTerritoryUpdate]
 	@TerritoryID int,
@@ -847,9 +863,11 @@ CREATE PROCEDURE [dbo].[ShoppingCartItemInsert]
 	@Quantity int,
 	@ProductID int,
 	@DateCreated datetime,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@ShoppingCartItemID int OUTPUT
 AS
 	INSERT INTO [Sales].[ShoppingCartItem] ([ShoppingCartID], [Quantity], [ProductID], [DateCreated], [ModifiedDate]) VALUES (@ShoppingCartID, @Quantity, @ProductID, @DateCreated, @ModifiedDate)
+	SET @ShoppingCartItemID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ShoppingCartItemUpdate]
 	@ShoppingCartItemID int,
@@ -904,9 +922,11 @@ CREATE PROCEDURE [dbo].[SpecialOfferInsert]
 	@MinQty int,
 	@MaxQty int,
 	@rowguid uniqueidentifier,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@SpecialOfferID int OUTPUT
 AS
 	INSERT INTO [Sales].[SpecialOffer] ([Description], [DiscountPct], [Type], [Category], [StartDate], [EndDate], [MinQty], [MaxQty], [rowguid], [ModifiedDate]) VALUES (@Description, @DiscountPct, @Type, @Category, @StartDate, @EndDate, @MinQty, @MaxQty, @rowguid, @ModifiedDate)
+	SET @SpecialOfferID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[SpecialOfferUpdate]
 	@SpecialOfferID int,

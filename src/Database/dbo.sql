@@ -9,9 +9,11 @@ GO
 CREATE PROCEDURE [dbo].[MelveRioInsert]
 	@Database_Version nvarchar(25),
 	@VersionDate datetime,
-	@ModifiedDate datetime
+	@ModifiedDate datetime,
+	@SystemInformationID tinyint OUTPUT
 AS
 	INSERT INTO [dbo].[MelveRio] ([Database Version], [VersionDate], [ModifiedDate]) VALUES (@Database_Version, @VersionDate, @ModifiedDate)
+	SET @SystemInformationID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[MelveRioUpdate]
 	@SystemInformationID tinyint,
@@ -58,9 +60,11 @@ CREATE PROCEDURE [dbo].[DatabaseLogInsert]
 	@Schema nvarchar(128),
 	@Object nvarchar(128),
 	@TSQL nvarchar(max),
-	@XmlEvent xml
+	@XmlEvent xml,
+	@DatabaseLogID int OUTPUT
 AS
 	INSERT INTO [dbo].[DatabaseLog] ([PostTime], [DatabaseUser], [Event], [Schema], [Object], [TSQL], [XmlEvent]) VALUES (@PostTime, @DatabaseUser, @Event, @Schema, @Object, @TSQL, @XmlEvent)
+	SET @DatabaseLogID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[DatabaseLogUpdate]
 	@DatabaseLogID int,
@@ -113,9 +117,11 @@ CREATE PROCEDURE [dbo].[ErrorLogInsert]
 	@ErrorState int,
 	@ErrorProcedure nvarchar(126),
 	@ErrorLine int,
-	@ErrorMessage nvarchar(4000)
+	@ErrorMessage nvarchar(4000),
+	@ErrorLogID int OUTPUT
 AS
 	INSERT INTO [dbo].[ErrorLog] ([ErrorTime], [UserName], [ErrorNumber], [ErrorSeverity], [ErrorState], [ErrorProcedure], [ErrorLine], [ErrorMessage]) VALUES (@ErrorTime, @UserName, @ErrorNumber, @ErrorSeverity, @ErrorState, @ErrorProcedure, @ErrorLine, @ErrorMessage)
+	SET @ErrorLogID = SCOPE_IDENTITY()
 GO
 CREATE PROCEDURE [dbo].[ErrorLogUpdate]
 	@ErrorLogID int,

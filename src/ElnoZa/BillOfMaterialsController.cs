@@ -39,8 +39,10 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@BOMLevel", BillOfMaterialsObj.BOMLevel);
                 Cmd.Parameters.AddWithValue("@PerAssemblyQty", BillOfMaterialsObj.PerAssemblyQty);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", BillOfMaterialsObj.ModifiedDate);
+                Cmd.Parameters.Add("@BillOfMaterialsID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State == ConnectionState.Open) { ; } else Cnn.Open();
                 result = Cmd.ExecuteNonQuery();
+                BillOfMaterialsObj.BillOfMaterialsID = (int)Cmd.Parameters["@BillOfMaterialsID"].Value;
                 if(result>0) BillOfMaterialsObj.HasChanges =false; 
                 ErrorSource = null; ErrorMessage = null;
                 return result;

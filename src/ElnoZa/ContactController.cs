@@ -49,9 +49,11 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@AdditionalContactInfo", ContactObj.AdditionalContactInfo == null ? System.DBNull.Value : (Object)ContactObj.AdditionalContactInfo);
                 Cmd.Parameters.AddWithValue("@rowguid", ContactObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ContactObj.ModifiedDate);
+                Cmd.Parameters.Add("@ContactID", SqlDbType.Int).Direction = ParameterDirection.Output;
   
                 if (!(Cnn.State == ConnectionState.Open)) Cnn.Open();
                 recordsAffected = Cmd.ExecuteNonQuery();
+                ContactObj.ContactID = (int)Cmd.Parameters["@ContactID"].Value;
                 if (!(recordsAffected <= 0))  ContactObj.HasChanges = false;
 
                 ErrorSource = null;

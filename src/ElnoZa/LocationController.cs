@@ -40,8 +40,10 @@ namespace ElnoZa
 					Cmd.Parameters.AddWithValue("@CostRate", (object)LocationObj.CostRate);
 					Cmd.Parameters.AddWithValue("@Availability", (object)LocationObj.Availability);
 					Cmd.Parameters.AddWithValue("@ModifiedDate", (object)LocationObj.ModifiedDate);
+					Cmd.Parameters.Add("@LocationID", SqlDbType.SmallInt).Direction = ParameterDirection.Output;
 					if (Cnn.State != ConnectionState.Open) Cnn.Open();
 					iNumRowsProc = Cmd.ExecuteNonQuery();
+					LocationObj.LocationID = (short)Cmd.Parameters["@LocationID"].Value;
 					if (iNumRowsProc > 0) LocationObj.HasChanges = false;
 					ErrorSource = null;
 					ErrorMessage = null;

@@ -70,6 +70,7 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue("@Name", (ProductSubcategoryObj.Name != null) ? ProductSubcategoryObj.Name : (object)DBNull.Value);
 				Cmd.Parameters.AddWithValue("@rowguid", ProductSubcategoryObj.rowguid);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", ProductSubcategoryObj.ModifiedDate);
+				Cmd.Parameters.Add("@ProductSubcategoryID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
 				if (Cnn.State == ConnectionState.Open) ;
 				else Cnn.Open();
@@ -77,6 +78,7 @@ namespace ElnoZa
 				// ExecuteNonQuery() Recerves "INSERT", "UPDATE", "DELETE" 
 				// Statements
 				Num = Cmd.ExecuteNonQuery();
+				ProductSubcategoryObj.ProductSubcategoryID = (int)Cmd.Parameters["@ProductSubcategoryID"].Value;
 				if(Num > 0) ProductSubcategoryObj.HasChanges = false;
 				ErrorSource = null;
                 ErrorMessage = null;

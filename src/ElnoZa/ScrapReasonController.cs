@@ -35,9 +35,11 @@ namespace ElnoZa {
 
                 Cmd.Parameters.AddWithValue("@Name", ScrapReasonObj.Name == null ? System.DBNull.Value : (Object)ScrapReasonObj.Name);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ScrapReasonObj.ModifiedDate);
+                Cmd.Parameters.Add("@ScrapReasonID", SqlDbType.SmallInt).Direction = ParameterDirection.Output;
   
                 if (!(Cnn.State == ConnectionState.Open)) Cnn.Open();
                 recordsAffected = Cmd.ExecuteNonQuery();
+                ScrapReasonObj.ScrapReasonID = (short)Cmd.Parameters["@ScrapReasonID"].Value;
                 if (!(recordsAffected <= 0))  ScrapReasonObj.HasChanges = false;
 
                 ErrorSource = null;

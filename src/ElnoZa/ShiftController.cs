@@ -45,11 +45,13 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@StartTime", ShiftObj.StartTime);
                 Cmd.Parameters.AddWithValue("@EndTime", ShiftObj.EndTime);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ShiftObj.ModifiedDate);
+                Cmd.Parameters.Add("@ShiftID", SqlDbType.TinyInt).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
 
                 rowsAffected = Cmd.ExecuteNonQuery();
+                ShiftObj.ShiftID = (byte)Cmd.Parameters["@ShiftID"].Value;
                 if (rowsAffected > 0)
                     ShiftObj.HasChanges = false;
 

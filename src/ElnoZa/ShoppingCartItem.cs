@@ -46,11 +46,13 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@ProductID", ShoppingCartItemObj.ProductID);
                 Cmd.Parameters.AddWithValue("@DateCreated", ShoppingCartItemObj.DateCreated);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ShoppingCartItemObj.ModifiedDate);
+                Cmd.Parameters.Add("@ShoppingCartItemID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
 
                 rowsAffected = Cmd.ExecuteNonQuery();
+                ShoppingCartItemObj.ShoppingCartItemID = (int)Cmd.Parameters["@ShoppingCartItemID"].Value;
                 if (rowsAffected > 0)
                     ShoppingCartItemObj.HasChanges = false;
 

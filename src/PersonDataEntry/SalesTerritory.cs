@@ -138,8 +138,10 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@CostLastYear", SalesTerritoryObj.CostLastYear);
                 Cmd.Parameters.AddWithValue("@rowguid", SalesTerritoryObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", SalesTerritoryObj.ModifiedDate);
+                Cmd.Parameters.Add("@TerritoryID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != ConnectionState.Open) Cnn.Open();
                 Effected = Cmd.ExecuteNonQuery();
+                SalesTerritoryObj.TerritoryID = (int)Cmd.Parameters["@TerritoryID"].Value;
                 if (Effected > 0) SalesTerritoryObj.HasChanges = false;
                 ErrorSource = null;
                 ErrorMessage = null;

@@ -33,14 +33,18 @@ class Procedure
 	public string Name;
 	public List<string> Parameters;
 	public string Body;
+	// The OUTPUT parameter that "SET @parameter = SCOPE_IDENTITY()" after the statement fills, and its type.
+	public string Identity, IdentityType;
 }
 
-/// <summary>What a procedure gave: a result set (Columns, Types, Rows) or a count of changed rows.</summary>
+/// <summary>What a procedure gave: a result set (Columns, Types, Rows) or a count of changed rows,
+/// and the values of its OUTPUT parameters by name, with their types.</summary>
 class Result
 {
 	public List<string> Columns, Types;
 	public List<object[]> Rows;
 	public int Changes;
+	public Dictionary<string, (string Type, object Value)> Outputs = new(StringComparer.OrdinalIgnoreCase);
 }
 
 class Database
@@ -98,10 +102,11 @@ class Database
 		command.ExecuteNonQuery();
 	}
 
-	// CREATE PROCEDURE [dbo].[Name] @a type, @b type AS <one statement>
+	// CREATE PROCEDURE [dbo].[Name] @a type, @b type AS <one statement>, or
+	// CREATE PROCEDURE [dbo].[Name] @a type, @id int OUTPUT AS <INSERT statement> SET @id = SCOPE_IDENTITY()
 	void AddProcedure(string sql)
 	{
-		var m = Regex.Match(sql, @"^CREATE\s+PROC(?:EDURE)?\s+(?<name>[^\s(]+)(?<parameters>.*?)(?<![@\w])AS\b(?<body>.*)$", Options);
+		var m = Regex.Match(sql, @"^CREATE\s+PROC(?:EDURE)?\s+(?<name>[^\s(]+)(?<parameters>.*?)(?<![@\w])AS\b(?<body>.*?)(;?\s*SET\s+(?<identity>@\w+)\s*=\s*SCOPE_IDENTITY\(\))?\s*$", Options);
 		if (!m.Success)
 			throw new Exception("not a CREATE PROCEDURE ... AS <statement>");
 		var name = Unquote(m.Groups["name"].Value);
@@ -110,6 +115,8 @@ class Database
 			Name = name,
 			Parameters = Regex.Matches(m.Groups["parameters"].Value, @"@\w+").Select(p => p.Value).ToList(),
 			Body = m.Groups["body"].Value.Trim().TrimEnd(';'),
+			Identity = m.Groups["identity"].Success ? m.Groups["identity"].Value : null,
+			IdentityType = Regex.Match(m.Groups["parameters"].Value, Regex.Escape(m.Groups["identity"].Value) + @"\s+(\w+)").Groups[1].Value,
 		};
 	}
 
@@ -209,7 +216,15 @@ class Database
 						command.Parameters.AddWithValue(name, ToSqlite(arguments[name]));
 				using var reader = command.ExecuteReader();
 				if (reader.FieldCount == 0)
-					return new Result { Changes = reader.RecordsAffected };
+				{
+					var changes = new Result { Changes = reader.RecordsAffected };
+					if (procedure.Identity != null)
+					{
+						using var identity = new SqliteCommand("SELECT last_insert_rowid()", connection);
+						changes.Outputs[procedure.Identity] = (procedure.IdentityType, identity.ExecuteScalar());
+					}
+					return changes;
+				}
 
 				var result = new Result { Columns = [], Types = [], Rows = [] };
 				for (int i = 0; i < reader.FieldCount; i++)

@@ -122,7 +122,8 @@ class TdsSession(TcpClient client, Database database)
 		return answer;
 	}
 
-	// RPC request: ALL_HEADERS, procedure name, option flags, then the named parameters.
+	// RPC request: ALL_HEADERS, procedure name, option flags, then the named parameters; the OUTPUT ones
+	// (status flag 0x01) come back as RETURNVALUE tokens.
 	byte[] Rpc(byte[] request)
 	{
 		var r = new BinaryReader(new MemoryStream(request), Encoding.Unicode);
@@ -133,10 +134,12 @@ class TdsSession(TcpClient client, Database database)
 		try
 		{
 			var arguments = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+			var outputs = new List<(int Ordinal, string Name)>();
 			while (r.BaseStream.Position < r.BaseStream.Length)
 			{
 				var parameter = Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2));
-				r.ReadByte(); // status flags
+				if ((r.ReadByte() & 0x01) != 0)
+					outputs.Add((arguments.Count, parameter));
 				arguments[parameter] = ReadValue(r);
 			}
 			var result = database.Call(name, arguments);
@@ -155,6 +158,16 @@ class TdsSession(TcpClient client, Database database)
 				Done(w, 0xFF, 0x11, result.Columns != null ? result.Rows.Count : result.Changes, result.Columns != null ? 0xC1 : 0xC3); // DONEINPROC
 				w.Write((byte)0x79); // RETURNSTATUS
 				w.Write(0);
+				foreach (var (ordinal, parameter) in outputs)
+				{
+					var (type, value) = result.Outputs.TryGetValue(parameter, out var output) ? output : ("int", DBNull.Value);
+					w.Write((byte)0xAC); // RETURNVALUE
+					w.Write((ushort)ordinal);
+					BVarChar(w, parameter);
+					w.Write((byte)0x01); // an OUTPUT parameter
+					TypeInfo(w, type);
+					WriteValue(w, type, value);
+				}
 				Done(w, 0xFE, 0, 0); // DONEPROC
 			});
 		}
@@ -305,32 +318,38 @@ class TdsSession(TcpClient client, Database database)
 		w.Write((ushort)result.Columns.Count);
 		for (int i = 0; i < result.Columns.Count; i++)
 		{
-			var c = Column.Of(result.Types[i]);
-			w.Write(0); // user type
-			w.Write((ushort)0x0001); // flags: nullable
-			w.Write(c.Type);
-			switch (c.Type)
-			{
-				case 0x6A:
-					w.Write((byte)c.Length);
-					w.Write(c.Precision);
-					w.Write(c.Scale);
-					break;
-				case 0xA5:
-					w.Write((ushort)c.Length);
-					break;
-				case 0xE7:
-					w.Write((ushort)c.Length);
-					w.Write(Collation);
-					break;
-				case 0xF1:
-					w.Write((byte)0); // no schema
-					break;
-				default:
-					w.Write((byte)c.Length);
-					break;
-			}
+			TypeInfo(w, result.Types[i]);
 			BVarChar(w, result.Columns[i]);
+		}
+	}
+
+	// A column's or a RETURNVALUE's user type, flags and TYPE_INFO.
+	static void TypeInfo(BinaryWriter w, string declared)
+	{
+		var c = Column.Of(declared);
+		w.Write(0); // user type
+		w.Write((ushort)0x0001); // flags: nullable
+		w.Write(c.Type);
+		switch (c.Type)
+		{
+			case 0x6A:
+				w.Write((byte)c.Length);
+				w.Write(c.Precision);
+				w.Write(c.Scale);
+				break;
+			case 0xA5:
+				w.Write((ushort)c.Length);
+				break;
+			case 0xE7:
+				w.Write((ushort)c.Length);
+				w.Write(Collation);
+				break;
+			case 0xF1:
+				w.Write((byte)0); // no schema
+				break;
+			default:
+				w.Write((byte)c.Length);
+				break;
 		}
 	}
 

@@ -11,7 +11,7 @@ namespace ElnoZa.Tests
 			string version = RoundTrip.Unique("v");
 			MelveRio row = new MelveRio(0, version, new DateTime(2005, 4, 26, 10, 11, 12), new DateTime(2006, 7, 8, 9, 10, 11));
 			RoundTrip.Run(new MelveRioController(), row, "[Database Version] = '" + version + "'",
-				saved => saved.VersionDate = new DateTime(2007, 1, 2), "SystemInformationID");
+				saved => saved.VersionDate = new DateTime(2007, 1, 2));
 		}
 
 		[Fact]
@@ -21,7 +21,7 @@ namespace ElnoZa.Tests
 			DatabaseLog row = new DatabaseLog(0, new DateTime(2005, 10, 14, 1, 58, 27), user, "CREATE_TABLE", "Person", "Address",
 				"CREATE TABLE [Person].[Address] ([AddressID] int)", "<EVENT_INSTANCE><EventType>CREATE_TABLE</EventType></EVENT_INSTANCE>");
 			RoundTrip.Run(new DatabaseLogController(), row, "[DatabaseUser] = '" + user + "'",
-				saved => saved.Event = "ALTER_TABLE", "DatabaseLogID");
+				saved => saved.Event = "ALTER_TABLE");
 		}
 
 		[Fact]
@@ -30,7 +30,7 @@ namespace ElnoZa.Tests
 			string user = RoundTrip.Unique("user");
 			ErrorLog row = new ErrorLog(0, new DateTime(2006, 3, 4, 5, 6, 7), user, 2627, 14, 1, "uspInsertSomething", 12, "Violation of PRIMARY KEY constraint");
 			RoundTrip.Run(new ErrorLogController(), row, "[UserName] = '" + user + "'",
-				saved => saved.ErrorLine = 13, "ErrorLogID");
+				saved => saved.ErrorLine = 13);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace ElnoZa.Tests
 		public void Department()
 		{
 			Department row = new Department(0, "Department round trip", "Department test group", new DateTime(2024, 5, 6, 7, 8, 9));
-			RoundTrip.Run(new DepartmentController(), row, "[Name] = 'Department round trip'", r => r.GroupName = "Department other group", "DepartmentID");
+			RoundTrip.Run(new DepartmentController(), row, "[Name] = 'Department round trip'", r => r.GroupName = "Department other group");
 		}
 
 		[Fact]
@@ -43,14 +43,14 @@ namespace ElnoZa.Tests
 		public void JobCandidate()
 		{
 			JobCandidate row = new JobCandidate(0, 9401, "<Resume><Name>JobCandidate round trip</Name></Resume>", new DateTime(2024, 9, 10, 11, 12, 13));
-			RoundTrip.Run(new JobCandidateController(), row, "[EmployeeID] = 9401", r => r.ModifiedDate = new DateTime(2024, 9, 11, 12, 13, 14), "JobCandidateID");
+			RoundTrip.Run(new JobCandidateController(), row, "[EmployeeID] = 9401", r => r.ModifiedDate = new DateTime(2024, 9, 11, 12, 13, 14));
 		}
 
 		[Fact]
 		public void Shift()
 		{
 			Shift row = new Shift(0, "Shift round trip", new DateTime(1900, 1, 1, 7, 0, 0), new DateTime(1900, 1, 1, 15, 30, 0), new DateTime(2024, 10, 11, 12, 13, 14));
-			RoundTrip.Run(new ShiftController(), row, "[Name] = 'Shift round trip'", r => r.EndTime = new DateTime(1900, 1, 1, 16, 0, 0), "ShiftID");
+			RoundTrip.Run(new ShiftController(), row, "[Name] = 'Shift round trip'", r => r.EndTime = new DateTime(1900, 1, 1, 16, 0, 0));
 		}
 	}
 }

@@ -17,14 +17,14 @@ namespace ElnoZa.Tests
 			RoundTrip.Run(new ProductController(),
 				new Product(0, "Product round trip", "PT-RT-0001", true, false, "Silver", 500, 375, 12.5m, 24.9900m, "XL", "CM ", "LB ", 2.25m, 4,
 					"R ", "H ", "U ", 17, 23, When, When.AddYears(1), When.AddYears(2), Guid.NewGuid(), When),
-				"[ProductNumber] = 'PT-RT-0001'", r => r.Name = "Product round trip changed", "ProductID");
+				"[ProductNumber] = 'PT-RT-0001'", r => r.Name = "Product round trip changed");
 		}
 
 		[Fact]
 		public void ProductCategory()
 		{
 			RoundTrip.Run(new ProductCategoryController(), new ProductCategory(0, "ProductCategory round trip", Guid.NewGuid(), When),
-				"[Name] = 'ProductCategory round trip'", r => r.ModifiedDate = When.AddDays(1), "ProductCategoryID");
+				"[Name] = 'ProductCategory round trip'", r => r.ModifiedDate = When.AddDays(1));
 		}
 
 		[Fact]
@@ -38,7 +38,7 @@ namespace ElnoZa.Tests
 		public void ProductDescription()
 		{
 			RoundTrip.Run(new ProductDescriptionController(), new ProductDescription(0, "ProductDescription round trip", Guid.NewGuid(), When),
-				"[Description] = 'ProductDescription round trip'", r => r.Description = "ProductDescription round trip changed", "ProductDescriptionID");
+				"[Description] = 'ProductDescription round trip'", r => r.Description = "ProductDescription round trip changed");
 		}
 
 		[Fact]
@@ -67,7 +67,7 @@ namespace ElnoZa.Tests
 		{
 			RoundTrip.Run(new ProductModelController(),
 				new ProductModel(0, "ProductModel round trip", "<Catalog>ProductModel round trip</Catalog>", "<Instructions>Assemble</Instructions>", Guid.NewGuid(), When),
-				"[Name] = 'ProductModel round trip'", r => r.Instructions = "<Instructions>Assemble again</Instructions>", "ProductModelID");
+				"[Name] = 'ProductModel round trip'", r => r.Instructions = "<Instructions>Assemble again</Instructions>");
 		}
 
 		[Fact]
@@ -89,7 +89,7 @@ namespace ElnoZa.Tests
 		{
 			RoundTrip.Run(new ProductPhotoController(),
 				new ProductPhoto(0, new byte[] { 71, 73, 70, 0, 255 }, "productphoto_round_trip_small.gif", new byte[] { 71, 73, 70, 1, 2, 3, 254 }, "productphoto_round_trip_large.gif", When),
-				"[LargePhotoFileName] = 'productphoto_round_trip_large.gif'", r => r.ThumbNailPhoto = new byte[] { 9, 8, 7 }, "ProductPhotoID");
+				"[LargePhotoFileName] = 'productphoto_round_trip_large.gif'", r => r.ThumbNailPhoto = new byte[] { 9, 8, 7 });
 		}
 
 		[Fact]
@@ -104,14 +104,14 @@ namespace ElnoZa.Tests
 		{
 			RoundTrip.Run(new ProductReviewController(),
 				new ProductReview(0, 780001, "ProductReview round trip", When, "productreview@example.com", 4, "Works as described.", When),
-				"[ReviewerName] = 'ProductReview round trip'", r => r.Rating = 5, "ProductReviewID");
+				"[ReviewerName] = 'ProductReview round trip'", r => r.Rating = 5);
 		}
 
 		[Fact]
 		public void ProductSubcategory()
 		{
 			RoundTrip.Run(new ProductSubcategoryController(), new ProductSubcategory(0, 3, "ProductSubcategory round trip", Guid.NewGuid(), When),
-				"[Name] = 'ProductSubcategory round trip'", r => r.ProductCategoryID = 4, "ProductSubcategoryID");
+				"[Name] = 'ProductSubcategory round trip'", r => r.ProductCategoryID = 4);
 		}
 	}
 }

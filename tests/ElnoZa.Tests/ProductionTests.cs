@@ -15,7 +15,7 @@ namespace ElnoZa.Tests
 		{
 			RoundTrip.Run(new BillOfMaterialsController(),
 				new BillOfMaterials(0, 910001, 910002, new DateTime(2004, 7, 20, 8, 0, 0), new DateTime(2005, 7, 20), "BMT", 2, 1.25m, Modified),
-				"[ProductAssemblyID] = 910001 AND [ComponentID] = 910002", r => r.PerAssemblyQty = 3.5m, "BillOfMaterialsID");
+				"[ProductAssemblyID] = 910001 AND [ComponentID] = 910002", r => r.PerAssemblyQty = 3.5m);
 		}
 
 		[Fact]
@@ -30,21 +30,21 @@ namespace ElnoZa.Tests
 		{
 			RoundTrip.Run(new IllustrationController(), new Illustration(0, "<Illustration>IllustrationRoundTrip</Illustration>", Modified),
 				"CAST([Diagram] AS nvarchar(4000)) LIKE '%IllustrationRoundTrip%'",
-				r => r.Diagram = "<Illustration>IllustrationRoundTrip changed</Illustration>", "IllustrationID");
+				r => r.Diagram = "<Illustration>IllustrationRoundTrip changed</Illustration>");
 		}
 
 		[Fact]
 		public void Location()
 		{
 			RoundTrip.Run(new LocationController(), new Location(0, "Location round trip", 12.25m, 80.5m, Modified),
-				"[Name] = 'Location round trip'", r => r.Availability = 90.75m, "LocationID");
+				"[Name] = 'Location round trip'", r => r.Availability = 90.75m);
 		}
 
 		[Fact]
 		public void ScrapReason()
 		{
 			RoundTrip.Run(new ScrapReasonController(), new ScrapReason(0, "ScrapReason round trip", Modified),
-				"[Name] = 'ScrapReason round trip'", r => r.Name = "ScrapReason round trip changed", "ScrapReasonID");
+				"[Name] = 'ScrapReason round trip'", r => r.Name = "ScrapReason round trip changed");
 		}
 
 		[Fact]
@@ -52,7 +52,7 @@ namespace ElnoZa.Tests
 		{
 			RoundTrip.Run(new TransactionHistoryController(),
 				new TransactionHistory(0, 920001, 920002, 3, new DateTime(2004, 7, 25, 14, 5, 10), "W", 7, 123.4567m, Modified),
-				"[ReferenceOrderID] = 920002", r => r.Quantity = 9, "TransactionID");
+				"[ReferenceOrderID] = 920002", r => r.Quantity = 9);
 		}
 
 		[Fact]
@@ -76,7 +76,7 @@ namespace ElnoZa.Tests
 			// StockedQty is the database's (OrderQty - ScrappedQty)
 			WorkOrder saved = RoundTrip.Run(new WorkOrderController(),
 				new WorkOrder(0, 940001, 20, 0, 2, new DateTime(2004, 7, 3), new DateTime(2004, 7, 13), new DateTime(2004, 7, 14), 4, Modified),
-				"[ProductID] = 940001", r => r.DueDate = new DateTime(2004, 7, 20), "WorkOrderID", "StockedQty");
+				"[ProductID] = 940001", r => r.DueDate = new DateTime(2004, 7, 20), "StockedQty");
 			Assert.Equal(18, saved.StockedQty);
 		}
 

@@ -23,7 +23,7 @@ namespace ElnoZa.Tests
 			// TotalDue is the database's (SubTotal + TaxAmt + Freight)
 			PurchaseOrderHeader row = new PurchaseOrderHeader(0, 4, 2, 910011, 910012, 3, Day, Day.AddDays(9), 8847.30m, 707.784m, 221.1825m, 0m, Day);
 			PurchaseOrderHeader saved = RoundTrip.Run(new PurchaseOrderHeaderController(), row, "[EmployeeID] = 910011 AND [VendorID] = 910012",
-				p => p.Status = 3, "PurchaseOrderID", "TotalDue");
+				p => p.Status = 3, "TotalDue");
 			Assert.Equal(9776.2665m, saved.TotalDue);
 		}
 
@@ -31,14 +31,14 @@ namespace ElnoZa.Tests
 		public void ShipMethod()
 		{
 			ShipMethod row = new ShipMethod(0, "ShipMethod round trip", 3.95m, 0.99m, new Guid("6be756d9-d7be-4463-8f2c-ae60c710d606"), Day);
-			RoundTrip.Run(new ShipMethodController(), row, "[Name] = 'ShipMethod round trip'", s => s.ShipRate = 1.49m, "ShipMethodID");
+			RoundTrip.Run(new ShipMethodController(), row, "[Name] = 'ShipMethod round trip'", s => s.ShipRate = 1.49m);
 		}
 
 		[Fact]
 		public void Vendor()
 		{
 			Vendor row = new Vendor(0, "VENDORTEST0001", "Vendor round trip", 1, true, false, "http://vendor.example/orders", Day);
-			RoundTrip.Run(new VendorController(), row, "[AccountNumber] = 'VENDORTEST0001'", v => v.CreditRating = 3, "VendorID");
+			RoundTrip.Run(new VendorController(), row, "[AccountNumber] = 'VENDORTEST0001'", v => v.CreditRating = 3);
 		}
 
 		[Fact]

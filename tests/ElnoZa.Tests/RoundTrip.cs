@@ -20,7 +20,7 @@ namespace ElnoZa.Tests
 	{
 		/// <param name="whereExpression">finds the inserted row, and only it</param>
 		/// <param name="change">changes one property of the saved row before Update</param>
-		/// <param name="filledByDatabase">properties that the database gives (identity keys)</param>
+		/// <param name="filledByDatabase">properties that the database computes, which Insert does not give back</param>
 		/// <returns>the row as saved and updated, deleted again</returns>
 		public static T Run<T>(object controller, T row, string whereExpression, Action<T> change, params string[] filledByDatabase)
 		{

@@ -17,7 +17,7 @@ namespace ElnoZa.Tests
 		{
 			// LineTotal is the database's (UnitPrice * (1 - UnitPriceDiscount) * OrderQty)
 			SalesOrderDetail row = new SalesOrderDetail(71001, 0, "SalesOrderDetail-71001", 3, 707, 1, 19.99m, 0.1m, 0m, Guid.NewGuid(), At);
-			SalesOrderDetail saved = RoundTrip.Run(new SalesOrderDetailController(), row, "CarrierTrackingNumber = 'SalesOrderDetail-71001'", r => r.SpecialOfferID = 2, "SalesOrderDetailID", "LineTotal");
+			SalesOrderDetail saved = RoundTrip.Run(new SalesOrderDetailController(), row, "CarrierTrackingNumber = 'SalesOrderDetail-71001'", r => r.SpecialOfferID = 2, "LineTotal");
 			Assert.Equal(53.973m, saved.LineTotal);
 		}
 
@@ -30,11 +30,11 @@ namespace ElnoZa.Tests
 			// SalesOrderNumber ('SO' and the SalesOrderID) and TotalDue (SubTotal + TaxAmt + Freight) are the database's
 			Assert.True(controller.Insert(row, false, null) == 1, controller.ErrorMessage);
 			SalesOrderHeader saved = controller.SelectByStatusCustomerID(5, 72001).Single();
-			RoundTrip.AssertSameValues(row, saved, "SalesOrderID", "SalesOrderNumber", "TotalDue");
+			RoundTrip.AssertSameValues(row, saved, "SalesOrderNumber", "TotalDue");
 			Assert.Equal(1105.55m, saved.TotalDue);
 			RoundTrip.AssertSameValues(saved, controller.SelectBySalesOrderNumber("SO" + saved.SalesOrderID).Single());
 			Assert.True(controller.Delete(saved, false, null) == 1, controller.ErrorMessage);
-			RoundTrip.Run(controller, row, "PurchaseOrderNumber = 'PO-SalesOrderHeader'", r => r.Comment = "SalesOrderHeader changed", "SalesOrderID", "SalesOrderNumber", "TotalDue");
+			RoundTrip.Run(controller, row, "PurchaseOrderNumber = 'PO-SalesOrderHeader'", r => r.Comment = "SalesOrderHeader changed", "SalesOrderNumber", "TotalDue");
 		}
 
 		[Fact]
@@ -55,21 +55,21 @@ namespace ElnoZa.Tests
 		public void SalesReason()
 		{
 			SalesReason row = new SalesReason(0, "SalesReason test", "Other", At);
-			RoundTrip.Run(new SalesReasonController(), row, "Name = 'SalesReason test'", r => r.ReasonType = "Promotion", "SalesReasonID");
+			RoundTrip.Run(new SalesReasonController(), row, "Name = 'SalesReason test'", r => r.ReasonType = "Promotion");
 		}
 
 		[Fact]
 		public void SalesTaxRate()
 		{
 			SalesTaxRate row = new SalesTaxRate(0, 75001, 1, 8.25m, "SalesTaxRate test", Guid.NewGuid(), At);
-			RoundTrip.Run(new SalesTaxRateController(), row, "Name = 'SalesTaxRate test'", r => r.TaxRate = 7.75m, "SalesTaxRateID");
+			RoundTrip.Run(new SalesTaxRateController(), row, "Name = 'SalesTaxRate test'", r => r.TaxRate = 7.75m);
 		}
 
 		[Fact]
 		public void SalesTerritory()
 		{
 			SalesTerritory row = new SalesTerritory(0, "SalesTerritory test", "US", "North America", 1234.5678m, 2000m, 300.25m, 400m, Guid.NewGuid(), At);
-			RoundTrip.Run(new SalesTerritoryController(), row, "Name = 'SalesTerritory test'", r => r.SalesYTD = 5000.1m, "TerritoryID");
+			RoundTrip.Run(new SalesTerritoryController(), row, "Name = 'SalesTerritory test'", r => r.SalesYTD = 5000.1m);
 		}
 
 		[Fact]
@@ -83,14 +83,14 @@ namespace ElnoZa.Tests
 		public void ShoppingCartItem()
 		{
 			ShoppingCartItem row = new ShoppingCartItem(0, "ShoppingCartItem test", 4, 77001, At, At);
-			RoundTrip.Run(new ShoppingCartItemController(), row, "ShoppingCartID = 'ShoppingCartItem test'", r => r.Quantity = 6, "ShoppingCartItemID");
+			RoundTrip.Run(new ShoppingCartItemController(), row, "ShoppingCartID = 'ShoppingCartItem test'", r => r.Quantity = 6);
 		}
 
 		[Fact]
 		public void SpecialOffer()
 		{
 			SpecialOffer row = new SpecialOffer(0, "SpecialOffer test", 0.15m, "Seasonal Discount", "Reseller", new DateTime(2024, 6, 1), new DateTime(2024, 8, 31), 1, 10, Guid.NewGuid(), At);
-			RoundTrip.Run(new SpecialOfferController(), row, "Description = 'SpecialOffer test'", r => r.DiscountPct = 0.2m, "SpecialOfferID");
+			RoundTrip.Run(new SpecialOfferController(), row, "Description = 'SpecialOffer test'", r => r.DiscountPct = 0.2m);
 		}
 
 		[Fact]

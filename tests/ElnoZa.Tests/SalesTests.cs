@@ -28,7 +28,7 @@ namespace ElnoZa.Tests
 		public void CreditCard()
 		{
 			CreditCard row = new CreditCard(0, "CreditCard round trip", "92000111112222", 11, 2007, Day);
-			RoundTrip.Run(new CreditCardController(), row, "[CardNumber] = '92000111112222'", c => c.ExpYear = 2008, "CreditCardID");
+			RoundTrip.Run(new CreditCardController(), row, "[CardNumber] = '92000111112222'", c => c.ExpYear = 2008);
 		}
 
 		[Fact]
@@ -42,7 +42,7 @@ namespace ElnoZa.Tests
 		public void CurrencyRate()
 		{
 			CurrencyRate row = new CurrencyRate(0, Day.Date, "ZQR", "ZQS", 1.0875m, 1.0902m, Day);
-			RoundTrip.Run(new CurrencyRateController(), row, "[FromCurrencyCode] = 'ZQR' AND [ToCurrencyCode] = 'ZQS'", c => c.EndOfDayRate = 1.1004m, "CurrencyRateID");
+			RoundTrip.Run(new CurrencyRateController(), row, "[FromCurrencyCode] = 'ZQR' AND [ToCurrencyCode] = 'ZQS'", c => c.EndOfDayRate = 1.1004m);
 		}
 
 		[Fact]
@@ -50,7 +50,7 @@ namespace ElnoZa.Tests
 		{
 			// AccountNumber is the database's ('AW' and the CustomerID in 8 digits)
 			Customer row = new Customer(0, 920011, null, "I", new Guid("0c7d8f33-d7ef-4e3c-b1aa-2c9d7a52b8f1"), Day);
-			Customer saved = RoundTrip.Run(new CustomerController(), row, "[TerritoryID] = 920011", c => c.CustomerType = "S", "CustomerID", "AccountNumber");
+			Customer saved = RoundTrip.Run(new CustomerController(), row, "[TerritoryID] = 920011", c => c.CustomerType = "S", "AccountNumber");
 			Assert.Equal("AW" + saved.CustomerID.ToString("D8"), saved.AccountNumber);
 		}
 

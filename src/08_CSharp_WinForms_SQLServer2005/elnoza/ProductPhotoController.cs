@@ -46,10 +46,12 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue("@LargePhoto" , ProductPhotoObj.LargePhoto);
 				Cmd.Parameters.AddWithValue("@LargePhotoFileName" , ProductPhotoObj.LargePhotoFileName ?? (object)DBNull.Value);
 				Cmd.Parameters.AddWithValue("@ModifiedDate" , ProductPhotoObj.ModifiedDate);
+				Cmd.Parameters.Add("@ProductPhotoID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
 
 				if (Cnn.State != ConnectionState.Open) Cnn.Open();
 				NoRows = Cmd.ExecuteNonQuery();
+				ProductPhotoObj.ProductPhotoID = (int)Cmd.Parameters["@ProductPhotoID"].Value;
 
 				if (NoRows > 0)
 					ProductPhotoObj.HasChanges = false;

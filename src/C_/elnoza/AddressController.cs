@@ -63,10 +63,12 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@PostalCode", AddressObj.PostalCode != null ? AddressObj.PostalCode : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@rowguid", AddressObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", AddressObj.ModifiedDate);
+                Cmd.Parameters.Add("@AddressID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
                 res = Cmd.ExecuteNonQuery();
+                AddressObj.AddressID = (int)Cmd.Parameters["@AddressID"].Value;
                 if (res > 0)
                     AddressObj.HasChanges = false;
                 //Clear Error Fields

@@ -54,10 +54,12 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@EmployeeID", JobCandidateObj.EmployeeID);
                 Cmd.Parameters.AddWithValue("@Resume", JobCandidateObj.Resume != null ? JobCandidateObj.Resume : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", JobCandidateObj.ModifiedDate);
+                Cmd.Parameters.Add("@JobCandidateID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
                 res = Cmd.ExecuteNonQuery();
+                JobCandidateObj.JobCandidateID = (int)Cmd.Parameters["@JobCandidateID"].Value;
                 if (res > 0)
                     JobCandidateObj.HasChanges = false;
                 //Clear Error Fields

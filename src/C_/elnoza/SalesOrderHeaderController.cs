@@ -56,11 +56,13 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@Comment", SalesOrderHeaderObj.Comment != null ? SalesOrderHeaderObj.Comment : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@rowguid", SalesOrderHeaderObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", SalesOrderHeaderObj.ModifiedDate);
+                Cmd.Parameters.Add("@SalesOrderID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 if (Cnn.State != ConnectionState.Open)
                     Cnn.Open();
 
                 RecordAffected = Cmd.ExecuteNonQuery();
+                SalesOrderHeaderObj.SalesOrderID = (int)Cmd.Parameters["@SalesOrderID"].Value;
 
                 if (RecordAffected > 0) SalesOrderHeaderObj.HasChanges = false;
 

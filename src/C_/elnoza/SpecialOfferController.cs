@@ -59,8 +59,10 @@ namespace ElnoZa
             Cmd.Parameters.AddWithValue("@MaxQty", SpecialOfferObj.MaxQty);
             Cmd.Parameters.AddWithValue("@rowguid", SpecialOfferObj.rowguid);
             Cmd.Parameters.AddWithValue("@ModifiedDate", SpecialOfferObj.ModifiedDate);
+            Cmd.Parameters.Add("@SpecialOfferID", System.Data.SqlDbType.Int).Direction = System.Data.ParameterDirection.Output;
             if (Cnn.State != System.Data.ConnectionState.Open) Cnn.Open();
             RetVal = Cmd.ExecuteNonQuery();
+            SpecialOfferObj.SpecialOfferID = (int)Cmd.Parameters["@SpecialOfferID"].Value;
 				if (RetVal>0) SpecialOfferObj.HasChanges = false;
             ErrorSource = null;
             ErrorMessage = null;

@@ -40,9 +40,11 @@ namespace ElnoZa
 
 				Cmd.Parameters.AddWithValue( "@Name"		, ( ContactTypeObj.Name is string ) ? ContactTypeObj.Name : (Object)DBNull.Value );
 				Cmd.Parameters.AddWithValue( "@ModifiedDate", ContactTypeObj.ModifiedDate		);
+				Cmd.Parameters.Add("@ContactTypeID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
 				if( Cnn.State != ConnectionState.Open)		Cnn.Open();
 				Retval = Cmd.ExecuteNonQuery();
+				ContactTypeObj.ContactTypeID = (int)Cmd.Parameters["@ContactTypeID"].Value;
 
 				if( Retval > 0 ) ContactTypeObj.HasChanges = false;
 

@@ -37,10 +37,12 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@ExpMonth", CreditCardObj.ExpMonth);
                 Cmd.Parameters.AddWithValue("@ExpYear", CreditCardObj.ExpYear);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", CreditCardObj.ModifiedDate);
+                Cmd.Parameters.Add("@CreditCardID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != System.Data.ConnectionState.Open)
                     Cnn.Open();
 
                 rowsAffected = Cmd.ExecuteNonQuery();
+                CreditCardObj.CreditCardID = (int)Cmd.Parameters["@CreditCardID"].Value;
                 if (rowsAffected > 0)
                     CreditCardObj.HasChanges = false;
                 ErrorSource = null;

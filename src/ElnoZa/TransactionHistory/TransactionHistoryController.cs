@@ -39,10 +39,12 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@Quantity", TransactionHistoryObj.Quantity);
                 Cmd.Parameters.AddWithValue("@ActualCost", TransactionHistoryObj.ActualCost);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", TransactionHistoryObj.ModifiedDate);
+                Cmd.Parameters.Add("@TransactionID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != System.Data.ConnectionState.Open)
                     Cnn.Open();
 
                 rowsAffected = Cmd.ExecuteNonQuery();
+                TransactionHistoryObj.TransactionID = (int)Cmd.Parameters["@TransactionID"].Value;
                 if (rowsAffected > 0)
                     TransactionHistoryObj.HasChanges = false;
                 ErrorSource = null;

@@ -47,8 +47,10 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@ErrorLine", ErrorLogObj.ErrorLine);
 
                 Cmd.Parameters.AddWithValue("@ErrorMessage", (ErrorLogObj.ErrorMessage != null ? ErrorLogObj.ErrorMessage : (object)DBNull.Value));
+                Cmd.Parameters.Add("@ErrorLogID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 if (Cnn.State != ConnectionState.Open) { Cnn.Open(); }
                 insertResult = Cmd.ExecuteNonQuery();
+                ErrorLogObj.ErrorLogID = (int)Cmd.Parameters["@ErrorLogID"].Value;
                 if (insertResult > 0) { ErrorLogObj.HasChanges = false; }
                 ErrorSource = null;
                 ErrorMessage = null;

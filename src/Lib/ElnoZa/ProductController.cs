@@ -71,6 +71,7 @@ using System.Data.SqlClient;
                      Cmd.Parameters.AddWithValue("@DiscontinuedDate", ProductObj.DiscontinuedDate)  ;
                      Cmd.Parameters.AddWithValue("@rowguid", ProductObj.rowguid)  ;
                      Cmd.Parameters.AddWithValue("@ModifiedDate", ProductObj.ModifiedDate)  ;
+                     Cmd.Parameters.Add("@ProductID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                      if (Cnn.State != ConnectionState.Open)
                      {
@@ -78,6 +79,7 @@ using System.Data.SqlClient;
                      }
 
                      IntReturn = Cmd.ExecuteNonQuery();  // IntReturn =1 if OK else Error
+                     ProductObj.ProductID = (int)Cmd.Parameters["@ProductID"].Value;
                      
                      if (IntReturn > 0)
                      {

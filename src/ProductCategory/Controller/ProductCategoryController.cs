@@ -41,9 +41,11 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue( "@Name"		, ( ProductCategoryObj.Name is string ) ? ProductCategoryObj.Name : (Object)DBNull.Value );
 				Cmd.Parameters.AddWithValue( "@rowguid"		, ProductCategoryObj.rowguid			);
 				Cmd.Parameters.AddWithValue( "@ModifiedDate", ProductCategoryObj.ModifiedDate		);
+				Cmd.Parameters.Add("@ProductCategoryID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
 				if( Cnn.State != ConnectionState.Open)		Cnn.Open();
 				Retval = Cmd.ExecuteNonQuery();
+				ProductCategoryObj.ProductCategoryID = (int)Cmd.Parameters["@ProductCategoryID"].Value;
 
 				if( Retval > 0 ) ProductCategoryObj.HasChanges = false;
 

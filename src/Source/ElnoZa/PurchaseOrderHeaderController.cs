@@ -45,12 +45,14 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@TaxAmt", PurchaseOrderHeaderObj.TaxAmt);
                 Cmd.Parameters.AddWithValue("@Freight", PurchaseOrderHeaderObj.Freight);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", PurchaseOrderHeaderObj.ModifiedDate);
+                Cmd.Parameters.Add("@PurchaseOrderID", System.Data.SqlDbType.Int).Direction = System.Data.ParameterDirection.Output;
 
 
                 if (Cnn.State != System.Data.ConnectionState.Open)
                     Cnn.Open();
 
                 Result = Cmd.ExecuteNonQuery();
+                PurchaseOrderHeaderObj.PurchaseOrderID = (int)Cmd.Parameters["@PurchaseOrderID"].Value;
 
                 if (Result > 0)
                     PurchaseOrderHeaderObj.HasChanges = false;

@@ -39,10 +39,12 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue("@Database_Version", MelveRioObj.Database_Version == null ? (object)System.DBNull.Value : MelveRioObj.Database_Version);
 				Cmd.Parameters.AddWithValue("@VersionDate", MelveRioObj.VersionDate);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", MelveRioObj.ModifiedDate);
+				Cmd.Parameters.Add("@SystemInformationID", SqlDbType.TinyInt).Direction = ParameterDirection.Output;
 
 				if (Cnn.State != ConnectionState.Open)
 					Cnn.Open();
 				rslt = Cmd.ExecuteNonQuery();
+				MelveRioObj.SystemInformationID = (byte)Cmd.Parameters["@SystemInformationID"].Value;
 
 				if (rslt > 0)
 					MelveRioObj.HasChanges = false;

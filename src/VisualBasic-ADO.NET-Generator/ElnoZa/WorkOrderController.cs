@@ -44,10 +44,12 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue("@DueDate", WorkOrderObj.DueDate);
 				Cmd.Parameters.AddWithValue("@ScrapReasonID", WorkOrderObj.ScrapReasonID);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", WorkOrderObj.ModifiedDate);
+				Cmd.Parameters.Add("@WorkOrderID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
 				if (Cnn.State != ConnectionState.Open)
 					Cnn.Open();
 				rslt = Cmd.ExecuteNonQuery();
+				WorkOrderObj.WorkOrderID = (int)Cmd.Parameters["@WorkOrderID"].Value;
 
 				if (rslt > 0)
 					WorkOrderObj.HasChanges = false;

@@ -43,9 +43,11 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@Name",  SalesTaxRateObj.Name ?? (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@rowguid",  SalesTaxRateObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate",  SalesTaxRateObj.ModifiedDate);
+                Cmd.Parameters.Add("@SalesTaxRateID", SqlDbType.Int).Direction = ParameterDirection.Output;
                 
 				if (Cnn.State != ConnectionState.Open) Cnn.Open();
 				RowsAffected = Cmd.ExecuteNonQuery();	            
+				SalesTaxRateObj.SalesTaxRateID = (int)Cmd.Parameters["@SalesTaxRateID"].Value;
                 
                 if (RowsAffected > 0) SalesTaxRateObj.HasChanges = false;
 
