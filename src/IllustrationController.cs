@@ -168,7 +168,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
                 List<Illustration> li = new List<Illustration>();
                 while (dr.Read())
                 {
-                Illustration Illustrationobj = new Illustration((dr["IllustrationID"] == DBNull.Value ? 0 : (int)dr["IllustrationID"]),(dr["Diagram"].ToString()),(dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]));
+                Illustration Illustrationobj = new Illustration((dr["IllustrationID"] == DBNull.Value ? 0 : (int)dr["IllustrationID"]),(dr["Diagram"] as string),(dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]));
                     li.Add(Illustrationobj);
                 }
                 ErrorSource = null;
@@ -207,7 +207,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
                 List<Illustration> li = new List<Illustration>();
                 while(dr.Read())
                 {
-                Illustration Illustrationobj = new Illustration((dr["IllustrationID"] == DBNull.Value ? 0 : (int)dr["IllustrationID"]),(dr["Diagram"].ToString()),(dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]));
+                Illustration Illustrationobj = new Illustration((dr["IllustrationID"] == DBNull.Value ? 0 : (int)dr["IllustrationID"]),(dr["Diagram"] as string),(dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]));
                     li.Add(Illustrationobj);
                 }
                 ErrorSource = null;
@@ -244,7 +244,7 @@ Cmd.Parameters.AddWithValue("@ModifiedDate", (object)IllustrationObj.ModifiedDat
                 List<Illustration> li = new List<Illustration>();
                 while (dr.Read())
                 {
-                Illustration Illustrationobj = new Illustration((dr["IllustrationID"] == DBNull.Value ? 0 : (int)dr["IllustrationID"]),(dr["Diagram"].ToString()),(dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]));
+                Illustration Illustrationobj = new Illustration((dr["IllustrationID"] == DBNull.Value ? 0 : (int)dr["IllustrationID"]),(dr["Diagram"] as string),(dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]));
                     li.Add(Illustrationobj);
                 }
                 ErrorSource = null;

@@ -187,7 +187,7 @@ namespace ElnoZa
                 
 			    while (Rdr.Read())
 			    {
-					 ProductModel obj = new ProductModel(Rdr["ProductModelID"] == DBNull.Value?0 :(int)Rdr["ProductModelID"],Rdr["Name"].ToString(),Rdr["CatalogDescription"].ToString(),Rdr["Instructions"].ToString(),Rdr["rowguid"] == DBNull.Value?Guid.Empty :(Guid)Rdr["rowguid"],Rdr["ModifiedDate"] == DBNull.Value?DateTime.MinValue :(DateTime)Rdr["ModifiedDate"]);
+					 ProductModel obj = new ProductModel(Rdr["ProductModelID"] == DBNull.Value?0 :(int)Rdr["ProductModelID"],Rdr["Name"].ToString(),Rdr["CatalogDescription"] as string,Rdr["Instructions"] as string,Rdr["rowguid"] == DBNull.Value?Guid.Empty :(Guid)Rdr["rowguid"],Rdr["ModifiedDate"] == DBNull.Value?DateTime.MinValue :(DateTime)Rdr["ModifiedDate"]);
 
                      ObjList.Add(obj);
                 }
@@ -231,7 +231,7 @@ namespace ElnoZa
                 
 			    while (Rdr.Read())
 			    {
-					 ProductModel obj = new ProductModel(Rdr["ProductModelID"] == DBNull.Value?0 :(int)Rdr["ProductModelID"],Rdr["Name"].ToString(),Rdr["CatalogDescription"].ToString(),Rdr["Instructions"].ToString(),Rdr["rowguid"] == DBNull.Value?Guid.Empty :(Guid)Rdr["rowguid"],Rdr["ModifiedDate"] == DBNull.Value?DateTime.MinValue :(DateTime)Rdr["ModifiedDate"]);
+					 ProductModel obj = new ProductModel(Rdr["ProductModelID"] == DBNull.Value?0 :(int)Rdr["ProductModelID"],Rdr["Name"].ToString(),Rdr["CatalogDescription"] as string,Rdr["Instructions"] as string,Rdr["rowguid"] == DBNull.Value?Guid.Empty :(Guid)Rdr["rowguid"],Rdr["ModifiedDate"] == DBNull.Value?DateTime.MinValue :(DateTime)Rdr["ModifiedDate"]);
 
                      ObjList.Add(obj);
                 }
@@ -275,7 +275,7 @@ namespace ElnoZa
                 
 			    while (Rdr.Read())
 			    {
-					 ProductModel obj = new ProductModel(Rdr["ProductModelID"] == DBNull.Value?0 :(int)Rdr["ProductModelID"],Rdr["Name"].ToString(),Rdr["CatalogDescription"].ToString(),Rdr["Instructions"].ToString(),Rdr["rowguid"] == DBNull.Value?Guid.Empty :(Guid)Rdr["rowguid"],Rdr["ModifiedDate"] == DBNull.Value?DateTime.MinValue :(DateTime)Rdr["ModifiedDate"]);
+					 ProductModel obj = new ProductModel(Rdr["ProductModelID"] == DBNull.Value?0 :(int)Rdr["ProductModelID"],Rdr["Name"].ToString(),Rdr["CatalogDescription"] as string,Rdr["Instructions"] as string,Rdr["rowguid"] == DBNull.Value?Guid.Empty :(Guid)Rdr["rowguid"],Rdr["ModifiedDate"] == DBNull.Value?DateTime.MinValue :(DateTime)Rdr["ModifiedDate"]);
 
                      ObjList.Add(obj);
                 }

@@ -49,7 +49,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@AverageLeadTime", ProductVendorObj.AverageLeadTime);
                 Cmd.Parameters.AddWithValue("@StandardPrice", ProductVendorObj.StandardPrice);
                 Cmd.Parameters.AddWithValue("@LastReceiptCost", ProductVendorObj.LastReceiptCost);
-                Cmd.Parameters.AddWithValue("@LastReceiptDate", ProductVendorObj.LastReceiptDate);
+                Cmd.Parameters.AddWithValue("@LastReceiptDate", ProductVendorObj.LastReceiptDate == DateTime.MinValue ? (object)DBNull.Value : ProductVendorObj.LastReceiptDate);
                 Cmd.Parameters.AddWithValue("@MinOrderQty", ProductVendorObj.MinOrderQty);
                 Cmd.Parameters.AddWithValue("@MaxOrderQty", ProductVendorObj.MaxOrderQty);
                 Cmd.Parameters.AddWithValue("@OnOrderQty", ProductVendorObj.OnOrderQty);
@@ -109,7 +109,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@AverageLeadTime", ProductVendorObj.AverageLeadTime);
                 Cmd.Parameters.AddWithValue("@StandardPrice", ProductVendorObj.StandardPrice);
                 Cmd.Parameters.AddWithValue("@LastReceiptCost", ProductVendorObj.LastReceiptCost);
-                Cmd.Parameters.AddWithValue("@LastReceiptDate", ProductVendorObj.LastReceiptDate);
+                Cmd.Parameters.AddWithValue("@LastReceiptDate", ProductVendorObj.LastReceiptDate == DateTime.MinValue ? (object)DBNull.Value : ProductVendorObj.LastReceiptDate);
                 Cmd.Parameters.AddWithValue("@MinOrderQty", ProductVendorObj.MinOrderQty);
                 Cmd.Parameters.AddWithValue("@MaxOrderQty", ProductVendorObj.MaxOrderQty);
                 Cmd.Parameters.AddWithValue("@OnOrderQty", ProductVendorObj.OnOrderQty);

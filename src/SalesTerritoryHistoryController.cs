@@ -44,7 +44,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@SalesPersonID", SalesTerritoryHistoryObj.SalesPersonID);
                 Cmd.Parameters.AddWithValue("@TerritoryID", SalesTerritoryHistoryObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@StartDate", SalesTerritoryHistoryObj.StartDate);
-                Cmd.Parameters.AddWithValue("@EndDate", SalesTerritoryHistoryObj.EndDate);
+                Cmd.Parameters.AddWithValue("@EndDate", SalesTerritoryHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : SalesTerritoryHistoryObj.EndDate);
                 Cmd.Parameters.AddWithValue("@rowguid", SalesTerritoryHistoryObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", SalesTerritoryHistoryObj.ModifiedDate);
 
@@ -96,7 +96,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@SalesPersonID", SalesTerritoryHistoryObj.SalesPersonID);
                 Cmd.Parameters.AddWithValue("@TerritoryID", SalesTerritoryHistoryObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@StartDate", SalesTerritoryHistoryObj.StartDate);
-                Cmd.Parameters.AddWithValue("@EndDate", SalesTerritoryHistoryObj.EndDate);
+                Cmd.Parameters.AddWithValue("@EndDate", SalesTerritoryHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : SalesTerritoryHistoryObj.EndDate);
                 Cmd.Parameters.AddWithValue("@rowguid", SalesTerritoryHistoryObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", SalesTerritoryHistoryObj.ModifiedDate);
 

@@ -189,8 +189,8 @@ namespace ElnoZa
                             objRdr["PostTime"] == DBNull.Value ? DateTime.MinValue : (System.DateTime)objRdr["PostTime"],
                             objRdr["DatabaseUser"].ToString(),
                             objRdr["Event"].ToString(),
-                            objRdr["Schema"].ToString(),
-                            objRdr["Object"].ToString(),
+                            objRdr["Schema"] as string,
+                            objRdr["Object"] as string,
                             objRdr["TSQL"].ToString(),
                             objRdr["XmlEvent"].ToString()
                             );
@@ -242,8 +242,8 @@ namespace ElnoZa
                             objRdr["PostTime"] == DBNull.Value ? DateTime.MinValue : (System.DateTime)objRdr["PostTime"],
                             objRdr["DatabaseUser"].ToString(),
                             objRdr["Event"].ToString(),
-                            objRdr["Schema"].ToString(),
-                            objRdr["Object"].ToString(),
+                            objRdr["Schema"] as string,
+                            objRdr["Object"] as string,
                             objRdr["TSQL"].ToString(),
                             objRdr["XmlEvent"].ToString()
                             );
@@ -295,8 +295,8 @@ namespace ElnoZa
                             objRdr["PostTime"] == DBNull.Value ? DateTime.MinValue : (System.DateTime)objRdr["PostTime"],
                             objRdr["DatabaseUser"].ToString(),
                             objRdr["Event"].ToString(),
-                            objRdr["Schema"].ToString(),
-                            objRdr["Object"].ToString(),
+                            objRdr["Schema"] as string,
+                            objRdr["Object"] as string,
                             objRdr["TSQL"].ToString(),
                             objRdr["XmlEvent"].ToString()
                             );

@@ -587,7 +587,7 @@ namespace ElnoZa
                 List<ProductReview> ObjList = new List<ProductReview>();
                 while (reader.Read())
                 {
-                    ProductReview ProductReviewObj = new ProductReview((reader["ProductReviewID"] == DBNull.Value) ? 0 : (int)reader["ProductReviewID"],(reader["ProductID"] == DBNull.Value) ? 0 : (int)reader["ProductID"],reader["ReviewerName"].ToString(),(reader["ReviewDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ReviewDate"],reader["EmailAddress"].ToString(),(reader["Rating"] == DBNull.Value) ? 0 : (int)reader["Rating"],reader["Comments"].ToString(),(reader["ModifiedDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ModifiedDate"]);
+                    ProductReview ProductReviewObj = new ProductReview((reader["ProductReviewID"] == DBNull.Value) ? 0 : (int)reader["ProductReviewID"],(reader["ProductID"] == DBNull.Value) ? 0 : (int)reader["ProductID"],reader["ReviewerName"].ToString(),(reader["ReviewDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ReviewDate"],reader["EmailAddress"].ToString(),(reader["Rating"] == DBNull.Value) ? 0 : (int)reader["Rating"],reader["Comments"] as string,(reader["ModifiedDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ModifiedDate"]);
                     ObjList.Add(ProductReviewObj);
                 }
                 ErrorSource = null;
@@ -625,7 +625,7 @@ namespace ElnoZa
                 List<ProductReview> ObjList = new List<ProductReview>();
                 while (reader.Read())
                 {
-                    ProductReview ProductReviewObj = new ProductReview((reader["ProductReviewID"] == DBNull.Value) ? 0 : (int)reader["ProductReviewID"],(reader["ProductID"] == DBNull.Value) ? 0 : (int)reader["ProductID"],reader["ReviewerName"].ToString(),(reader["ReviewDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ReviewDate"],reader["EmailAddress"].ToString(),(reader["Rating"] == DBNull.Value) ? 0 : (int)reader["Rating"],reader["Comments"].ToString(),(reader["ModifiedDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ModifiedDate"]);
+                    ProductReview ProductReviewObj = new ProductReview((reader["ProductReviewID"] == DBNull.Value) ? 0 : (int)reader["ProductReviewID"],(reader["ProductID"] == DBNull.Value) ? 0 : (int)reader["ProductID"],reader["ReviewerName"].ToString(),(reader["ReviewDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ReviewDate"],reader["EmailAddress"].ToString(),(reader["Rating"] == DBNull.Value) ? 0 : (int)reader["Rating"],reader["Comments"] as string,(reader["ModifiedDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ModifiedDate"]);
                     ObjList.Add(ProductReviewObj);
                 }
                 ErrorSource = null;
@@ -663,7 +663,7 @@ namespace ElnoZa
                 List<ProductReview> ObjList = new List<ProductReview>();
                 while (reader.Read())
                 {
-                    ProductReview ProductReviewObj = new ProductReview((reader["ProductReviewID"] == DBNull.Value) ? 0 : (int)reader["ProductReviewID"],(reader["ProductID"] == DBNull.Value) ? 0 : (int)reader["ProductID"],reader["ReviewerName"].ToString(),(reader["ReviewDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ReviewDate"],reader["EmailAddress"].ToString(),(reader["Rating"] == DBNull.Value) ? 0 : (int)reader["Rating"],reader["Comments"].ToString(),(reader["ModifiedDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ModifiedDate"]);
+                    ProductReview ProductReviewObj = new ProductReview((reader["ProductReviewID"] == DBNull.Value) ? 0 : (int)reader["ProductReviewID"],(reader["ProductID"] == DBNull.Value) ? 0 : (int)reader["ProductID"],reader["ReviewerName"].ToString(),(reader["ReviewDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ReviewDate"],reader["EmailAddress"].ToString(),(reader["Rating"] == DBNull.Value) ? 0 : (int)reader["Rating"],reader["Comments"] as string,(reader["ModifiedDate"] == DBNull.Value) ? DateTime.MinValue : (System.DateTime)reader["ModifiedDate"]);
                     ObjList.Add(ProductReviewObj);
                 }
                 ErrorSource = null;

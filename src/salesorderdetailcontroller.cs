@@ -193,7 +193,7 @@ namespace ElnoZa
                 SalesOrderDetail SalesOrderDetailObj;                       
                 SalesOrderDetailObj = new SalesOrderDetail((Dr["SalesOrderID"]==DBNull.Value)? 0:(int)Dr["SalesOrderID"],
                       (Dr["SalesOrderDetailID"]==DBNull.Value)? 0:(int)Dr["SalesOrderDetailID"], 
-                      Dr["CarrierTrackingNumber"].ToString(), 
+                      Dr["CarrierTrackingNumber"] as string, 
                       (Dr["OrderQty"]==DBNull.Value)? (short)0:(short)Dr["OrderQty"], 
                       (Dr["ProductID"]==DBNull.Value)? 0:(int)Dr["ProductID"], 
                       (Dr["SpecialOfferID"]==DBNull.Value)? 0:(int)Dr["SpecialOfferID"], 
@@ -253,7 +253,7 @@ namespace ElnoZa
                 SalesOrderDetail SalesOrderDetailObj;                       
                 SalesOrderDetailObj = new SalesOrderDetail((Dr["SalesOrderID"]==DBNull.Value)? 0:(int)Dr["SalesOrderID"],
                       (Dr["SalesOrderDetailID"]==DBNull.Value)? 0:(int)Dr["SalesOrderDetailID"], 
-                      Dr["CarrierTrackingNumber"].ToString(), 
+                      Dr["CarrierTrackingNumber"] as string, 
                       (Dr["OrderQty"]==DBNull.Value)? (short)0:(short)Dr["OrderQty"], 
                       (Dr["ProductID"]==DBNull.Value)? 0:(int)Dr["ProductID"], 
                       (Dr["SpecialOfferID"]==DBNull.Value)? 0:(int)Dr["SpecialOfferID"], 
@@ -314,7 +314,7 @@ namespace ElnoZa
                 SalesOrderDetail SalesOrderDetailObj;                       
                 SalesOrderDetailObj = new SalesOrderDetail((Dr["SalesOrderID"]==DBNull.Value)? 0:(int)Dr["SalesOrderID"],
                       (Dr["SalesOrderDetailID"]==DBNull.Value)? 0:(int)Dr["SalesOrderDetailID"], 
-                      Dr["CarrierTrackingNumber"].ToString(), 
+                      Dr["CarrierTrackingNumber"] as string, 
                       (Dr["OrderQty"]==DBNull.Value)? (short)0:(short)Dr["OrderQty"], 
                       (Dr["ProductID"]==DBNull.Value)? 0:(int)Dr["ProductID"], 
                       (Dr["SpecialOfferID"]==DBNull.Value)? 0:(int)Dr["SpecialOfferID"], 

@@ -112,7 +112,7 @@ public class EmployeeDepartmentHistoryController{
 			Cmd.Parameters.AddWithValue("@DepartmentID",EmployeeDepartmentHistoryObj.DepartmentID);
 			Cmd.Parameters.AddWithValue("@ShiftID",EmployeeDepartmentHistoryObj.ShiftID);
 			Cmd.Parameters.AddWithValue("@StartDate",EmployeeDepartmentHistoryObj.StartDate);
-			Cmd.Parameters.AddWithValue("@EndDate",EmployeeDepartmentHistoryObj.EndDate);
+			Cmd.Parameters.AddWithValue("@EndDate",EmployeeDepartmentHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : EmployeeDepartmentHistoryObj.EndDate);
 			Cmd.Parameters.AddWithValue("@ModifiedDate",EmployeeDepartmentHistoryObj.ModifiedDate);
   
 		    if(Cnn.State!=ConnectionState.Open)Cnn.Open();
@@ -149,7 +149,7 @@ public class EmployeeDepartmentHistoryController{
 			Cmd.Parameters.AddWithValue("@DepartmentID",EmployeeDepartmentHistoryObj.DepartmentID);
 			Cmd.Parameters.AddWithValue("@ShiftID",EmployeeDepartmentHistoryObj.ShiftID);
 			Cmd.Parameters.AddWithValue("@StartDate",EmployeeDepartmentHistoryObj.StartDate);
-			Cmd.Parameters.AddWithValue("@EndDate",EmployeeDepartmentHistoryObj.EndDate);
+			Cmd.Parameters.AddWithValue("@EndDate",EmployeeDepartmentHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : EmployeeDepartmentHistoryObj.EndDate);
 			Cmd.Parameters.AddWithValue("@ModifiedDate",EmployeeDepartmentHistoryObj.ModifiedDate);
   
 		    if(Cnn.State!=ConnectionState.Open)Cnn.Open();

@@ -166,7 +166,7 @@ namespace ElnoZa
 					, (byte)reader["CreditRating"]
 					, (bool)reader["PreferredVendorStatus"]
 					, (bool)reader["ActiveFlag"]
-					, reader["PurchasingWebServiceURL"].ToString()
+					, reader["PurchasingWebServiceURL"] as string
 					, (reader["ModifiedDate"] == System.DBNull.Value ? System.DateTime.MinValue : (System.DateTime)reader["ModifiedDate"])
                     );
                     VendorObjList.Add(VendorObj);
@@ -211,7 +211,7 @@ namespace ElnoZa
 					, (byte)reader["CreditRating"]
 					, (bool)reader["PreferredVendorStatus"]
 					, (bool)reader["ActiveFlag"]
-					, reader["PurchasingWebServiceURL"].ToString()
+					, reader["PurchasingWebServiceURL"] as string
 					, (reader["ModifiedDate"] == System.DBNull.Value ? System.DateTime.MinValue : (System.DateTime)reader["ModifiedDate"])
                     );
                     VendorObjList.Add(VendorObj);
@@ -256,7 +256,7 @@ namespace ElnoZa
 					, (byte)reader["CreditRating"]
 					, (bool)reader["PreferredVendorStatus"]
 					, (bool)reader["ActiveFlag"]
-					, reader["PurchasingWebServiceURL"].ToString()
+					, reader["PurchasingWebServiceURL"] as string
 					, (reader["ModifiedDate"] == System.DBNull.Value ? System.DateTime.MinValue : (System.DateTime)reader["ModifiedDate"])
                     );
                     VendorObjList.Add(VendorObj);

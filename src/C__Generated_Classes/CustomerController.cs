@@ -32,7 +32,7 @@ namespace ElnoZa
                 Cmd.CommandText = "CustomerInsert";
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
-                Cmd.Parameters.AddWithValue("@TerritoryID", CustomerObj.TerritoryID);
+                Cmd.Parameters.AddWithValue("@TerritoryID", CustomerObj.TerritoryID == 0 ? (object)DBNull.Value : CustomerObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@CustomerType", CustomerObj.CustomerType == null? DBNull.Value : (object)CustomerObj.CustomerType);
                 Cmd.Parameters.AddWithValue("@rowguid", CustomerObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", CustomerObj.ModifiedDate);
@@ -75,7 +75,7 @@ namespace ElnoZa
                 if (UseTransaction == true) Cmd.Transaction = sqlTransaction;
 
                 Cmd.Parameters.AddWithValue("@CustomerID", CustomerObj.CustomerID);
-                Cmd.Parameters.AddWithValue("@TerritoryID", CustomerObj.TerritoryID);
+                Cmd.Parameters.AddWithValue("@TerritoryID", CustomerObj.TerritoryID == 0 ? (object)DBNull.Value : CustomerObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@AccountNumber", CustomerObj.AccountNumber == null? DBNull.Value : (object)CustomerObj.AccountNumber);
                 Cmd.Parameters.AddWithValue("@CustomerType", CustomerObj.CustomerType == null? DBNull.Value : (object)CustomerObj.CustomerType);
                 Cmd.Parameters.AddWithValue("@rowguid", CustomerObj.rowguid);

@@ -34,7 +34,7 @@ namespace ElnoZa
 
                 Cmd.Parameters.AddWithValue("@ProductID", ProductCostHistoryObj.ProductID);
                 Cmd.Parameters.AddWithValue("@StartDate", ProductCostHistoryObj.StartDate);
-                Cmd.Parameters.AddWithValue("@EndDate", ProductCostHistoryObj.EndDate);
+                Cmd.Parameters.AddWithValue("@EndDate", ProductCostHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : ProductCostHistoryObj.EndDate);
                 Cmd.Parameters.AddWithValue("@StandardCost", ProductCostHistoryObj.StandardCost);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ProductCostHistoryObj.ModifiedDate);
 
@@ -75,7 +75,7 @@ namespace ElnoZa
 
                 Cmd.Parameters.AddWithValue("@ProductID", ProductCostHistoryObj.ProductID);
                 Cmd.Parameters.AddWithValue("@StartDate", ProductCostHistoryObj.StartDate);
-                Cmd.Parameters.AddWithValue("@EndDate", ProductCostHistoryObj.EndDate);
+                Cmd.Parameters.AddWithValue("@EndDate", ProductCostHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : ProductCostHistoryObj.EndDate);
                 Cmd.Parameters.AddWithValue("@StandardCost", ProductCostHistoryObj.StandardCost);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", ProductCostHistoryObj.ModifiedDate);
 

@@ -34,7 +34,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@ProductAssemblyID", BillOfMaterialsObj.ProductAssemblyID);
                 Cmd.Parameters.AddWithValue("@ComponentID", BillOfMaterialsObj.ComponentID);
                 Cmd.Parameters.AddWithValue("@StartDate", BillOfMaterialsObj.StartDate);
-                Cmd.Parameters.AddWithValue("@EndDate", BillOfMaterialsObj.EndDate);
+                Cmd.Parameters.AddWithValue("@EndDate", BillOfMaterialsObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : BillOfMaterialsObj.EndDate);
                 Cmd.Parameters.AddWithValue("@UnitMeasureCode", ((object)BillOfMaterialsObj.UnitMeasureCode) == null ? (object)DBNull.Value : (object)BillOfMaterialsObj.UnitMeasureCode);
                 Cmd.Parameters.AddWithValue("@BOMLevel", BillOfMaterialsObj.BOMLevel);
                 Cmd.Parameters.AddWithValue("@PerAssemblyQty", BillOfMaterialsObj.PerAssemblyQty);
@@ -75,7 +75,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@ProductAssemblyID", BillOfMaterialsObj.ProductAssemblyID);
                 Cmd.Parameters.AddWithValue("@ComponentID", BillOfMaterialsObj.ComponentID);
                 Cmd.Parameters.AddWithValue("@StartDate", BillOfMaterialsObj.StartDate);
-                Cmd.Parameters.AddWithValue("@EndDate", BillOfMaterialsObj.EndDate);
+                Cmd.Parameters.AddWithValue("@EndDate", BillOfMaterialsObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : BillOfMaterialsObj.EndDate);
                 Cmd.Parameters.AddWithValue("@UnitMeasureCode", ((object)BillOfMaterialsObj.UnitMeasureCode) == null ? (object)DBNull.Value : (object)BillOfMaterialsObj.UnitMeasureCode);
                 Cmd.Parameters.AddWithValue("@BOMLevel", BillOfMaterialsObj.BOMLevel);
                 Cmd.Parameters.AddWithValue("@PerAssemblyQty", BillOfMaterialsObj.PerAssemblyQty);

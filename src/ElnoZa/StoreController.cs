@@ -29,7 +29,7 @@ namespace ElnoZa
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CustomerID", StoreObj.CustomerID);
                 Cmd.Parameters.AddWithValue("@Name", StoreObj.Name != null ? StoreObj.Name : (object)DBNull.Value);
-                Cmd.Parameters.AddWithValue("@SalesPersonID", StoreObj.SalesPersonID);
+                Cmd.Parameters.AddWithValue("@SalesPersonID", StoreObj.SalesPersonID == 0 ? (object)DBNull.Value : StoreObj.SalesPersonID);
                 Cmd.Parameters.AddWithValue("@Demographics", StoreObj.Demographics != null ? StoreObj.Demographics : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@rowguid", StoreObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", StoreObj.ModifiedDate);
@@ -61,7 +61,7 @@ namespace ElnoZa
                 if (UseTransaction) Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@CustomerID", StoreObj.CustomerID);
                 Cmd.Parameters.AddWithValue("@Name", StoreObj.Name != null ? StoreObj.Name : (object)DBNull.Value);
-                Cmd.Parameters.AddWithValue("@SalesPersonID", StoreObj.SalesPersonID);
+                Cmd.Parameters.AddWithValue("@SalesPersonID", StoreObj.SalesPersonID == 0 ? (object)DBNull.Value : StoreObj.SalesPersonID);
                 Cmd.Parameters.AddWithValue("@Demographics", StoreObj.Demographics != null ? StoreObj.Demographics : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@rowguid", StoreObj.rowguid);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", StoreObj.ModifiedDate);
@@ -128,7 +128,7 @@ namespace ElnoZa
 Dr["CustomerID"] == DBNull.Value ? 0 : (int)Dr["CustomerID"]
 , Dr["Name"].ToString()
 , Dr["SalesPersonID"] == DBNull.Value ? 0 : (int)Dr["SalesPersonID"]
-, Dr["Demographics"].ToString()
+, Dr["Demographics"] as string
 , Dr["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)Dr["rowguid"]
 , Dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)Dr["ModifiedDate"]
 );
@@ -164,7 +164,7 @@ List.Add(Obj);
 Dr["CustomerID"] == DBNull.Value ? 0 : (int)Dr["CustomerID"]
 , Dr["Name"].ToString()
 , Dr["SalesPersonID"] == DBNull.Value ? 0 : (int)Dr["SalesPersonID"]
-, Dr["Demographics"].ToString()
+, Dr["Demographics"] as string
 , Dr["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)Dr["rowguid"]
 , Dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)Dr["ModifiedDate"]
 );
@@ -200,7 +200,7 @@ List.Add(Obj);
 Dr["CustomerID"] == DBNull.Value ? 0 : (int)Dr["CustomerID"]
 , Dr["Name"].ToString()
 , Dr["SalesPersonID"] == DBNull.Value ? 0 : (int)Dr["SalesPersonID"]
-, Dr["Demographics"].ToString()
+, Dr["Demographics"] as string
 , Dr["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)Dr["rowguid"]
 , Dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)Dr["ModifiedDate"]
 );

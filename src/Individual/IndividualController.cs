@@ -139,7 +139,7 @@ namespace ElnoZa
                     Individual obj = new Individual(
                         reader["CustomerID"] == DBNull.Value ? 0 : (int)reader["CustomerID"],
                         reader["ContactID"] == DBNull.Value ? 0 : (int)reader["ContactID"],
-                        reader["Demographics"].ToString(),
+                        reader["Demographics"] as string,
                         reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)reader["ModifiedDate"]);
                     list.Add(obj);
                 }
@@ -176,7 +176,7 @@ namespace ElnoZa
                     Individual obj = new Individual(
                         reader["CustomerID"] == DBNull.Value ? 0 : (int)reader["CustomerID"],
                         reader["ContactID"] == DBNull.Value ? 0 : (int)reader["ContactID"],
-                        reader["Demographics"].ToString(),
+                        reader["Demographics"] as string,
                         reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)reader["ModifiedDate"]);
                     list.Add(obj);
                 }
@@ -213,7 +213,7 @@ namespace ElnoZa
                     Individual obj = new Individual(
                         reader["CustomerID"] == DBNull.Value ? 0 : (int)reader["CustomerID"],
                         reader["ContactID"] == DBNull.Value ? 0 : (int)reader["ContactID"],
-                        reader["Demographics"].ToString(),
+                        reader["Demographics"] as string,
                         reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)reader["ModifiedDate"]);
                     list.Add(obj);
                 }

@@ -18,7 +18,7 @@ namespace ElnoZa.Tests
 		public void DatabaseLogRoundTrip()
 		{
 			string user = RoundTrip.Unique("user");
-			DatabaseLog row = new DatabaseLog(0, new DateTime(2005, 10, 14, 1, 58, 27), user, "CREATE_TABLE", "Person", "Address",
+			DatabaseLog row = new DatabaseLog(0, new DateTime(2005, 10, 14, 1, 58, 27), user, "CREATE_TABLE", null, null,
 				"CREATE TABLE [Person].[Address] ([AddressID] int)", "<EVENT_INSTANCE><EventType>CREATE_TABLE</EventType></EVENT_INSTANCE>");
 			RoundTrip.Run(new DatabaseLogController(), row, "[DatabaseUser] = '" + user + "'",
 				saved => saved.Event = "ALTER_TABLE");
@@ -28,7 +28,7 @@ namespace ElnoZa.Tests
 		public void ErrorLogRoundTrip()
 		{
 			string user = RoundTrip.Unique("user");
-			ErrorLog row = new ErrorLog(0, new DateTime(2006, 3, 4, 5, 6, 7), user, 2627, 14, 1, "uspInsertSomething", 12, "Violation of PRIMARY KEY constraint");
+			ErrorLog row = new ErrorLog(0, new DateTime(2006, 3, 4, 5, 6, 7), user, 2627, 14, 1, null, 12, "Violation of PRIMARY KEY constraint");
 			RoundTrip.Run(new ErrorLogController(), row, "[UserName] = '" + user + "'",
 				saved => saved.ErrorLine = 13);
 		}

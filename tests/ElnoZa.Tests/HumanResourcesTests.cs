@@ -27,7 +27,7 @@ namespace ElnoZa.Tests
 		public void EmployeeDepartmentHistory()
 		{
 			EmployeeDepartmentHistory row = new EmployeeDepartmentHistory(9201, 9202, 203, new DateTime(2024, 7, 1, 8, 0, 0),
-				new DateTime(2024, 12, 31, 17, 0, 0), new DateTime(2024, 7, 8, 9, 10, 11));
+				DateTime.MinValue, new DateTime(2024, 7, 8, 9, 10, 11));
 			RoundTrip.Run(new EmployeeDepartmentHistoryController(), row, "[EmployeeID] = 9201 AND [DepartmentID] = 9202",
 				r => r.EndDate = new DateTime(2025, 1, 31, 17, 0, 0));
 		}
@@ -42,8 +42,9 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void JobCandidate()
 		{
-			JobCandidate row = new JobCandidate(0, 9401, "<Resume><Name>JobCandidate round trip</Name></Resume>", new DateTime(2024, 9, 10, 11, 12, 13));
-			RoundTrip.Run(new JobCandidateController(), row, "[EmployeeID] = 9401", r => r.ModifiedDate = new DateTime(2024, 9, 11, 12, 13, 14));
+			JobCandidate row = new JobCandidate(0, 0, null, new DateTime(2024, 9, 10, 11, 12, 13));
+			RoundTrip.Run(new JobCandidateController(), row, "[ModifiedDate] = '2024-09-10 11:12:13.000' AND [EmployeeID] IS NULL",
+				r => r.Resume = "<Resume><Name>JobCandidate round trip</Name></Resume>");
 		}
 
 		[Fact]

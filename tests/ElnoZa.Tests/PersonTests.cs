@@ -11,7 +11,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Address()
 		{
-			Address row = new Address(0, "1 Address Test Street", "Address Test Line 2", "Addresstown", 9001, "AT-9001",
+			Address row = new Address(0, "1 Address Test Street", null, "Addresstown", 9001, "AT-9001",
 				new Guid("a0000000-0000-0000-0000-000000009001"), new DateTime(2024, 1, 2, 3, 4, 5));
 			RoundTrip.Run(new AddressController(), row, "[City] = 'Addresstown'", r => r.PostalCode = "AT-9002");
 		}
@@ -19,8 +19,8 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Contact()
 		{
-			Contact row = new Contact(0, true, "Dr.", "Contact", "Test", "Roundtrip", "Jr.", "contact.test@example.com", 2,
-				"555-0101", "ContactTestPasswordHash", "CtSalt=", "<Info>Contact test</Info>",
+			Contact row = new Contact(0, true, null, "Contact", null, "Roundtrip", null, null, 2,
+				null, "ContactTestPasswordHash", "CtSalt=", null,
 				new Guid("c0000000-0000-0000-0000-000000009002"), new DateTime(2024, 2, 3, 4, 5, 6));
 			RoundTrip.Run(new ContactController(), row, "[LastName] = 'Roundtrip' AND [FirstName] = 'Contact'", r => r.EmailPromotion = 1);
 		}

@@ -15,9 +15,9 @@ namespace ElnoZa.Tests
 		public void Product()
 		{
 			RoundTrip.Run(new ProductController(),
-				new Product(0, "Product round trip", "PT-RT-0001", true, false, "Silver", 500, 375, 12.5m, 24.9900m, "XL", "CM ", "LB ", 2.25m, 4,
-					"R ", "H ", "U ", 17, 23, When, When.AddYears(1), When.AddYears(2), Guid.NewGuid(), When),
-				"[ProductNumber] = 'PT-RT-0001'", r => r.Name = "Product round trip changed");
+				new Product(0, "Product round trip", "PT-RT-0001", true, false, null, 500, 375, 12.5m, 24.9900m, null, null, null, 2.25m, 4,
+					null, null, null, 0, 0, When, DateTime.MinValue, DateTime.MinValue, Guid.NewGuid(), When),
+				"[ProductNumber] = 'PT-RT-0001' AND [ProductSubcategoryID] IS NULL AND [ProductModelID] IS NULL", r => r.Name = "Product round trip changed");
 		}
 
 		[Fact]
@@ -30,7 +30,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void ProductCostHistory()
 		{
-			RoundTrip.Run(new ProductCostHistoryController(), new ProductCostHistory(750001, When, When.AddMonths(6), 13.5m, When),
+			RoundTrip.Run(new ProductCostHistoryController(), new ProductCostHistory(750001, When, DateTime.MinValue, 13.5m, When),
 				"[ProductID] = 750001", r => r.StandardCost = 14.2575m);
 		}
 
@@ -38,7 +38,7 @@ namespace ElnoZa.Tests
 		public void ProductDescription()
 		{
 			RoundTrip.Run(new ProductDescriptionController(), new ProductDescription(0, "ProductDescription round trip", Guid.NewGuid(), When),
-				"[Description] = 'ProductDescription round trip'", r => r.Description = "ProductDescription round trip changed");
+				"[Description] = 'ProductDescription round trip'", r => r.ModifiedDate = When.AddDays(1));
 		}
 
 		[Fact]
@@ -58,7 +58,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void ProductListPriceHistory()
 		{
-			RoundTrip.Run(new ProductListPriceHistoryController(), new ProductListPriceHistory(730001, When, When.AddMonths(6), 33.99m, When),
+			RoundTrip.Run(new ProductListPriceHistoryController(), new ProductListPriceHistory(730001, When, DateTime.MinValue, 33.99m, When),
 				"[ProductID] = 730001", r => r.ListPrice = 34.4999m);
 		}
 
@@ -66,7 +66,7 @@ namespace ElnoZa.Tests
 		public void ProductModel()
 		{
 			RoundTrip.Run(new ProductModelController(),
-				new ProductModel(0, "ProductModel round trip", "<Catalog>ProductModel round trip</Catalog>", "<Instructions>Assemble</Instructions>", Guid.NewGuid(), When),
+				new ProductModel(0, "ProductModel round trip", null, "<Instructions>Assemble</Instructions>", Guid.NewGuid(), When),
 				"[Name] = 'ProductModel round trip'", r => r.Instructions = "<Instructions>Assemble again</Instructions>");
 		}
 
@@ -88,7 +88,7 @@ namespace ElnoZa.Tests
 		public void ProductPhoto()
 		{
 			RoundTrip.Run(new ProductPhotoController(),
-				new ProductPhoto(0, new byte[] { 71, 73, 70, 0, 255 }, "productphoto_round_trip_small.gif", new byte[] { 71, 73, 70, 1, 2, 3, 254 }, "productphoto_round_trip_large.gif", When),
+				new ProductPhoto(0, null, null, new byte[] { 71, 73, 70, 1, 2, 3, 254 }, "productphoto_round_trip_large.gif", When),
 				"[LargePhotoFileName] = 'productphoto_round_trip_large.gif'", r => r.ThumbNailPhoto = new byte[] { 9, 8, 7 });
 		}
 
@@ -103,7 +103,7 @@ namespace ElnoZa.Tests
 		public void ProductReview()
 		{
 			RoundTrip.Run(new ProductReviewController(),
-				new ProductReview(0, 780001, "ProductReview round trip", When, "productreview@example.com", 4, "Works as described.", When),
+				new ProductReview(0, 780001, "ProductReview round trip", When, "productreview@example.com", 4, null, When),
 				"[ReviewerName] = 'ProductReview round trip'", r => r.Rating = 5);
 		}
 

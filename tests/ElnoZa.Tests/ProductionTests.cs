@@ -14,7 +14,7 @@ namespace ElnoZa.Tests
 		public void BillOfMaterials()
 		{
 			RoundTrip.Run(new BillOfMaterialsController(),
-				new BillOfMaterials(0, 910001, 910002, new DateTime(2004, 7, 20, 8, 0, 0), new DateTime(2005, 7, 20), "BMT", 2, 1.25m, Modified),
+				new BillOfMaterials(0, 910001, 910002, new DateTime(2004, 7, 20, 8, 0, 0), DateTime.MinValue, "BMT", 2, 1.25m, Modified),
 				"[ProductAssemblyID] = 910001 AND [ComponentID] = 910002", r => r.PerAssemblyQty = 3.5m);
 		}
 
@@ -28,9 +28,8 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Illustration()
 		{
-			RoundTrip.Run(new IllustrationController(), new Illustration(0, "<Illustration>IllustrationRoundTrip</Illustration>", Modified),
-				"CAST([Diagram] AS nvarchar(4000)) LIKE '%IllustrationRoundTrip%'",
-				r => r.Diagram = "<Illustration>IllustrationRoundTrip changed</Illustration>");
+			RoundTrip.Run(new IllustrationController(), new Illustration(0, null, new DateTime(2004, 7, 31, 9, 16, 0)),
+				"[ModifiedDate] = '2004-07-31 09:16:00.000'", r => r.Diagram = "<Illustration>IllustrationRoundTrip</Illustration>");
 		}
 
 		[Fact]
@@ -44,7 +43,7 @@ namespace ElnoZa.Tests
 		public void ScrapReason()
 		{
 			RoundTrip.Run(new ScrapReasonController(), new ScrapReason(0, "ScrapReason round trip", Modified),
-				"[Name] = 'ScrapReason round trip'", r => r.Name = "ScrapReason round trip changed");
+				"[Name] = 'ScrapReason round trip'", r => r.ModifiedDate = Modified.AddDays(1));
 		}
 
 		[Fact]
@@ -75,8 +74,8 @@ namespace ElnoZa.Tests
 		{
 			// StockedQty is the database's (OrderQty - ScrappedQty)
 			WorkOrder saved = RoundTrip.Run(new WorkOrderController(),
-				new WorkOrder(0, 940001, 20, 0, 2, new DateTime(2004, 7, 3), new DateTime(2004, 7, 13), new DateTime(2004, 7, 14), 4, Modified),
-				"[ProductID] = 940001", r => r.DueDate = new DateTime(2004, 7, 20), "StockedQty");
+				new WorkOrder(0, 940001, 20, 0, 2, new DateTime(2004, 7, 3), DateTime.MinValue, new DateTime(2004, 7, 14), 0, Modified),
+				"[ProductID] = 940001 AND [ScrapReasonID] IS NULL", r => r.DueDate = new DateTime(2004, 7, 20), "StockedQty");
 			Assert.Equal(18, saved.StockedQty);
 		}
 
@@ -84,8 +83,8 @@ namespace ElnoZa.Tests
 		public void WorkOrderRouting()
 		{
 			RoundTrip.Run(new WorkOrderRoutingController(),
-				new WorkOrderRouting(950001, 950002, 1, 60, new DateTime(2004, 7, 3), new DateTime(2004, 7, 14), new DateTime(2004, 7, 3, 8, 0, 0), new DateTime(2004, 7, 19, 17, 30, 0), 4.5m, 92.25m, 95.5m, Modified),
-				"[WorkOrderID] = 950001 AND [ProductID] = 950002", r => r.ActualCost = 99.75m);
+				new WorkOrderRouting(950001, 950002, 1, 60, new DateTime(2004, 7, 3), new DateTime(2004, 7, 14), DateTime.MinValue, DateTime.MinValue, 4.5m, 92.25m, 95.5m, Modified),
+				"[WorkOrderID] = 950001 AND [ProductID] = 950002", r => r.ActualEndDate = new DateTime(2004, 7, 19, 17, 30, 0));
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void ProductVendor()
 		{
-			ProductVendor row = new ProductVendor(910001, 910002, 17, 47.25m, 50.2635m, Day.AddDays(-3), 100, 1000, 250, "PVU", Day);
+			ProductVendor row = new ProductVendor(910001, 910002, 17, 47.25m, 50.2635m, DateTime.MinValue, 100, 1000, 250, "PVU", Day);
 			RoundTrip.Run(new ProductVendorController(), row, "[ProductID] = 910001 AND [VendorID] = 910002", p => p.StandardPrice = 48.75m);
 		}
 
@@ -21,7 +21,7 @@ namespace ElnoZa.Tests
 		public void PurchaseOrderHeader()
 		{
 			// TotalDue is the database's (SubTotal + TaxAmt + Freight)
-			PurchaseOrderHeader row = new PurchaseOrderHeader(0, 4, 2, 910011, 910012, 3, Day, Day.AddDays(9), 8847.30m, 707.784m, 221.1825m, 0m, Day);
+			PurchaseOrderHeader row = new PurchaseOrderHeader(0, 4, 2, 910011, 910012, 3, Day, DateTime.MinValue, 8847.30m, 707.784m, 221.1825m, 0m, Day);
 			PurchaseOrderHeader saved = RoundTrip.Run(new PurchaseOrderHeaderController(), row, "[EmployeeID] = 910011 AND [VendorID] = 910012",
 				p => p.Status = 3, "TotalDue");
 			Assert.Equal(9776.2665m, saved.TotalDue);
@@ -37,7 +37,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Vendor()
 		{
-			Vendor row = new Vendor(0, "VENDORTEST0001", "Vendor round trip", 1, true, false, "http://vendor.example/orders", Day);
+			Vendor row = new Vendor(0, "VENDORTEST0001", "Vendor round trip", 1, true, false, null, Day);
 			RoundTrip.Run(new VendorController(), row, "[AccountNumber] = 'VENDORTEST0001'", v => v.CreditRating = 3);
 		}
 

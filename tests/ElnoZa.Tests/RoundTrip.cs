@@ -18,7 +18,7 @@ namespace ElnoZa.Tests
 	/// </summary>
 	internal static class RoundTrip
 	{
-		/// <param name="whereExpression">finds the inserted row, and only it</param>
+		/// <param name="whereExpression">finds the inserted row, and only it, before and after the change</param>
 		/// <param name="change">changes one property of the saved row before Update</param>
 		/// <param name="filledByDatabase">properties that the database computes, which Insert does not give back</param>
 		/// <returns>the row as saved and updated, deleted again</returns>
@@ -28,9 +28,7 @@ namespace ElnoZa.Tests
 			Assert.True(Call<List<T>>(controller, "SelectWhere", whereExpression) == null && Error(controller) == null, Error(controller) ?? "the rolled back Insert was kept");
 
 			Assert.True(Call<int>(controller, "Insert", row, false, null) == 1, Error(controller));
-			List<T> found = Call<List<T>>(controller, "SelectWhere", whereExpression);
-			Assert.True(found != null && found.Count == 1, Error(controller) ?? "SelectWhere found " + (found == null ? 0 : found.Count) + " rows");
-			T saved = found[0];
+			T saved = SelectWhere<T>(controller, whereExpression);
 			AssertSameValues(row, saved, filledByDatabase);
 
 			List<T> all = Call<List<T>>(controller, "SelectAll");
@@ -41,7 +39,7 @@ namespace ElnoZa.Tests
 			change(saved);
 			Assert.True(saved.GetType().GetProperty("HasChanges").GetValue(saved).Equals(true));
 			InTransaction(transaction => Assert.True(Call<int>(controller, "InsertUpdate", new List<T> { saved }, true, transaction) == 1, Error(controller)), true);
-			AssertSameValues(saved, SelectByKey(controller, saved));
+			AssertSameValues(saved, SelectWhere<T>(controller, whereExpression));
 
 			Assert.True(Call<bool>(controller, "IsExist", Key(controller, "IsExist", saved)));
 			InTransaction(transaction => Assert.True(Call<int>(controller, "Delete", saved, true, transaction) == 1, Error(controller)), true);
@@ -70,6 +68,13 @@ namespace ElnoZa.Tests
 		public static string Unique(string prefix)
 		{
 			return prefix + Guid.NewGuid().ToString("N").Substring(0, 16);
+		}
+
+		static T SelectWhere<T>(object controller, string whereExpression)
+		{
+			List<T> found = Call<List<T>>(controller, "SelectWhere", whereExpression);
+			Assert.True(found != null && found.Count == 1, Error(controller) ?? "SelectWhere found " + (found == null ? 0 : found.Count) + " rows");
+			return found[0];
 		}
 
 		public static T SelectByKey<T>(object controller, T row)
@@ -105,7 +110,7 @@ namespace ElnoZa.Tests
 
 		static string Show(object value)
 		{
-			return value is byte[] ? BitConverter.ToString((byte[])value) : value is DateTime ? ((DateTime)value).ToString("o") : "'" + value + "'";
+			return value == null ? "null" : value is byte[] ? BitConverter.ToString((byte[])value) : value is DateTime ? ((DateTime)value).ToString("o") : "'" + value + "'";
 		}
 
 		static object[] Key(object controller, string method, object row)

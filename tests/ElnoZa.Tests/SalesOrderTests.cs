@@ -16,8 +16,8 @@ namespace ElnoZa.Tests
 		public void SalesOrderDetail()
 		{
 			// LineTotal is the database's (UnitPrice * (1 - UnitPriceDiscount) * OrderQty)
-			SalesOrderDetail row = new SalesOrderDetail(71001, 0, "SalesOrderDetail-71001", 3, 707, 1, 19.99m, 0.1m, 0m, Guid.NewGuid(), At);
-			SalesOrderDetail saved = RoundTrip.Run(new SalesOrderDetailController(), row, "CarrierTrackingNumber = 'SalesOrderDetail-71001'", r => r.SpecialOfferID = 2, "LineTotal");
+			SalesOrderDetail row = new SalesOrderDetail(71001, 0, null, 3, 707, 1, 19.99m, 0.1m, 0m, Guid.NewGuid(), At);
+			SalesOrderDetail saved = RoundTrip.Run(new SalesOrderDetailController(), row, "SalesOrderID = 71001", r => r.SpecialOfferID = 2, "LineTotal");
 			Assert.Equal(53.973m, saved.LineTotal);
 		}
 
@@ -25,8 +25,8 @@ namespace ElnoZa.Tests
 		public void SalesOrderHeader()
 		{
 			SalesOrderHeaderController controller = new SalesOrderHeaderController();
-			SalesOrderHeader row = new SalesOrderHeader(0, 1, At, At.AddDays(7), At.AddDays(2), 5, true, "", "PO-SalesOrderHeader", "10-4020-072001",
-				72001, 72002, 275, 3, 72003, 72004, 5, 72005, "SOH-72001", 72006, 1000.50m, 80.04m, 25.01m, 0m, "SalesOrderHeader test", Guid.NewGuid(), At);
+			SalesOrderHeader row = new SalesOrderHeader(0, 1, At, At.AddDays(7), DateTime.MinValue, 5, true, "", "PO-SalesOrderHeader", null,
+				72001, 72002, 0, 0, 72003, 72004, 5, 0, null, 0, 1000.50m, 80.04m, 25.01m, 0m, null, Guid.NewGuid(), At);
 			// SalesOrderNumber ('SO' and the SalesOrderID) and TotalDue (SubTotal + TaxAmt + Freight) are the database's
 			Assert.True(controller.Insert(row, false, null) == 1, controller.ErrorMessage);
 			SalesOrderHeader saved = controller.SelectByStatusCustomerID(5, 72001).Single();
@@ -34,7 +34,7 @@ namespace ElnoZa.Tests
 			Assert.Equal(1105.55m, saved.TotalDue);
 			RoundTrip.AssertSameValues(saved, controller.SelectBySalesOrderNumber("SO" + saved.SalesOrderID).Single());
 			Assert.True(controller.Delete(saved, false, null) == 1, controller.ErrorMessage);
-			RoundTrip.Run(controller, row, "PurchaseOrderNumber = 'PO-SalesOrderHeader'", r => r.Comment = "SalesOrderHeader changed", "SalesOrderNumber", "TotalDue");
+			RoundTrip.Run(controller, row, "PurchaseOrderNumber = 'PO-SalesOrderHeader' AND SalesPersonID IS NULL AND TerritoryID IS NULL AND CreditCardID IS NULL AND CurrencyRateID IS NULL", r => r.Comment = "SalesOrderHeader changed", "SalesOrderNumber", "TotalDue");
 		}
 
 		[Fact]
@@ -75,7 +75,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void SalesTerritoryHistory()
 		{
-			SalesTerritoryHistory row = new SalesTerritoryHistory(76001, 76002, new DateTime(2024, 2, 1), new DateTime(2024, 12, 31), Guid.NewGuid(), At);
+			SalesTerritoryHistory row = new SalesTerritoryHistory(76001, 76002, new DateTime(2024, 2, 1), DateTime.MinValue, Guid.NewGuid(), At);
 			RoundTrip.Run(new SalesTerritoryHistoryController(), row, "SalesPersonID = 76001", r => r.EndDate = new DateTime(2025, 6, 30));
 		}
 
@@ -103,8 +103,8 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Store()
 		{
-			Store row = new Store(79001, "Store test", 280, "<StoreSurvey><AnnualSales>800000</AnnualSales></StoreSurvey>", Guid.NewGuid(), At);
-			RoundTrip.Run(new StoreController(), row, "CustomerID = 79001", r => r.Name = "Store test renamed");
+			Store row = new Store(79001, "Store test", 0, null, Guid.NewGuid(), At);
+			RoundTrip.Run(new StoreController(), row, "CustomerID = 79001 AND SalesPersonID IS NULL", r => r.Name = "Store test renamed");
 		}
 
 		[Fact]

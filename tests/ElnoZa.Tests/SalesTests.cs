@@ -49,8 +49,8 @@ namespace ElnoZa.Tests
 		public void Customer()
 		{
 			// AccountNumber is the database's ('AW' and the CustomerID in 8 digits)
-			Customer row = new Customer(0, 920011, null, "I", new Guid("0c7d8f33-d7ef-4e3c-b1aa-2c9d7a52b8f1"), Day);
-			Customer saved = RoundTrip.Run(new CustomerController(), row, "[TerritoryID] = 920011", c => c.CustomerType = "S", "AccountNumber");
+			Customer row = new Customer(0, 0, null, "I", new Guid("0c7d8f33-d7ef-4e3c-b1aa-2c9d7a52b8f1"), Day);
+			Customer saved = RoundTrip.Run(new CustomerController(), row, "[rowguid] = '0C7D8F33-D7EF-4E3C-B1AA-2C9D7A52B8F1' AND [TerritoryID] IS NULL", c => c.CustomerType = "S", "AccountNumber");
 			Assert.Equal("AW" + saved.CustomerID.ToString("D8"), saved.AccountNumber);
 		}
 
@@ -64,7 +64,7 @@ namespace ElnoZa.Tests
 		[Fact]
 		public void Individual()
 		{
-			Individual row = new Individual(920031, 920032, "<IndividualSurvey><TotalPurchaseYTD>8248.99</TotalPurchaseYTD></IndividualSurvey>", Day);
+			Individual row = new Individual(920031, 920032, null, Day);
 			RoundTrip.Run(new IndividualController(), row, "[CustomerID] = 920031",
 				i => i.Demographics = "<IndividualSurvey><TotalPurchaseYTD>9120.5</TotalPurchaseYTD></IndividualSurvey>");
 		}

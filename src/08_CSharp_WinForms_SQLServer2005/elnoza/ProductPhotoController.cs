@@ -41,9 +41,9 @@ namespace ElnoZa
 
 
 
-				Cmd.Parameters.AddWithValue("@ThumbNailPhoto" , ProductPhotoObj.ThumbNailPhoto);
+				Cmd.Parameters.AddWithValue("@ThumbNailPhoto" , ProductPhotoObj.ThumbNailPhoto ?? (object)System.Data.SqlTypes.SqlBinary.Null);
 				Cmd.Parameters.AddWithValue("@ThumbnailPhotoFileName" , ProductPhotoObj.ThumbnailPhotoFileName ?? (object)DBNull.Value);
-				Cmd.Parameters.AddWithValue("@LargePhoto" , ProductPhotoObj.LargePhoto);
+				Cmd.Parameters.AddWithValue("@LargePhoto" , ProductPhotoObj.LargePhoto ?? (object)System.Data.SqlTypes.SqlBinary.Null);
 				Cmd.Parameters.AddWithValue("@LargePhotoFileName" , ProductPhotoObj.LargePhotoFileName ?? (object)DBNull.Value);
 				Cmd.Parameters.AddWithValue("@ModifiedDate" , ProductPhotoObj.ModifiedDate);
 				Cmd.Parameters.Add("@ProductPhotoID", SqlDbType.Int).Direction = ParameterDirection.Output;
@@ -104,9 +104,9 @@ namespace ElnoZa
 
 
 				Cmd.Parameters.AddWithValue("@ProductPhotoID" , ProductPhotoObj.ProductPhotoID);
-				Cmd.Parameters.AddWithValue("@ThumbNailPhoto" , ProductPhotoObj.ThumbNailPhoto);
+				Cmd.Parameters.AddWithValue("@ThumbNailPhoto" , ProductPhotoObj.ThumbNailPhoto ?? (object)System.Data.SqlTypes.SqlBinary.Null);
 				Cmd.Parameters.AddWithValue("@ThumbnailPhotoFileName" , ProductPhotoObj.ThumbnailPhotoFileName ?? (object)DBNull.Value);
-				Cmd.Parameters.AddWithValue("@LargePhoto" , ProductPhotoObj.LargePhoto);
+				Cmd.Parameters.AddWithValue("@LargePhoto" , ProductPhotoObj.LargePhoto ?? (object)System.Data.SqlTypes.SqlBinary.Null);
 				Cmd.Parameters.AddWithValue("@LargePhotoFileName" , ProductPhotoObj.LargePhotoFileName ?? (object)DBNull.Value);
 				Cmd.Parameters.AddWithValue("@ModifiedDate" , ProductPhotoObj.ModifiedDate);
 
@@ -229,10 +229,10 @@ namespace ElnoZa
 				{
 					ProductPhotoObj = new ProductPhoto
                         (dr["ProductPhotoID"] == DBNull.Value ? 0 : (int)dr["ProductPhotoID"],
-						(byte[])dr["ThumbNailPhoto"],
-						dr["ThumbnailPhotoFileName"].ToString(),
-						(byte[])dr["LargePhoto"],
-						dr["LargePhotoFileName"].ToString(),
+						dr["ThumbNailPhoto"] as byte[],
+						dr["ThumbnailPhotoFileName"] as string,
+						dr["LargePhoto"] as byte[],
+						dr["LargePhotoFileName"] as string,
 						dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]);
 
 					ListObj.Add(ProductPhotoObj);
@@ -291,10 +291,10 @@ namespace ElnoZa
 				{
 					ProductPhotoObj = new ProductPhoto
                         (dr["ProductPhotoID"] == DBNull.Value ? 0 : (int)dr["ProductPhotoID"],
-						(byte[])dr["ThumbNailPhoto"],
-						dr["ThumbnailPhotoFileName"].ToString(),
-						(byte[])dr["LargePhoto"],
-						dr["LargePhotoFileName"].ToString(),
+						dr["ThumbNailPhoto"] as byte[],
+						dr["ThumbnailPhotoFileName"] as string,
+						dr["LargePhoto"] as byte[],
+						dr["LargePhotoFileName"] as string,
 						dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]);
 
 					ListObj.Add(ProductPhotoObj);
@@ -351,10 +351,10 @@ namespace ElnoZa
 				{
 					ProductPhotoObj = new ProductPhoto
                         (dr["ProductPhotoID"] == DBNull.Value ? 0 : (int)dr["ProductPhotoID"],
-						(byte[])dr["ThumbNailPhoto"],
-						dr["ThumbnailPhotoFileName"].ToString(),
-						(byte[])dr["LargePhoto"],
-						dr["LargePhotoFileName"].ToString(),
+						dr["ThumbNailPhoto"] as byte[],
+						dr["ThumbnailPhotoFileName"] as string,
+						dr["LargePhoto"] as byte[],
+						dr["LargePhotoFileName"] as string,
 						dr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime)dr["ModifiedDate"]);
 
 					ListObj.Add(ProductPhotoObj);

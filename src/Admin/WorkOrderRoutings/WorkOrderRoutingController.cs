@@ -49,8 +49,8 @@ namespace ElnoZa
                     Cmd.Parameters.AddWithValue("@LocationID", WorkOrderRoutingObj.LocationID);                    
                     Cmd.Parameters.AddWithValue("@ScheduledStartDate", WorkOrderRoutingObj.ScheduledStartDate);                    
                     Cmd.Parameters.AddWithValue("@ScheduledEndDate", WorkOrderRoutingObj.ScheduledEndDate);                    
-                    Cmd.Parameters.AddWithValue("@ActualStartDate", WorkOrderRoutingObj.ActualStartDate);                    
-                    Cmd.Parameters.AddWithValue("@ActualEndDate", WorkOrderRoutingObj.ActualEndDate);                    
+                    Cmd.Parameters.AddWithValue("@ActualStartDate", WorkOrderRoutingObj.ActualStartDate == DateTime.MinValue ? (object)DBNull.Value : WorkOrderRoutingObj.ActualStartDate);                    
+                    Cmd.Parameters.AddWithValue("@ActualEndDate", WorkOrderRoutingObj.ActualEndDate == DateTime.MinValue ? (object)DBNull.Value : WorkOrderRoutingObj.ActualEndDate);                    
                     Cmd.Parameters.AddWithValue("@ActualResourceHrs", WorkOrderRoutingObj.ActualResourceHrs);                    
                     Cmd.Parameters.AddWithValue("@PlannedCost", WorkOrderRoutingObj.PlannedCost);                    
                     Cmd.Parameters.AddWithValue("@ActualCost", WorkOrderRoutingObj.ActualCost);                    
@@ -114,8 +114,8 @@ namespace ElnoZa
                     Cmd.Parameters.AddWithValue("@LocationID", WorkOrderRoutingObj.LocationID);                    
                     Cmd.Parameters.AddWithValue("@ScheduledStartDate", WorkOrderRoutingObj.ScheduledStartDate);                    
                     Cmd.Parameters.AddWithValue("@ScheduledEndDate", WorkOrderRoutingObj.ScheduledEndDate);                    
-                    Cmd.Parameters.AddWithValue("@ActualStartDate", WorkOrderRoutingObj.ActualStartDate);                    
-                    Cmd.Parameters.AddWithValue("@ActualEndDate", WorkOrderRoutingObj.ActualEndDate);                    
+                    Cmd.Parameters.AddWithValue("@ActualStartDate", WorkOrderRoutingObj.ActualStartDate == DateTime.MinValue ? (object)DBNull.Value : WorkOrderRoutingObj.ActualStartDate);                    
+                    Cmd.Parameters.AddWithValue("@ActualEndDate", WorkOrderRoutingObj.ActualEndDate == DateTime.MinValue ? (object)DBNull.Value : WorkOrderRoutingObj.ActualEndDate);                    
                     Cmd.Parameters.AddWithValue("@ActualResourceHrs", WorkOrderRoutingObj.ActualResourceHrs);                    
                     Cmd.Parameters.AddWithValue("@PlannedCost", WorkOrderRoutingObj.PlannedCost);                    
                     Cmd.Parameters.AddWithValue("@ActualCost", WorkOrderRoutingObj.ActualCost);                    

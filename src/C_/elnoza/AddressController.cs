@@ -230,7 +230,7 @@ namespace ElnoZa
                     Address t = new Address(
                     rdr["AddressID"] == DBNull.Value ? 0 : (System.Int32)rdr["AddressID"],
                     rdr["AddressLine1"].ToString(),
-                    rdr["AddressLine2"].ToString(),
+                    rdr["AddressLine2"] as string,
                     rdr["City"].ToString(),
                     rdr["StateProvinceID"] == DBNull.Value ? 0 : (System.Int32)rdr["StateProvinceID"],
                     rdr["PostalCode"].ToString(),
@@ -288,7 +288,7 @@ namespace ElnoZa
                     Address t = new Address(
                     rdr["AddressID"] == DBNull.Value ? 0 : (System.Int32)rdr["AddressID"],
                     rdr["AddressLine1"].ToString(),
-                    rdr["AddressLine2"].ToString(),
+                    rdr["AddressLine2"] as string,
                     rdr["City"].ToString(),
                     rdr["StateProvinceID"] == DBNull.Value ? 0 : (System.Int32)rdr["StateProvinceID"],
                     rdr["PostalCode"].ToString(),
@@ -347,7 +347,7 @@ namespace ElnoZa
                     Address t = new Address(
                     rdr["AddressID"] == DBNull.Value ? 0 : (System.Int32)rdr["AddressID"],
                     rdr["AddressLine1"].ToString(),
-                    rdr["AddressLine2"].ToString(),
+                    rdr["AddressLine2"] as string,
                     rdr["City"].ToString(),
                     rdr["StateProvinceID"] == DBNull.Value ? 0 : (System.Int32)rdr["StateProvinceID"],
                     rdr["PostalCode"].ToString(),

@@ -51,7 +51,7 @@ namespace ElnoZa
                 Cmd.CommandText = "JobCandidateInsert";
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
-                Cmd.Parameters.AddWithValue("@EmployeeID", JobCandidateObj.EmployeeID);
+                Cmd.Parameters.AddWithValue("@EmployeeID", JobCandidateObj.EmployeeID == 0 ? (object)DBNull.Value : JobCandidateObj.EmployeeID);
                 Cmd.Parameters.AddWithValue("@Resume", JobCandidateObj.Resume != null ? JobCandidateObj.Resume : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", JobCandidateObj.ModifiedDate);
                 Cmd.Parameters.Add("@JobCandidateID", SqlDbType.Int).Direction = ParameterDirection.Output;
@@ -107,7 +107,7 @@ namespace ElnoZa
                 if (UseTransaction)
                     Cmd.Transaction = sqlTransaction;
                 Cmd.Parameters.AddWithValue("@JobCandidateID", JobCandidateObj.JobCandidateID);
-                Cmd.Parameters.AddWithValue("@EmployeeID", JobCandidateObj.EmployeeID);
+                Cmd.Parameters.AddWithValue("@EmployeeID", JobCandidateObj.EmployeeID == 0 ? (object)DBNull.Value : JobCandidateObj.EmployeeID);
                 Cmd.Parameters.AddWithValue("@Resume", JobCandidateObj.Resume != null ? JobCandidateObj.Resume : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@ModifiedDate", JobCandidateObj.ModifiedDate);
 
@@ -217,7 +217,7 @@ namespace ElnoZa
                     JobCandidate t = new JobCandidate(
                     rdr["JobCandidateID"] == DBNull.Value ? 0 : (System.Int32)rdr["JobCandidateID"],
                     rdr["EmployeeID"] == DBNull.Value ? 0 : (System.Int32)rdr["EmployeeID"],
-                    rdr["Resume"].ToString(),
+                    rdr["Resume"] as string,
                     rdr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (System.DateTime)rdr["ModifiedDate"]
                     );
                     JobCandidateList.Add(t);
@@ -271,7 +271,7 @@ namespace ElnoZa
                     JobCandidate t = new JobCandidate(
                     rdr["JobCandidateID"] == DBNull.Value ? 0 : (System.Int32)rdr["JobCandidateID"],
                     rdr["EmployeeID"] == DBNull.Value ? 0 : (System.Int32)rdr["EmployeeID"],
-                    rdr["Resume"].ToString(),
+                    rdr["Resume"] as string,
                     rdr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (System.DateTime)rdr["ModifiedDate"]
                     );
                     JobCandidateList.Add(t);
@@ -326,7 +326,7 @@ namespace ElnoZa
                     JobCandidate t = new JobCandidate(
                     rdr["JobCandidateID"] == DBNull.Value ? 0 : (System.Int32)rdr["JobCandidateID"],
                     rdr["EmployeeID"] == DBNull.Value ? 0 : (System.Int32)rdr["EmployeeID"],
-                    rdr["Resume"].ToString(),
+                    rdr["Resume"] as string,
                     rdr["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (System.DateTime)rdr["ModifiedDate"]
                     );
                     JobCandidateList.Add(t);

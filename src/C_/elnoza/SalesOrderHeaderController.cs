@@ -35,21 +35,21 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@RevisionNumber", SalesOrderHeaderObj.RevisionNumber);
                 Cmd.Parameters.AddWithValue("@OrderDate", SalesOrderHeaderObj.OrderDate);
                 Cmd.Parameters.AddWithValue("@DueDate", SalesOrderHeaderObj.DueDate);
-                Cmd.Parameters.AddWithValue("@ShipDate", SalesOrderHeaderObj.ShipDate);
+                Cmd.Parameters.AddWithValue("@ShipDate", SalesOrderHeaderObj.ShipDate == DateTime.MinValue ? (object)DBNull.Value : SalesOrderHeaderObj.ShipDate);
                 Cmd.Parameters.AddWithValue("@Status", SalesOrderHeaderObj.Status);
                 Cmd.Parameters.AddWithValue("@OnlineOrderFlag", SalesOrderHeaderObj.OnlineOrderFlag);
                 Cmd.Parameters.AddWithValue("@PurchaseOrderNumber", SalesOrderHeaderObj.PurchaseOrderNumber != null ? SalesOrderHeaderObj.PurchaseOrderNumber : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@AccountNumber", SalesOrderHeaderObj.AccountNumber != null ? SalesOrderHeaderObj.AccountNumber : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@CustomerID", SalesOrderHeaderObj.CustomerID);
                 Cmd.Parameters.AddWithValue("@ContactID", SalesOrderHeaderObj.ContactID);
-                Cmd.Parameters.AddWithValue("@SalesPersonID", SalesOrderHeaderObj.SalesPersonID);
-                Cmd.Parameters.AddWithValue("@TerritoryID", SalesOrderHeaderObj.TerritoryID);
+                Cmd.Parameters.AddWithValue("@SalesPersonID", SalesOrderHeaderObj.SalesPersonID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.SalesPersonID);
+                Cmd.Parameters.AddWithValue("@TerritoryID", SalesOrderHeaderObj.TerritoryID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@BillToAddressID", SalesOrderHeaderObj.BillToAddressID);
                 Cmd.Parameters.AddWithValue("@ShipToAddressID", SalesOrderHeaderObj.ShipToAddressID);
                 Cmd.Parameters.AddWithValue("@ShipMethodID", SalesOrderHeaderObj.ShipMethodID);
-                Cmd.Parameters.AddWithValue("@CreditCardID", SalesOrderHeaderObj.CreditCardID);
+                Cmd.Parameters.AddWithValue("@CreditCardID", SalesOrderHeaderObj.CreditCardID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.CreditCardID);
                 Cmd.Parameters.AddWithValue("@CreditCardApprovalCode", SalesOrderHeaderObj.CreditCardApprovalCode != null ? SalesOrderHeaderObj.CreditCardApprovalCode : (object)DBNull.Value);
-                Cmd.Parameters.AddWithValue("@CurrencyRateID", SalesOrderHeaderObj.CurrencyRateID);
+                Cmd.Parameters.AddWithValue("@CurrencyRateID", SalesOrderHeaderObj.CurrencyRateID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.CurrencyRateID);
                 Cmd.Parameters.AddWithValue("@SubTotal", SalesOrderHeaderObj.SubTotal);
                 Cmd.Parameters.AddWithValue("@TaxAmt", SalesOrderHeaderObj.TaxAmt);
                 Cmd.Parameters.AddWithValue("@Freight", SalesOrderHeaderObj.Freight);
@@ -105,7 +105,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@RevisionNumber", SalesOrderHeaderObj.RevisionNumber);
                 Cmd.Parameters.AddWithValue("@OrderDate", SalesOrderHeaderObj.OrderDate);
                 Cmd.Parameters.AddWithValue("@DueDate", SalesOrderHeaderObj.DueDate);
-                Cmd.Parameters.AddWithValue("@ShipDate", SalesOrderHeaderObj.ShipDate);
+                Cmd.Parameters.AddWithValue("@ShipDate", SalesOrderHeaderObj.ShipDate == DateTime.MinValue ? (object)DBNull.Value : SalesOrderHeaderObj.ShipDate);
                 Cmd.Parameters.AddWithValue("@Status", SalesOrderHeaderObj.Status);
                 Cmd.Parameters.AddWithValue("@OnlineOrderFlag", SalesOrderHeaderObj.OnlineOrderFlag);
                 Cmd.Parameters.AddWithValue("@SalesOrderNumber", SalesOrderHeaderObj.SalesOrderNumber != null ? SalesOrderHeaderObj.SalesOrderNumber : (object)DBNull.Value);
@@ -113,14 +113,14 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@AccountNumber", SalesOrderHeaderObj.AccountNumber != null ? SalesOrderHeaderObj.AccountNumber : (object)DBNull.Value);
                 Cmd.Parameters.AddWithValue("@CustomerID", SalesOrderHeaderObj.CustomerID);
                 Cmd.Parameters.AddWithValue("@ContactID", SalesOrderHeaderObj.ContactID);
-                Cmd.Parameters.AddWithValue("@SalesPersonID", SalesOrderHeaderObj.SalesPersonID);
-                Cmd.Parameters.AddWithValue("@TerritoryID", SalesOrderHeaderObj.TerritoryID);
+                Cmd.Parameters.AddWithValue("@SalesPersonID", SalesOrderHeaderObj.SalesPersonID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.SalesPersonID);
+                Cmd.Parameters.AddWithValue("@TerritoryID", SalesOrderHeaderObj.TerritoryID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.TerritoryID);
                 Cmd.Parameters.AddWithValue("@BillToAddressID", SalesOrderHeaderObj.BillToAddressID);
                 Cmd.Parameters.AddWithValue("@ShipToAddressID", SalesOrderHeaderObj.ShipToAddressID);
                 Cmd.Parameters.AddWithValue("@ShipMethodID", SalesOrderHeaderObj.ShipMethodID);
-                Cmd.Parameters.AddWithValue("@CreditCardID", SalesOrderHeaderObj.CreditCardID);
+                Cmd.Parameters.AddWithValue("@CreditCardID", SalesOrderHeaderObj.CreditCardID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.CreditCardID);
                 Cmd.Parameters.AddWithValue("@CreditCardApprovalCode", SalesOrderHeaderObj.CreditCardApprovalCode != null ? SalesOrderHeaderObj.CreditCardApprovalCode : (object)DBNull.Value);
-                Cmd.Parameters.AddWithValue("@CurrencyRateID", SalesOrderHeaderObj.CurrencyRateID);
+                Cmd.Parameters.AddWithValue("@CurrencyRateID", SalesOrderHeaderObj.CurrencyRateID == 0 ? (object)DBNull.Value : SalesOrderHeaderObj.CurrencyRateID);
                 Cmd.Parameters.AddWithValue("@SubTotal", SalesOrderHeaderObj.SubTotal);
                 Cmd.Parameters.AddWithValue("@TaxAmt", SalesOrderHeaderObj.TaxAmt);
                 Cmd.Parameters.AddWithValue("@Freight", SalesOrderHeaderObj.Freight);
@@ -226,8 +226,8 @@ namespace ElnoZa
                     (byte)(reader["Status"]),
                     (bool)(reader["OnlineOrderFlag"]),
                     reader["SalesOrderNumber"].ToString(),
-                    reader["PurchaseOrderNumber"].ToString(),
-                    reader["AccountNumber"].ToString(),
+                    reader["PurchaseOrderNumber"] as string,
+                    reader["AccountNumber"] as string,
                     (int)(reader["CustomerID"] == DBNull.Value ? 0 : reader["CustomerID"]),
                     (int)(reader["ContactID"] == DBNull.Value ? 0 : reader["ContactID"]),
                     (int)(reader["SalesPersonID"] == DBNull.Value ? 0 : reader["SalesPersonID"]),
@@ -236,13 +236,13 @@ namespace ElnoZa
                     (int)(reader["ShipToAddressID"] == DBNull.Value ? 0 : reader["ShipToAddressID"]),
                     (int)(reader["ShipMethodID"] == DBNull.Value ? 0 : reader["ShipMethodID"]),
                     (int)(reader["CreditCardID"] == DBNull.Value ? 0 : reader["CreditCardID"]),
-                    reader["CreditCardApprovalCode"].ToString(),
+                    reader["CreditCardApprovalCode"] as string,
                     (int)(reader["CurrencyRateID"] == DBNull.Value ? 0 : reader["CurrencyRateID"]),
                     reader["SubTotal"] == DBNull.Value ? 0 : (decimal)reader["SubTotal"],
                     reader["TaxAmt"] == DBNull.Value ? 0 : (decimal)reader["TaxAmt"],
                     reader["Freight"] == DBNull.Value ? 0 : (decimal)reader["Freight"],
                     reader["TotalDue"] == DBNull.Value ? 0 : (decimal)reader["TotalDue"],
-                    reader["Comment"].ToString(),
+                    reader["Comment"] as string,
                     reader["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)reader["rowguid"],
                     reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime) reader["ModifiedDate"]
                     );
@@ -297,8 +297,8 @@ namespace ElnoZa
                     (byte)(reader["Status"]),
                     (bool)(reader["OnlineOrderFlag"]),
                     reader["SalesOrderNumber"].ToString(),
-                    reader["PurchaseOrderNumber"].ToString(),
-                    reader["AccountNumber"].ToString(),
+                    reader["PurchaseOrderNumber"] as string,
+                    reader["AccountNumber"] as string,
                     (int)(reader["CustomerID"] == DBNull.Value ? 0 : reader["CustomerID"]),
                     (int)(reader["ContactID"] == DBNull.Value ? 0 : reader["ContactID"]),
                     (int)(reader["SalesPersonID"] == DBNull.Value ? 0 : reader["SalesPersonID"]),
@@ -307,13 +307,13 @@ namespace ElnoZa
                     (int)(reader["ShipToAddressID"] == DBNull.Value ? 0 : reader["ShipToAddressID"]),
                     (int)(reader["ShipMethodID"] == DBNull.Value ? 0 : reader["ShipMethodID"]),
                     (int)(reader["CreditCardID"] == DBNull.Value ? 0 : reader["CreditCardID"]),
-                    reader["CreditCardApprovalCode"].ToString(),
+                    reader["CreditCardApprovalCode"] as string,
                     (int)(reader["CurrencyRateID"] == DBNull.Value ? 0 : reader["CurrencyRateID"]),
                     reader["SubTotal"] == DBNull.Value ? 0 : (decimal)reader["SubTotal"],
                     reader["TaxAmt"] == DBNull.Value ? 0 : (decimal)reader["TaxAmt"],
                     reader["Freight"] == DBNull.Value ? 0 : (decimal)reader["Freight"],
                     reader["TotalDue"] == DBNull.Value ? 0 : (decimal)reader["TotalDue"],
-                    reader["Comment"].ToString(),
+                    reader["Comment"] as string,
                     reader["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)reader["rowguid"],
                     reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime) reader["ModifiedDate"]
                     );
@@ -368,8 +368,8 @@ namespace ElnoZa
                     (byte)(reader["Status"]),
                     (bool)(reader["OnlineOrderFlag"]),
                     reader["SalesOrderNumber"].ToString(),
-                    reader["PurchaseOrderNumber"].ToString(),
-                    reader["AccountNumber"].ToString(),
+                    reader["PurchaseOrderNumber"] as string,
+                    reader["AccountNumber"] as string,
                     (int)(reader["CustomerID"] == DBNull.Value ? 0 : reader["CustomerID"]),
                     (int)(reader["ContactID"] == DBNull.Value ? 0 : reader["ContactID"]),
                     (int)(reader["SalesPersonID"] == DBNull.Value ? 0 : reader["SalesPersonID"]),
@@ -378,13 +378,13 @@ namespace ElnoZa
                     (int)(reader["ShipToAddressID"] == DBNull.Value ? 0 : reader["ShipToAddressID"]),
                     (int)(reader["ShipMethodID"] == DBNull.Value ? 0 : reader["ShipMethodID"]),
                     (int)(reader["CreditCardID"] == DBNull.Value ? 0 : reader["CreditCardID"]),
-                    reader["CreditCardApprovalCode"].ToString(),
+                    reader["CreditCardApprovalCode"] as string,
                     (int)(reader["CurrencyRateID"] == DBNull.Value ? 0 : reader["CurrencyRateID"]),
                     reader["SubTotal"] == DBNull.Value ? 0 : (decimal)reader["SubTotal"],
                     reader["TaxAmt"] == DBNull.Value ? 0 : (decimal)reader["TaxAmt"],
                     reader["Freight"] == DBNull.Value ? 0 : (decimal)reader["Freight"],
                     reader["TotalDue"] == DBNull.Value ? 0 : (decimal)reader["TotalDue"],
-                    reader["Comment"].ToString(),
+                    reader["Comment"] as string,
                     reader["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)reader["rowguid"],
                     reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime) reader["ModifiedDate"]
                     );
@@ -439,8 +439,8 @@ namespace ElnoZa
                     (byte)(reader["Status"]),
                     (bool)(reader["OnlineOrderFlag"]),
                     reader["SalesOrderNumber"].ToString(),
-                    reader["PurchaseOrderNumber"].ToString(),
-                    reader["AccountNumber"].ToString(),
+                    reader["PurchaseOrderNumber"] as string,
+                    reader["AccountNumber"] as string,
                     (int)(reader["CustomerID"] == DBNull.Value ? 0 : reader["CustomerID"]),
                     (int)(reader["ContactID"] == DBNull.Value ? 0 : reader["ContactID"]),
                     (int)(reader["SalesPersonID"] == DBNull.Value ? 0 : reader["SalesPersonID"]),
@@ -449,13 +449,13 @@ namespace ElnoZa
                     (int)(reader["ShipToAddressID"] == DBNull.Value ? 0 : reader["ShipToAddressID"]),
                     (int)(reader["ShipMethodID"] == DBNull.Value ? 0 : reader["ShipMethodID"]),
                     (int)(reader["CreditCardID"] == DBNull.Value ? 0 : reader["CreditCardID"]),
-                    reader["CreditCardApprovalCode"].ToString(),
+                    reader["CreditCardApprovalCode"] as string,
                     (int)(reader["CurrencyRateID"] == DBNull.Value ? 0 : reader["CurrencyRateID"]),
                     reader["SubTotal"] == DBNull.Value ? 0 : (decimal)reader["SubTotal"],
                     reader["TaxAmt"] == DBNull.Value ? 0 : (decimal)reader["TaxAmt"],
                     reader["Freight"] == DBNull.Value ? 0 : (decimal)reader["Freight"],
                     reader["TotalDue"] == DBNull.Value ? 0 : (decimal)reader["TotalDue"],
-                    reader["Comment"].ToString(),
+                    reader["Comment"] as string,
                     reader["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)reader["rowguid"],
                     reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime) reader["ModifiedDate"]
                     );
@@ -509,8 +509,8 @@ namespace ElnoZa
                     (byte)(reader["Status"]),
                     (bool)(reader["OnlineOrderFlag"]),
                     reader["SalesOrderNumber"].ToString(),
-                    reader["PurchaseOrderNumber"].ToString(),
-                    reader["AccountNumber"].ToString(),
+                    reader["PurchaseOrderNumber"] as string,
+                    reader["AccountNumber"] as string,
                     (int)(reader["CustomerID"] == DBNull.Value ? 0 : reader["CustomerID"]),
                     (int)(reader["ContactID"] == DBNull.Value ? 0 : reader["ContactID"]),
                     (int)(reader["SalesPersonID"] == DBNull.Value ? 0 : reader["SalesPersonID"]),
@@ -519,13 +519,13 @@ namespace ElnoZa
                     (int)(reader["ShipToAddressID"] == DBNull.Value ? 0 : reader["ShipToAddressID"]),
                     (int)(reader["ShipMethodID"] == DBNull.Value ? 0 : reader["ShipMethodID"]),
                     (int)(reader["CreditCardID"] == DBNull.Value ? 0 : reader["CreditCardID"]),
-                    reader["CreditCardApprovalCode"].ToString(),
+                    reader["CreditCardApprovalCode"] as string,
                     (int)(reader["CurrencyRateID"] == DBNull.Value ? 0 : reader["CurrencyRateID"]),
                     reader["SubTotal"] == DBNull.Value ? 0 : (decimal)reader["SubTotal"],
                     reader["TaxAmt"] == DBNull.Value ? 0 : (decimal)reader["TaxAmt"],
                     reader["Freight"] == DBNull.Value ? 0 : (decimal)reader["Freight"],
                     reader["TotalDue"] == DBNull.Value ? 0 : (decimal)reader["TotalDue"],
-                    reader["Comment"].ToString(),
+                    reader["Comment"] as string,
                     reader["rowguid"] == DBNull.Value ? Guid.Empty : (Guid)reader["rowguid"],
                     reader["ModifiedDate"] == DBNull.Value ? DateTime.MinValue : (DateTime) reader["ModifiedDate"]
                     );

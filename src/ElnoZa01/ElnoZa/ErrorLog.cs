@@ -173,7 +173,7 @@ namespace ElnoZa
                 while (result.Read())
                 {
                     ErrorLog obj;
-                    obj = new ErrorLog(result["ErrorLogID"] == DBNull.Value ? 0 : (int)result["ErrorLogID"], result["ErrorTime"] == DBNull.Value ? DateTime.MinValue : (DateTime)result["ErrorTime"], result["UserName"].ToString(), result["ErrorNumber"] == DBNull.Value ? 0 : (int)result["ErrorNumber"], result["ErrorSeverity"] == DBNull.Value ? 0 : (int)result["ErrorSeverity"], result["ErrorState"] == DBNull.Value ? 0 : (int)result["ErrorState"], result["ErrorProcedure"].ToString(), result["ErrorLine"] == DBNull.Value ? 0 : (int)result["ErrorLine"], result["ErrorMessage"].ToString());
+                    obj = new ErrorLog(result["ErrorLogID"] == DBNull.Value ? 0 : (int)result["ErrorLogID"], result["ErrorTime"] == DBNull.Value ? DateTime.MinValue : (DateTime)result["ErrorTime"], result["UserName"].ToString(), result["ErrorNumber"] == DBNull.Value ? 0 : (int)result["ErrorNumber"], result["ErrorSeverity"] == DBNull.Value ? 0 : (int)result["ErrorSeverity"], result["ErrorState"] == DBNull.Value ? 0 : (int)result["ErrorState"], result["ErrorProcedure"] as string, result["ErrorLine"] == DBNull.Value ? 0 : (int)result["ErrorLine"], result["ErrorMessage"].ToString());
                     objList.Add(obj);
                 }
                 ErrorSource = null;
@@ -213,7 +213,7 @@ namespace ElnoZa
                 while (result.Read())
                 {
                     ErrorLog obj;
-                    obj = new ErrorLog(result["ErrorLogID"] == DBNull.Value ? 0 : (int)result["ErrorLogID"], result["ErrorTime"] == DBNull.Value ? DateTime.MinValue : (DateTime)result["ErrorTime"], result["UserName"].ToString(), result["ErrorNumber"] == DBNull.Value ? 0 : (int)result["ErrorNumber"], result["ErrorSeverity"] == DBNull.Value ? 0 : (int)result["ErrorSeverity"], result["ErrorState"] == DBNull.Value ? 0 : (int)result["ErrorState"], result["ErrorProcedure"].ToString(), result["ErrorLine"] == DBNull.Value ? 0 : (int)result["ErrorLine"], result["ErrorMessage"].ToString());
+                    obj = new ErrorLog(result["ErrorLogID"] == DBNull.Value ? 0 : (int)result["ErrorLogID"], result["ErrorTime"] == DBNull.Value ? DateTime.MinValue : (DateTime)result["ErrorTime"], result["UserName"].ToString(), result["ErrorNumber"] == DBNull.Value ? 0 : (int)result["ErrorNumber"], result["ErrorSeverity"] == DBNull.Value ? 0 : (int)result["ErrorSeverity"], result["ErrorState"] == DBNull.Value ? 0 : (int)result["ErrorState"], result["ErrorProcedure"] as string, result["ErrorLine"] == DBNull.Value ? 0 : (int)result["ErrorLine"], result["ErrorMessage"].ToString());
                     objList.Add(obj);
                 }
                 ErrorSource = null;
@@ -255,7 +255,7 @@ namespace ElnoZa
                 while (result.Read())
                 {
                     ErrorLog obj;
-                    obj = new ErrorLog(result["ErrorLogID"] == DBNull.Value ? 0 : (int)result["ErrorLogID"], result["ErrorTime"] == DBNull.Value ? DateTime.MinValue : (DateTime)result["ErrorTime"], result["UserName"].ToString(), result["ErrorNumber"] == DBNull.Value ? 0 : (int)result["ErrorNumber"], result["ErrorSeverity"] == DBNull.Value ? 0 : (int)result["ErrorSeverity"], result["ErrorState"] == DBNull.Value ? 0 : (int)result["ErrorState"], result["ErrorProcedure"].ToString(), result["ErrorLine"] == DBNull.Value ? 0 : (int)result["ErrorLine"], result["ErrorMessage"].ToString());
+                    obj = new ErrorLog(result["ErrorLogID"] == DBNull.Value ? 0 : (int)result["ErrorLogID"], result["ErrorTime"] == DBNull.Value ? DateTime.MinValue : (DateTime)result["ErrorTime"], result["UserName"].ToString(), result["ErrorNumber"] == DBNull.Value ? 0 : (int)result["ErrorNumber"], result["ErrorSeverity"] == DBNull.Value ? 0 : (int)result["ErrorSeverity"], result["ErrorState"] == DBNull.Value ? 0 : (int)result["ErrorState"], result["ErrorProcedure"] as string, result["ErrorLine"] == DBNull.Value ? 0 : (int)result["ErrorLine"], result["ErrorMessage"].ToString());
                     objList.Add(obj);
                 }
                 ErrorSource = null;

@@ -64,11 +64,11 @@ using System.Data.SqlClient;
                      Cmd.Parameters.AddWithValue("@ProductLine", ProductObj.ProductLine ?? (object) DBNull.Value)  ;
                      Cmd.Parameters.AddWithValue("@Class", ProductObj.Class ?? (object) DBNull.Value)  ;
                      Cmd.Parameters.AddWithValue("@Style", ProductObj.Style ?? (object) DBNull.Value)  ;
-                     Cmd.Parameters.AddWithValue("@ProductSubcategoryID", ProductObj.ProductSubcategoryID)  ;
-                     Cmd.Parameters.AddWithValue("@ProductModelID", ProductObj.ProductModelID)  ;
+                     Cmd.Parameters.AddWithValue("@ProductSubcategoryID", ProductObj.ProductSubcategoryID == 0 ? (object)DBNull.Value : ProductObj.ProductSubcategoryID)  ;
+                     Cmd.Parameters.AddWithValue("@ProductModelID", ProductObj.ProductModelID == 0 ? (object)DBNull.Value : ProductObj.ProductModelID)  ;
                      Cmd.Parameters.AddWithValue("@SellStartDate", ProductObj.SellStartDate)  ;
-                     Cmd.Parameters.AddWithValue("@SellEndDate", ProductObj.SellEndDate)  ;
-                     Cmd.Parameters.AddWithValue("@DiscontinuedDate", ProductObj.DiscontinuedDate)  ;
+                     Cmd.Parameters.AddWithValue("@SellEndDate", ProductObj.SellEndDate == DateTime.MinValue ? (object)DBNull.Value : ProductObj.SellEndDate)  ;
+                     Cmd.Parameters.AddWithValue("@DiscontinuedDate", ProductObj.DiscontinuedDate == DateTime.MinValue ? (object)DBNull.Value : ProductObj.DiscontinuedDate)  ;
                      Cmd.Parameters.AddWithValue("@rowguid", ProductObj.rowguid)  ;
                      Cmd.Parameters.AddWithValue("@ModifiedDate", ProductObj.ModifiedDate)  ;
                      Cmd.Parameters.Add("@ProductID", SqlDbType.Int).Direction = ParameterDirection.Output;
@@ -157,11 +157,11 @@ using System.Data.SqlClient;
                          Cmd.Parameters.AddWithValue("@ProductLine", ProductObj.ProductLine ?? (object) DBNull.Value)  ;
                          Cmd.Parameters.AddWithValue("@Class", ProductObj.Class ?? (object) DBNull.Value)  ;
                          Cmd.Parameters.AddWithValue("@Style", ProductObj.Style ?? (object) DBNull.Value)  ;
-                         Cmd.Parameters.AddWithValue("@ProductSubcategoryID", ProductObj.ProductSubcategoryID)  ;
-                         Cmd.Parameters.AddWithValue("@ProductModelID", ProductObj.ProductModelID)  ;
+                         Cmd.Parameters.AddWithValue("@ProductSubcategoryID", ProductObj.ProductSubcategoryID == 0 ? (object)DBNull.Value : ProductObj.ProductSubcategoryID)  ;
+                         Cmd.Parameters.AddWithValue("@ProductModelID", ProductObj.ProductModelID == 0 ? (object)DBNull.Value : ProductObj.ProductModelID)  ;
                          Cmd.Parameters.AddWithValue("@SellStartDate", ProductObj.SellStartDate)  ;
-                         Cmd.Parameters.AddWithValue("@SellEndDate", ProductObj.SellEndDate)  ;
-                         Cmd.Parameters.AddWithValue("@DiscontinuedDate", ProductObj.DiscontinuedDate)  ;
+                         Cmd.Parameters.AddWithValue("@SellEndDate", ProductObj.SellEndDate == DateTime.MinValue ? (object)DBNull.Value : ProductObj.SellEndDate)  ;
+                         Cmd.Parameters.AddWithValue("@DiscontinuedDate", ProductObj.DiscontinuedDate == DateTime.MinValue ? (object)DBNull.Value : ProductObj.DiscontinuedDate)  ;
                          Cmd.Parameters.AddWithValue("@rowguid", ProductObj.rowguid)  ;
                          Cmd.Parameters.AddWithValue("@ModifiedDate", ProductObj.ModifiedDate)  ;
 
@@ -306,19 +306,19 @@ using System.Data.SqlClient;
                                    , Rd["ProductNumber"].ToString()
                                    , (bool)Rd["MakeFlag"]
                                    , (bool)Rd["FinishedGoodsFlag"]
-                                   , Rd["Color"].ToString()
+                                   , Rd["Color"] as string
                                    , (Rd["SafetyStockLevel"] == DBNull.Value ? (short)0: (short)Rd["SafetyStockLevel"])
                                    , (Rd["ReorderPoint"] == DBNull.Value ? (short)0: (short)Rd["ReorderPoint"])
                                    , (Rd["StandardCost"] == DBNull.Value ? (decimal)0: (decimal)Rd["StandardCost"])
                                    , (Rd["ListPrice"] == DBNull.Value ? (decimal)0: (decimal)Rd["ListPrice"])
-                                   , Rd["Size"].ToString()
-                                   , Rd["SizeUnitMeasureCode"].ToString()
-                                   , Rd["WeightUnitMeasureCode"].ToString()
+                                   , Rd["Size"] as string
+                                   , Rd["SizeUnitMeasureCode"] as string
+                                   , Rd["WeightUnitMeasureCode"] as string
                                    , (Rd["Weight"] == DBNull.Value ? (decimal)0: (decimal)Rd["Weight"])
                                    , (Rd["DaysToManufacture"] == DBNull.Value ? (int)0 : (int)Rd["DaysToManufacture"])
-                                   , Rd["ProductLine"].ToString()
-                                   , Rd["Class"].ToString()
-                                   , Rd["Style"].ToString()
+                                   , Rd["ProductLine"] as string
+                                   , Rd["Class"] as string
+                                   , Rd["Style"] as string
                                    , (Rd["ProductSubcategoryID"] == DBNull.Value ? (int)0 : (int)Rd["ProductSubcategoryID"])
                                    , (Rd["ProductModelID"] == DBNull.Value ? (int)0 : (int)Rd["ProductModelID"])
                                    , (Rd["SellStartDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellStartDate"])
@@ -391,19 +391,19 @@ using System.Data.SqlClient;
                                    , Rd["ProductNumber"].ToString()
                                    , (bool)Rd["MakeFlag"]
                                    , (bool)Rd["FinishedGoodsFlag"]
-                                   , Rd["Color"].ToString()
+                                   , Rd["Color"] as string
                                    , (Rd["SafetyStockLevel"] == DBNull.Value ? (short)0: (short)Rd["SafetyStockLevel"])
                                    , (Rd["ReorderPoint"] == DBNull.Value ? (short)0: (short)Rd["ReorderPoint"])
                                    , (Rd["StandardCost"] == DBNull.Value ? (decimal)0: (decimal)Rd["StandardCost"])
                                    , (Rd["ListPrice"] == DBNull.Value ? (decimal)0: (decimal)Rd["ListPrice"])
-                                   , Rd["Size"].ToString()
-                                   , Rd["SizeUnitMeasureCode"].ToString()
-                                   , Rd["WeightUnitMeasureCode"].ToString()
+                                   , Rd["Size"] as string
+                                   , Rd["SizeUnitMeasureCode"] as string
+                                   , Rd["WeightUnitMeasureCode"] as string
                                    , (Rd["Weight"] == DBNull.Value ? (decimal)0: (decimal)Rd["Weight"])
                                    , (Rd["DaysToManufacture"] == DBNull.Value ? (int)0 : (int)Rd["DaysToManufacture"])
-                                   , Rd["ProductLine"].ToString()
-                                   , Rd["Class"].ToString()
-                                   , Rd["Style"].ToString()
+                                   , Rd["ProductLine"] as string
+                                   , Rd["Class"] as string
+                                   , Rd["Style"] as string
                                    , (Rd["ProductSubcategoryID"] == DBNull.Value ? (int)0 : (int)Rd["ProductSubcategoryID"])
                                    , (Rd["ProductModelID"] == DBNull.Value ? (int)0 : (int)Rd["ProductModelID"])
                                    , (Rd["SellStartDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellStartDate"])
@@ -475,19 +475,19 @@ using System.Data.SqlClient;
                                    , Rd["ProductNumber"].ToString()
                                    , (bool)Rd["MakeFlag"]
                                    , (bool)Rd["FinishedGoodsFlag"]
-                                   , Rd["Color"].ToString()
+                                   , Rd["Color"] as string
                                    , (Rd["SafetyStockLevel"] == DBNull.Value ? (short)0: (short)Rd["SafetyStockLevel"])
                                    , (Rd["ReorderPoint"] == DBNull.Value ? (short)0: (short)Rd["ReorderPoint"])
                                    , (Rd["StandardCost"] == DBNull.Value ? (decimal)0: (decimal)Rd["StandardCost"])
                                    , (Rd["ListPrice"] == DBNull.Value ? (decimal)0: (decimal)Rd["ListPrice"])
-                                   , Rd["Size"].ToString()
-                                   , Rd["SizeUnitMeasureCode"].ToString()
-                                   , Rd["WeightUnitMeasureCode"].ToString()
+                                   , Rd["Size"] as string
+                                   , Rd["SizeUnitMeasureCode"] as string
+                                   , Rd["WeightUnitMeasureCode"] as string
                                    , (Rd["Weight"] == DBNull.Value ? (decimal)0: (decimal)Rd["Weight"])
                                    , (Rd["DaysToManufacture"] == DBNull.Value ? (int)0 : (int)Rd["DaysToManufacture"])
-                                   , Rd["ProductLine"].ToString()
-                                   , Rd["Class"].ToString()
-                                   , Rd["Style"].ToString()
+                                   , Rd["ProductLine"] as string
+                                   , Rd["Class"] as string
+                                   , Rd["Style"] as string
                                    , (Rd["ProductSubcategoryID"] == DBNull.Value ? (int)0 : (int)Rd["ProductSubcategoryID"])
                                    , (Rd["ProductModelID"] == DBNull.Value ? (int)0 : (int)Rd["ProductModelID"])
                                    , (Rd["SellStartDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellStartDate"])

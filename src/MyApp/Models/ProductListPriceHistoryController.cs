@@ -38,7 +38,7 @@ namespace ElnoZa
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductListPriceHistoryObj.ProductID);
 				Cmd.Parameters.AddWithValue("@StartDate", ProductListPriceHistoryObj.StartDate);
-				Cmd.Parameters.AddWithValue("@EndDate", ProductListPriceHistoryObj.EndDate);
+				Cmd.Parameters.AddWithValue("@EndDate", ProductListPriceHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : ProductListPriceHistoryObj.EndDate);
 				Cmd.Parameters.AddWithValue("@ListPrice", ProductListPriceHistoryObj.ListPrice);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", ProductListPriceHistoryObj.ModifiedDate);
 				if (Cnn.State != System.Data.ConnectionState.Open) { Cnn.Open(); }
@@ -79,7 +79,7 @@ namespace ElnoZa
 				if (UseTransaction == true) { Cmd.Transaction = sqlTransaction; }
 				Cmd.Parameters.AddWithValue("@ProductID", ProductListPriceHistoryObj.ProductID);
 				Cmd.Parameters.AddWithValue("@StartDate", ProductListPriceHistoryObj.StartDate);
-				Cmd.Parameters.AddWithValue("@EndDate", ProductListPriceHistoryObj.EndDate);
+				Cmd.Parameters.AddWithValue("@EndDate", ProductListPriceHistoryObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : ProductListPriceHistoryObj.EndDate);
 				Cmd.Parameters.AddWithValue("@ListPrice", ProductListPriceHistoryObj.ListPrice);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", ProductListPriceHistoryObj.ModifiedDate);
 				if (Cnn.State != System.Data.ConnectionState.Open) { Cnn.Open(); }

@@ -40,7 +40,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@VendorID", PurchaseOrderHeaderObj.VendorID);
                 Cmd.Parameters.AddWithValue("@ShipMethodID", PurchaseOrderHeaderObj.ShipMethodID);
                 Cmd.Parameters.AddWithValue("@OrderDate", PurchaseOrderHeaderObj.OrderDate);
-                Cmd.Parameters.AddWithValue("@ShipDate", PurchaseOrderHeaderObj.ShipDate);
+                Cmd.Parameters.AddWithValue("@ShipDate", PurchaseOrderHeaderObj.ShipDate == DateTime.MinValue ? (object)DBNull.Value : PurchaseOrderHeaderObj.ShipDate);
                 Cmd.Parameters.AddWithValue("@SubTotal", PurchaseOrderHeaderObj.SubTotal);
                 Cmd.Parameters.AddWithValue("@TaxAmt", PurchaseOrderHeaderObj.TaxAmt);
                 Cmd.Parameters.AddWithValue("@Freight", PurchaseOrderHeaderObj.Freight);
@@ -96,7 +96,7 @@ namespace ElnoZa
                 Cmd.Parameters.AddWithValue("@VendorID", PurchaseOrderHeaderObj.VendorID);
                 Cmd.Parameters.AddWithValue("@ShipMethodID", PurchaseOrderHeaderObj.ShipMethodID);
                 Cmd.Parameters.AddWithValue("@OrderDate", PurchaseOrderHeaderObj.OrderDate);
-                Cmd.Parameters.AddWithValue("@ShipDate", PurchaseOrderHeaderObj.ShipDate);
+                Cmd.Parameters.AddWithValue("@ShipDate", PurchaseOrderHeaderObj.ShipDate == DateTime.MinValue ? (object)DBNull.Value : PurchaseOrderHeaderObj.ShipDate);
                 Cmd.Parameters.AddWithValue("@SubTotal", PurchaseOrderHeaderObj.SubTotal);
                 Cmd.Parameters.AddWithValue("@TaxAmt", PurchaseOrderHeaderObj.TaxAmt);
                 Cmd.Parameters.AddWithValue("@Freight", PurchaseOrderHeaderObj.Freight);

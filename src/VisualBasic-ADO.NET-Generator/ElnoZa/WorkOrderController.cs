@@ -40,9 +40,9 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue("@OrderQty", WorkOrderObj.OrderQty);
 				Cmd.Parameters.AddWithValue("@ScrappedQty", WorkOrderObj.ScrappedQty);
 				Cmd.Parameters.AddWithValue("@StartDate", WorkOrderObj.StartDate);
-				Cmd.Parameters.AddWithValue("@EndDate", WorkOrderObj.EndDate);
+				Cmd.Parameters.AddWithValue("@EndDate", WorkOrderObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : WorkOrderObj.EndDate);
 				Cmd.Parameters.AddWithValue("@DueDate", WorkOrderObj.DueDate);
-				Cmd.Parameters.AddWithValue("@ScrapReasonID", WorkOrderObj.ScrapReasonID);
+				Cmd.Parameters.AddWithValue("@ScrapReasonID", WorkOrderObj.ScrapReasonID == 0 ? (object)DBNull.Value : WorkOrderObj.ScrapReasonID);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", WorkOrderObj.ModifiedDate);
 				Cmd.Parameters.Add("@WorkOrderID", SqlDbType.Int).Direction = ParameterDirection.Output;
 
@@ -93,9 +93,9 @@ namespace ElnoZa
 				Cmd.Parameters.AddWithValue("@StockedQty", WorkOrderObj.StockedQty);
 				Cmd.Parameters.AddWithValue("@ScrappedQty", WorkOrderObj.ScrappedQty);
 				Cmd.Parameters.AddWithValue("@StartDate", WorkOrderObj.StartDate);
-				Cmd.Parameters.AddWithValue("@EndDate", WorkOrderObj.EndDate);
+				Cmd.Parameters.AddWithValue("@EndDate", WorkOrderObj.EndDate == DateTime.MinValue ? (object)DBNull.Value : WorkOrderObj.EndDate);
 				Cmd.Parameters.AddWithValue("@DueDate", WorkOrderObj.DueDate);
-				Cmd.Parameters.AddWithValue("@ScrapReasonID", WorkOrderObj.ScrapReasonID);
+				Cmd.Parameters.AddWithValue("@ScrapReasonID", WorkOrderObj.ScrapReasonID == 0 ? (object)DBNull.Value : WorkOrderObj.ScrapReasonID);
 				Cmd.Parameters.AddWithValue("@ModifiedDate", WorkOrderObj.ModifiedDate);
 
 				if (Cnn.State != ConnectionState.Open)
