@@ -110,13 +110,14 @@ class Database
 		if (!m.Success)
 			throw new Exception("not a CREATE PROCEDURE ... AS <statement>");
 		var name = Unquote(m.Groups["name"].Value);
+		var identity = m.Groups["identity"];
 		procedures[name] = new Procedure
 		{
 			Name = name,
 			Parameters = Regex.Matches(m.Groups["parameters"].Value, @"@\w+").Select(p => p.Value).ToList(),
 			Body = m.Groups["body"].Value.Trim().TrimEnd(';'),
-			Identity = m.Groups["identity"].Success ? m.Groups["identity"].Value : null,
-			IdentityType = Regex.Match(m.Groups["parameters"].Value, Regex.Escape(m.Groups["identity"].Value) + @"\s+(\w+)").Groups[1].Value,
+			Identity = identity.Success ? identity.Value : null,
+			IdentityType = identity.Success ? Regex.Match(m.Groups["parameters"].Value, Regex.Escape(identity.Value) + @"\s+(\w+)").Groups[1].Value : null,
 		};
 	}
 
@@ -220,8 +221,8 @@ class Database
 					var changes = new Result { Changes = reader.RecordsAffected };
 					if (procedure.Identity != null)
 					{
-						using var identity = new SqliteCommand("SELECT last_insert_rowid()", connection);
-						changes.Outputs[procedure.Identity] = (procedure.IdentityType, identity.ExecuteScalar());
+						using var lastRowid = new SqliteCommand("SELECT last_insert_rowid()", connection);
+						changes.Outputs[procedure.Identity] = (procedure.IdentityType, lastRowid.ExecuteScalar());
 					}
 					return changes;
 				}

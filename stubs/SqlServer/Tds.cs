@@ -160,7 +160,9 @@ class TdsSession(TcpClient client, Database database)
 				w.Write(0);
 				foreach (var (ordinal, parameter) in outputs)
 				{
-					var (type, value) = result.Outputs.TryGetValue(parameter, out var output) ? output : ("int", DBNull.Value);
+					if (!result.Outputs.TryGetValue(parameter, out var output))
+						continue;
+					var (type, value) = output;
 					w.Write((byte)0xAC); // RETURNVALUE
 					w.Write((ushort)ordinal);
 					BVarChar(w, parameter);

@@ -48,7 +48,7 @@ namespace ElnoZa.Tests
 		}
 
 		/// <summary>Runs work in a transaction on a connection of the test's own, then commits or rolls it back.</summary>
-		public static void InTransaction(Action<SqlTransaction> work, bool commit)
+		static void InTransaction(Action<SqlTransaction> work, bool commit)
 		{
 			using (SqlConnection connection = new SqlConnection("Data Source=.;Initial Catalog=elnoza;Integrated Security=True"))
 			{
