@@ -31,7 +31,6 @@ namespace ElnoZa
     /// <returns>Positive number of the number of records affected by this operation. 0 for failed operation. -1 for error</returns>
     public int Insert(EmployeeAddress EmployeeAddressObj, bool UseTransaction, SqlTransaction sqlTransaction)
     {
-        string ErrorString = "";
         int ReturnValue = 0;
         try
         {
@@ -77,7 +76,6 @@ namespace ElnoZa
     public int Update(EmployeeAddress EmployeeAddressObj, bool UseTransaction, SqlTransaction sqlTransaction)
     {
         if (!EmployeeAddressObj.HasChanges) return 0;
-        string ErrorString = "";
         int ReturnValue = 0 ;
         try
         {
@@ -122,7 +120,6 @@ namespace ElnoZa
     /// <returns>Positive number of the number of records affected by this operation. 0 for failed operation or error</returns>
        public int Delete(EmployeeAddress EmployeeAddressObj, bool UseTransaction, SqlTransaction sqlTransaction)
     {
-        string ErrorString = "";
         int ReturnValue =0;
         try
         {

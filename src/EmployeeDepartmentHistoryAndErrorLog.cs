@@ -82,7 +82,7 @@ namespace ElnoZa{
 
 #endregion
 
-#region [ Data Hub: EmployeeDepartmentHistoryController ]
+#region [ Controller: EmployeeDepartmentHistoryController ]
 
 public class EmployeeDepartmentHistoryController{
 	SqlConnection Cnn ;
@@ -100,7 +100,6 @@ public class EmployeeDepartmentHistoryController{
 	}
 
 	public int Insert(EmployeeDepartmentHistory EmployeeDepartmentHistoryObj,Boolean UseTransaction,SqlTransaction sqlTransaction){
-        string spName = "";
         int intRetVal = 0;
 		try{
     	    Cmd.Parameters.Clear();
@@ -137,7 +136,6 @@ public class EmployeeDepartmentHistoryController{
 
 	public int Update(EmployeeDepartmentHistory EmployeeDepartmentHistoryObj,Boolean UseTransaction,SqlTransaction sqlTransaction){
        if(!EmployeeDepartmentHistoryObj.HasChanges) return 0;
-        string spName = "";
         int intRetVal = 0;
 		try{
     	    Cmd.Parameters.Clear();
@@ -174,7 +172,6 @@ public class EmployeeDepartmentHistoryController{
 
 
    public int Delete(EmployeeDepartmentHistory EmployeeDepartmentHistoryObj,Boolean UseTransaction,SqlTransaction sqlTransaction){
-        string spName = "";
         int intRetVal = 0;
 		try{
     	    Cmd.Parameters.Clear();
