@@ -21,7 +21,6 @@ namespace ElnoZa
 
         public int Insert(Culture CultureObj, bool UseTransaction, System.Data.SqlClient.SqlTransaction sqlTransaction)
         {
-            string sqlString = "";
             int ret = 0;
 
             try
@@ -70,7 +69,6 @@ namespace ElnoZa
             if (CultureObj.HasChanges == false)
                 return 0;
 
-            string sqlString = "";
             int ret = 0;
 
             try
@@ -116,7 +114,6 @@ namespace ElnoZa
 
         public int Delete(Culture CultureObj, bool UseTransaction, System.Data.SqlClient.SqlTransaction sqlTransaction)
         {
-            string sqlString = "";
             int ret = 0;
 
             try

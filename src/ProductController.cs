@@ -30,7 +30,6 @@ using System.Data.SqlClient;
                public int Insert(Product ProductObj, bool UseTransaction , SqlTransaction sqlTransaction)
                {
 
-                  string SqlString = "";
                   int IntReturn = 0;
 
                   try
@@ -126,7 +125,6 @@ using System.Data.SqlClient;
                   // If in the insert/update mode the record Not HasChanges-> NO UPDATE  
                   if (ProductObj.HasChanges == false) return 0;
 
-                  string SqlString = "";
                   int IntReturn = 0;
                
                   try
@@ -217,7 +215,6 @@ using System.Data.SqlClient;
                {
                
 
-                  string SqlString = "";
                   int IntReturn = 0;
                
                   try
@@ -301,7 +298,7 @@ using System.Data.SqlClient;
 
                            Product ProductObj = new Product(
 
-                                   (Rd["ProductID"] == DBNull.Value ? (int)0 : (int)Rd["ProductID"])
+                                   (Rd["ProductID"] == DBNull.Value ? 0 : (int)Rd["ProductID"])
                                    , Rd["Name"].ToString()
                                    , Rd["ProductNumber"].ToString()
                                    , (bool)Rd["MakeFlag"]
@@ -315,12 +312,12 @@ using System.Data.SqlClient;
                                    , Rd["SizeUnitMeasureCode"] as string
                                    , Rd["WeightUnitMeasureCode"] as string
                                    , (Rd["Weight"] == DBNull.Value ? (decimal)0: (decimal)Rd["Weight"])
-                                   , (Rd["DaysToManufacture"] == DBNull.Value ? (int)0 : (int)Rd["DaysToManufacture"])
+                                   , (Rd["DaysToManufacture"] == DBNull.Value ? 0 : (int)Rd["DaysToManufacture"])
                                    , Rd["ProductLine"] as string
                                    , Rd["Class"] as string
                                    , Rd["Style"] as string
-                                   , (Rd["ProductSubcategoryID"] == DBNull.Value ? (int)0 : (int)Rd["ProductSubcategoryID"])
-                                   , (Rd["ProductModelID"] == DBNull.Value ? (int)0 : (int)Rd["ProductModelID"])
+                                   , (Rd["ProductSubcategoryID"] == DBNull.Value ? 0 : (int)Rd["ProductSubcategoryID"])
+                                   , (Rd["ProductModelID"] == DBNull.Value ? 0 : (int)Rd["ProductModelID"])
                                    , (Rd["SellStartDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellStartDate"])
                                    , (Rd["SellEndDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellEndDate"])
                                    , (Rd["DiscontinuedDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["DiscontinuedDate"])
@@ -386,7 +383,7 @@ using System.Data.SqlClient;
 
                            Product ProductObj = new Product(
 
-                                   (Rd["ProductID"] == DBNull.Value ? (int)0 : (int)Rd["ProductID"])
+                                   (Rd["ProductID"] == DBNull.Value ? 0 : (int)Rd["ProductID"])
                                    , Rd["Name"].ToString()
                                    , Rd["ProductNumber"].ToString()
                                    , (bool)Rd["MakeFlag"]
@@ -400,12 +397,12 @@ using System.Data.SqlClient;
                                    , Rd["SizeUnitMeasureCode"] as string
                                    , Rd["WeightUnitMeasureCode"] as string
                                    , (Rd["Weight"] == DBNull.Value ? (decimal)0: (decimal)Rd["Weight"])
-                                   , (Rd["DaysToManufacture"] == DBNull.Value ? (int)0 : (int)Rd["DaysToManufacture"])
+                                   , (Rd["DaysToManufacture"] == DBNull.Value ? 0 : (int)Rd["DaysToManufacture"])
                                    , Rd["ProductLine"] as string
                                    , Rd["Class"] as string
                                    , Rd["Style"] as string
-                                   , (Rd["ProductSubcategoryID"] == DBNull.Value ? (int)0 : (int)Rd["ProductSubcategoryID"])
-                                   , (Rd["ProductModelID"] == DBNull.Value ? (int)0 : (int)Rd["ProductModelID"])
+                                   , (Rd["ProductSubcategoryID"] == DBNull.Value ? 0 : (int)Rd["ProductSubcategoryID"])
+                                   , (Rd["ProductModelID"] == DBNull.Value ? 0 : (int)Rd["ProductModelID"])
                                    , (Rd["SellStartDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellStartDate"])
                                    , (Rd["SellEndDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellEndDate"])
                                    , (Rd["DiscontinuedDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["DiscontinuedDate"])
@@ -470,7 +467,7 @@ using System.Data.SqlClient;
 
                            Product ProductObj = new Product(
 
-                                   (Rd["ProductID"] == DBNull.Value ? (int)0 : (int)Rd["ProductID"])
+                                   (Rd["ProductID"] == DBNull.Value ? 0 : (int)Rd["ProductID"])
                                    , Rd["Name"].ToString()
                                    , Rd["ProductNumber"].ToString()
                                    , (bool)Rd["MakeFlag"]
@@ -484,12 +481,12 @@ using System.Data.SqlClient;
                                    , Rd["SizeUnitMeasureCode"] as string
                                    , Rd["WeightUnitMeasureCode"] as string
                                    , (Rd["Weight"] == DBNull.Value ? (decimal)0: (decimal)Rd["Weight"])
-                                   , (Rd["DaysToManufacture"] == DBNull.Value ? (int)0 : (int)Rd["DaysToManufacture"])
+                                   , (Rd["DaysToManufacture"] == DBNull.Value ? 0 : (int)Rd["DaysToManufacture"])
                                    , Rd["ProductLine"] as string
                                    , Rd["Class"] as string
                                    , Rd["Style"] as string
-                                   , (Rd["ProductSubcategoryID"] == DBNull.Value ? (int)0 : (int)Rd["ProductSubcategoryID"])
-                                   , (Rd["ProductModelID"] == DBNull.Value ? (int)0 : (int)Rd["ProductModelID"])
+                                   , (Rd["ProductSubcategoryID"] == DBNull.Value ? 0 : (int)Rd["ProductSubcategoryID"])
+                                   , (Rd["ProductModelID"] == DBNull.Value ? 0 : (int)Rd["ProductModelID"])
                                    , (Rd["SellStartDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellStartDate"])
                                    , (Rd["SellEndDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["SellEndDate"])
                                    , (Rd["DiscontinuedDate"] == DBNull.Value ? DateTime.MinValue: (DateTime)Rd["DiscontinuedDate"])
@@ -525,7 +522,7 @@ using System.Data.SqlClient;
                // ###### END WHERE ######
 
                 // ###### BEGIN EXIST ######
-               #region  Exit       
+               #region  Exist       
                public bool IsExist(int ProductID)
                {
 

@@ -25,7 +25,6 @@ namespace ElnoZa
         
         public int Insert(ProductModel ProductModelObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
-			String Message = "";
 			int RowsAffected = 0;
             
 			try
@@ -78,7 +77,6 @@ namespace ElnoZa
         {
             if (!ProductModelObj.HasChanges) return 0;
 
-            String Message = "";
 			int RowsAffected = 0;
             
 			try
@@ -128,7 +126,6 @@ namespace ElnoZa
 
         public int Delete(ProductModel ProductModelObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
-            String Message = "";
 			int RowsAffected = 0;
             
 			try
