@@ -31,7 +31,6 @@ namespace ElnoZa
     /// <returns>Positive number of the number of records affected by this operation. 0 for failed operation. -1 for error</returns>
     public int Insert(SalesOrderDetail SalesOrderDetailObj, bool UseTransaction, SqlTransaction sqlTransaction)
     {
-        string ErrorString = "";
         int ReturnValue = 0;
         try
         {
@@ -84,7 +83,6 @@ namespace ElnoZa
     public int Update(SalesOrderDetail SalesOrderDetailObj, bool UseTransaction, SqlTransaction sqlTransaction)
     {
         if (!SalesOrderDetailObj.HasChanges) return 0;
-        string ErrorString = "";
         int ReturnValue = 0 ;
         try
         {
@@ -136,7 +134,6 @@ namespace ElnoZa
     /// <returns>Positive number of the number of records affected by this operation. 0 for failed operation or error</returns>
        public int Delete(SalesOrderDetail SalesOrderDetailObj, bool UseTransaction, SqlTransaction sqlTransaction)
     {
-        string ErrorString = "";
         int ReturnValue =0;
         try
         {

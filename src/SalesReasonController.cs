@@ -30,7 +30,6 @@ namespace ElnoZa
         public int Insert(SalesReason SalesReasonObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
             // Stored procedure version
-            string Qry = "";
             int Exec = 0;
 
             try
@@ -87,7 +86,6 @@ namespace ElnoZa
             if (SalesReasonObj.HasChanges == false) return 0;
 
             // Stored procedure version
-            string Qry = "";
             int Exec = 0;
 
             try
@@ -142,7 +140,6 @@ namespace ElnoZa
         public int Delete(SalesReason SalesReasonObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
             // Stored procedure version
-            string Qry = "";
             int Exec = 0;
 
             try

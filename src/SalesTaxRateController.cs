@@ -25,7 +25,6 @@ namespace ElnoZa
         
         public int Insert(SalesTaxRate SalesTaxRateObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
-			String Message = "";
 			int RowsAffected = 0;
             
 			try
@@ -79,7 +78,6 @@ namespace ElnoZa
         {
             if (!SalesTaxRateObj.HasChanges) return 0;
 
-            String Message = "";
 			int RowsAffected = 0;
             
 			try
@@ -130,7 +128,6 @@ namespace ElnoZa
 
         public int Delete(SalesTaxRate SalesTaxRateObj, bool UseTransaction, SqlTransaction sqlTransaction)
         {
-            String Message = "";
 			int RowsAffected = 0;
             
 			try
